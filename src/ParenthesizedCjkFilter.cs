@@ -1,0 +1,74 @@
+using System;
+using System.Linq;
+using System.Text;
+using static Dict;
+
+internal sealed class ParenthesizedCjkFilter : TextEscaper
+{
+    public ParenthesizedCjkFilter() : base() { }
+    private static readonly char[] SplitChars = {'\r', '\n'};
+
+    public override string Escape(string text, string param)
+    {
+        int qmark = CharCodes.GetQmarkCode(text);
+        string[] lines = param.Split(SplitChars, StringSplitOptions.RemoveEmptyEntries);
+        string[] lines2 = new string[lines.Length];
+
+        for (int i = 0; i < lines.Length; i++) {
+            var sb = new System.Text.StringBuilder();
+            bool inQuote = false;
+            var lastHiSurr = '?';
+
+            if (i > 0) sb.Append(" || ");
+
+            var line = lines[i];
+
+            foreach (var c in line)
+            {
+                if (c == '(') {
+                    inQuote = true;
+                    sb.Append(c);
+                    continue;
+                } else if (c == ')') {
+                    inQuote = false;
+                    sb.Append(c);
+                    continue;
+                } else if (inQuote) {
+                    sb.Append(c);
+                    continue;
+                }
+
+                if (Char.IsLowSurrogate(c)) // second UTF16 surrogate
+                {
+                    if (lastHiSurr != '?') {
+                        var uChar = Char.ConvertToUtf32(lastHiSurr, c);
+
+                        sb.Append(uChar == qmark ? lastHiSurr.ToString() + c : "[u+" + ValueConverter.FormatInt(uChar) + "|" + lastHiSurr + c + "]");
+                    }
+
+                    lastHiSurr = '?';
+                }
+                else if (Char.IsHighSurrogate(c)) // first UTF16 surrogate
+                {
+                    lastHiSurr = c;
+                }
+                else if (UnihanBlocks.GetBlock(c) == UnihanBlock.NoneCjk)
+                {
+                    sb.Append(c);
+                }
+                else
+                {
+                    sb.Append(c == qmark ? c.ToString() : "[u+" + ValueConverter.FormatInt(c) + "|" + c.ToString() + "]");
+                }
+            }
+
+            lines2[i] = sb.ToString();
+        }
+
+        return String.Join("", lines2);
+    }
+
+    public override string GetFormatName => "regAsc";
+
+    public override bool CanEscape => true;
+}

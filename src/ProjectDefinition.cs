@@ -1,0 +1,381 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Xml;
+
+internal sealed class ProjectDefinition
+{
+    private string m_filePath;
+    private string m_entryName;
+    private string m_directory;
+    private int m_quality;
+    private int m_strength;
+    private string m_passphrase;
+    private ConfigurationEncodingType m_projectType;
+    private bool m_enabled;
+    private List<ItemElement> m_rules;
+    private List<ChmContentsCollection> m_entries;
+    private List<string> m_includedFiles;
+    private List<ChmInfoTypeInclusionCollection> m_resources;
+    private EntryDetails m_options = new EntryDetails();
+
+    private ProjectDefinition(EntryDetails options, string activeSet)
+    {
+        this.m_options = options;
+        this.Entries = new List<ChmContentsCollection>();
+        this.Rules = new List<ItemElement>();
+        this.IncludedFiles = new List<string>();
+        this.Resources = new List<ChmInfoTypeInclusionCollection>();
+
+        string str = (activeSet ?? string.Empty).ToUpperInvariant();
+        if ((str == "HELP") || (str == "MS-ITS:"))
+        {
+            this.ProjectType = ConfigurationEncodingType.EnableMSItsEncoding;
+        }
+        else if (str == "ITS:")
+        {
+            this.ProjectType = ConfigurationEncodingType.EnableItsEncoding;
+        }
+        else
+        {
+            this.ProjectType = ConfigurationEncodingType.Default;
+        }
+    }
+
+    internal string FilePath { get => this.m_filePath; private set => this.m_filePath = value; }
+
+    internal string EntryName { get => this.m_entryName; private set => this.m_entryName = value; }
+
+    public string Directory { get => this.m_directory; private set => this.m_directory = value; }
+
+    public int Quality { get => this.m_quality; private set => this.m_quality = value; }
+
+    public int Strength { get => this.m_strength; private set => this.m_strength = value; }
+
+    public string Passphrase { get => this.m_passphrase; }
+
+    public void SetPassphrase(string value)
+    {
+        this.m_passphrase = value;
+    }
+
+    public ConfigurationEncodingType ProjectType { get => this.m_projectType; private set => this.m_projectType = value; }
+
+    public bool Enabled { get => this.m_enabled; private set => this.m_enabled = value; }
+
+    public List<ItemElement> Rules { get => this.m_rules; private set => this.m_rules = value; }
+
+    public List<ChmContentsCollection> Entries { get => this.m_entries; private set => this.m_entries = value; }
+
+    public List<string> IncludedFiles { get => this.m_includedFiles; private set => this.m_includedFiles = value; }
+
+    public List<ChmInfoTypeInclusionCollection> Resources { get => this.m_resources; private set => this.m_resources = value; }
+
+    public EntryDetails Options
+    {
+        get => this.m_options;
+    }
+
+    public static ProjectDefinition LoadOptions(string str)
+    {
+        EntryDetails lines = new EntryDetails();
+        lines.SourcePath = str;
+        return new ProjectDefinition(lines, null);
+    }
+
+    public static ProjectDefinition Load(string str)
+    {
+        XmlDocument document = new XmlDocument();
+        document.XmlResolver = null;
+        string activeSet = null;
+        if (str.EndsWith(".qhp", StringComparison.OrdinalIgnoreCase))
+        {
+            using (HtmlHelpSystem file = new HtmlHelpSystem(str, Encoding.Default))
+            {
+                Frame systemFileInfo = file.GetSystemFileInfo("collection.qhc") ?? file.GetSystemFileInfo(Path.GetFileNameWithoutExtension(str) + ".qhc");
+                if (systemFileInfo != null)
+                {
+                    if (systemFileInfo.Length > 0x20000L)
+                    {
+                        throw new XsltException("不支持使用的系统配置目录。\"" + systemFileInfo.Name + "\"");
+                    }
+                    activeSet = systemFileInfo.Name;
+                    using (Stream stream = systemFileInfo.CreateInputStream())
+                    {
+                        document.Load(stream);
+                    }
+                }
+                else
+                {
+                    throw new XsltException("/项目/认为：”该项目是其认为无法打开项目”语言。");
+                }
+            }
+        }
+        else
+        {
+            document.Load(str);
+        }
+        XmlElement documentElement = document.DocumentElement;
+        string attribute = documentElement.GetAttribute("file");
+        if (attribute.IndexOfAny(Path.GetInvalidFileNameChars()) != -1)
+        {
+            throw new XsltException("文件名包括非法字符。", str);
+        }
+        ProjectDefinition objectValue = new ProjectDefinition(new EntryDetails((attribute.Length > 0) ? attribute : Path.GetFileNameWithoutExtension(str), documentElement.GetAttribute("title"), documentElement.GetAttribute("icon"), AttributeReader.ReadString(documentElement, "value")), documentElement.GetAttribute("pass"));
+        objectValue.FilePath = str;
+        objectValue.Directory = Path.GetDirectoryName(Path.GetFullPath(str)) + @"\";
+        objectValue.EntryName = activeSet;
+        objectValue.Enabled = AttributeReader.Read(documentElement, "navi", false);
+        objectValue.Quality = AttributeReader.Read(documentElement, "navitabpos", 4);
+        objectValue.SetPassphrase(AttributeReader.Read(documentElement, "toolbittab", (string) null));
+        if (objectValue.Quality < 0)
+        {
+            objectValue.Quality = 0;
+        }
+        else if (objectValue.Quality > 8)
+        {
+            objectValue.Quality = 8;
+        }
+        objectValue.Strength = AttributeReader.Read(documentElement, "toolbarpos", 4);
+        if (objectValue.Strength < 0)
+        {
+            objectValue.Strength = 0;
+        }
+        else if (objectValue.Strength > 8)
+        {
+            objectValue.Strength = 8;
+        }
+        EntryDetails sectionContext = objectValue.Options;
+        sectionContext.MetaKeyword = documentElement.GetAttribute("codeword");
+        sectionContext.MetaDescription = documentElement.GetAttribute("description");
+        sectionContext.MetaEncoding = documentElement.GetAttribute("codepage");
+        foreach (XmlElement element in documentElement.SelectNodes("InclusionDB/include"))
+        {
+            string fileName = CheckIncludeFileAttributeValue(element.GetAttribute("file"));
+            if (string.IsNullOrEmpty(fileName))
+            {
+                fileName = CheckIncludeFileAttributeValue(element.GetAttribute("url"));
+                if (string.IsNullOrEmpty(fileName))
+                {
+                    continue;
+                }
+            }
+            if (element.HasAttribute("exclude") && element.HasAttribute("file_rules"))
+            {
+                objectValue.Resources.Add(new ChmFilteredInclusion(fileName, element.GetAttribute("exclude"), element.GetAttribute("file_rules")));
+            }
+            else
+            {
+                objectValue.Resources.Add(new ChmFileInclusion(fileName));
+            }
+            sectionContext.ItemList.Add(fileName);
+        }
+        if (documentElement.HasAttribute("installedfiles"))
+        {
+            try
+            {
+                sectionContext.SourcePath = HtmlEscaper.Decode(objectValue.Directory + documentElement.GetAttribute("installedfiles"));
+            }
+            catch (Exception)
+            {
+                throw new XsltException("(\"installedfiles\")所引用的文件无法读取", str);
+            }
+        }
+        LoadParttern(documentElement, sectionContext);
+        IList<ColumnInfo> columns = LoadColumns(documentElement, sectionContext);
+        SortCriteriaReader.Read(documentElement, objectValue.Rules);
+        XmlNodeList list = documentElement.SelectNodes("InfoType");
+        if (list.Count == 0)
+        {
+            throw new XsltException("没有出现系统目录<InfoType>标签。", str);
+        }
+        foreach (XmlElement element4 in list)
+        {
+            ChmContentsCollection collection = new ChmContentsCollection(element4.GetAttribute("url"));
+            collection.Excluded = AttributeReader.Read(element4, "exclude", false);
+            collection.ConstructStrict = element4.GetAttribute("lang");
+            try
+            {
+                string text1 = element4.GetAttribute("codepage");
+                collection.ConstructEncodeType = (text1.Length > 0) ? Encoding.GetEncoding(text1) : Encoding.Default;
+            }
+            catch (ArgumentException)
+            {
+                throw new XsltException("编码集没有实现。", str);
+            }
+            if ((element4.Name == "contents") || (element4.SelectSingleNode("Contents") != null))
+            {
+                collection.ConstructConfiguration = new ChmContentsExpression(columns, element4);
+            }
+            else if ((element4.Name == "index") || (element4.SelectSingleNode("Index") != null))
+            {
+                collection.ConstructConfiguration = new ChmIndexExpression(columns, element4);
+            }
+            else if (element4.HasAttribute("path"))
+            {
+                collection.ConstructConfiguration = new ChmFileListExpression(element4);
+            }
+            else if ((element4.Name == "glossary") || (element4.SelectSingleNode("GlossaryList") != null))
+            {
+                collection.ConstructConfiguration = new ChmGlossaryListExpression(columns, element4);
+            }
+            if (collection.ConstructConfiguration == null)
+            {
+                throw new XsltException("没有应用程序与<InfoType>匹配。", str);
+            }
+            SortCriteriaReader.Read(element4, collection.Rules);
+            objectValue.Entries.Add(collection);
+        }
+        foreach (XmlElement element5 in documentElement.SelectNodes("MergeFiles/MergeFile"))
+        {
+            string text2 = CheckIncludeFileAttributeValue(element5.GetAttribute("url"));
+            if (text2 != null)
+            {
+                objectValue.IncludedFiles.Add(text2);
+            }
+        }
+        return objectValue;
+    }
+    private static string CheckIncludeFileAttributeValue(string value)
+    {
+        if (value.Length == 0)
+        {
+            return null;
+        }
+        value = value.Trim().Replace('\\', '/');
+        if (((value.Length == 0) || (value[0] == '/')) || (value.Contains("..") || (value.IndexOf(':') != -1)))
+        {
+            return null;
+        }
+        return value;
+    }
+    private static void LoadParttern(XmlElement element, EntryDetails details)
+    {
+        XmlNodeList list = element.SelectNodes("chminclude/property");
+        if (list.Count == 0)
+        {
+            details.IncludeItemList.Add(new RowTemplate("Microsoft HTML Help" + PathHelper.GetDisplayName(details.SourcePath), details.SourcePath));
+        }
+        else
+        {
+            IList<RowTemplate> templates = details.IncludeItemList;
+            foreach (XmlElement item in list)
+            {
+                templates.Add(new RowTemplate(item.GetAttribute("key"), AttributeReader.ReadString(item, "value")));
+            }
+        }
+    }
+    private static IList<ColumnInfo> LoadColumns(XmlElement element, EntryDetails details)
+    {
+        XmlNodeList list = element.SelectNodes(StringTable.Get(1483885332));
+        if (list.Count == 0)
+        {
+            IList<ColumnInfo> defaults = details.Columns;
+            ColumnInfo column = new ColumnInfo(StringTable.Get(1483885812), details.IncludeItemList[0].Key, StringTable.Get(1483885766), StringTable.Get(1483907221));
+            column.IsVisible = false;
+            defaults.Add(column);
+            return details.Columns;
+        }
+        IList<ColumnInfo> columns = details.Columns;
+        char[] separators = new char[] { ',', ';', ' ' };
+        foreach (XmlElement node in list)
+        {
+            string name = node.GetAttribute("key");
+            if (name.Trim().Length == 0)
+            {
+                continue;
+            }
+            string table = node.GetAttribute(StringTable.Get(1483921114)).Trim();
+            ColumnInfo column = new ColumnInfo(name, (table.Length > 0) ? table : details.IncludeItemList[0].Key, node.GetAttribute("value"), node.GetAttribute(StringTable.Get(1483910937)));
+            if (!ValueConverter.ParseBool(node.GetAttribute(StringTable.Get(1483920954)), true))
+            {
+                column.IsVisible = false;
+            }
+            if (node.HasAttribute(StringTable.Get(1483921041)))
+            {
+                column.Format = node.GetAttribute(StringTable.Get(1483921041));
+            }
+            if (node.HasAttribute(StringTable.Get(1483921038)))
+            {
+                column.Alignment = node.GetAttribute(StringTable.Get(1483921038));
+            }
+            if (ValueConverter.ParseBool(node.GetAttribute(StringTable.Get(1483885773)), false))
+            {
+                column.IsKey = true;
+            }
+            column.IsSortable = AttributeReader.Read(node, StringTable.Get(1483885788), true);
+            if (node.HasAttribute(StringTable.Get(1483920997)))
+            {
+                column.DataType = node.GetAttribute(StringTable.Get(1483920997));
+            }
+            if (node.HasAttribute(StringTable.Get(1483921020)))
+            {
+                column.DataSource = node.GetAttribute(StringTable.Get(1483921020));
+                if (string.IsNullOrEmpty(column.DataType))
+                {
+                    column.DataType = StringTable.Get(1483885737);
+                }
+            }
+            if (node.HasAttribute(StringTable.Get(1483907668)))
+            {
+                column.Description = node.GetAttribute(StringTable.Get(1483907668));
+            }
+            if (node.HasAttribute(StringTable.Get(1483908009)))
+            {
+                column.DefaultValue = node.GetAttribute(StringTable.Get(1483908009));
+            }
+            column.IsRequired = AttributeReader.Read(node, StringTable.Get(1483908066), false);
+            if (node.HasAttribute(StringTable.Get(1483907770)))
+            {
+                string[] parts = node.GetAttribute(StringTable.Get(1483907770)).Split(separators);
+                List<string> indexes = new List<string>(parts.Length);
+                foreach (string part in parts)
+                {
+                    byte number;
+                    if (byte.TryParse(part, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out number) && (number > 0))
+                    {
+                        number = (byte) (number - 1);
+                        indexes.Add(number.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    }
+                }
+                column.Indexes = string.Join(StringTable.Get(1483919386), indexes.ToArray());
+            }
+            List<ItemElement> items = new List<ItemElement>();
+            SortCriteriaReader.Read(node, items);
+            foreach (ItemElement item in items)
+            {
+                column.AddElement(item);
+            }
+            columns.Add(column);
+        }
+        if (columns.Count == 0)
+        {
+            throw new XsltException(StringTable.Get(1483885758));
+        }
+        return columns;
+    }
+    private static string DefaultXmlValue(XmlElement element, string defaultValue, params string[] names)
+    {
+        foreach (string str in names)
+        {
+            if (element.HasAttribute(str))
+            {
+                return element.GetAttribute(str);
+            }
+        }
+        return defaultValue;
+    }
+
+    internal static int DefaultXmlValue(XmlElement element, string name)
+    {
+        int num;
+        int.TryParse(element.GetAttribute(name), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out num);
+        return num;
+    }
+
+    internal string ResolvePath(string path)
+    {
+        return Path.IsPathRooted(path) ? path : (string.IsNullOrEmpty(this.EntryName) ? (this.Directory + path) : (this.FilePath + @"\" + path));
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Runtime.Serialization;
+
+[Serializable]
+internal sealed class ProjectException : Exception
+{
+    private string m_value;
+
+    public ProjectException() : base() { }
+
+    public ProjectException(string message) : base(message) { }
+
+    public ProjectException(string message, ISystemFile file) : base(message)
+    {
+        if (file != null) m_value = file.FullPath;
+    }
+
+    public ProjectException(string message, System.Exception exception) : base(message, exception) { }
+
+    protected ProjectException(SerializationInfo info, StreamingContext context) : base(info, context)
+    {
+        if (info != null)
+            m_value = info.GetString("file");
+    }
+
+    public string ProjectName
+    {
+        get { return m_value; }
+    }
+
+    public override void GetObjectData(SerializationInfo info, StreamingContext context)
+    {
+        if (info == null) throw new ArgumentNullException("info");
+        info.AddValue("file", m_value);
+
+        base.GetObjectData(info, context);
+    }
+}

@@ -1,0 +1,25 @@
+using System.Windows.Forms;
+
+sealed class ZoomPanel : DisplayControl
+{
+	public ZoomPanel()
+	{
+	}
+
+	public float Zoom()
+	{
+		return this.zoom;
+	}
+
+	public void Zoom(float a)
+	{
+		this.zoom = a > 0.01f ? a : 0.01f;
+	}
+
+	protected override void OnPaint(PaintEventArgs e)
+	{
+		base.OnPaint(e);
+	}
+
+	private float zoom = 1f;
+}
