@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Dict;
+using static Dict;
 
 public sealed partial class CharacterBrowserForm : FormBase
 {

@@ -1,4 +1,4 @@
-using Dict;
+using static Dict;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;

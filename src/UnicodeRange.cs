@@ -78,7 +78,7 @@ public class UnicodeRange : IEnumerable<int>, IWordSource, IRouteSource
 
   internal UnicodeRange Slice(int newStart, int newCount) { return new UnicodeRange(name, newStart, newCount); }
 
-  void IRouteSource.__n3b5e13edafed4b3c1018a6b9(IList<StateItem> items)
+  void IRouteSource.SaveState(IList<StateItem> items)
   {
     CollectionHelper.fwy<StateItem>(items, new StateItem[]
     {

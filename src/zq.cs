@@ -1,0 +1,6 @@
+/// <summary>
+/// 设置项的基类。
+/// </summary>
+public abstract class zq
+{
+}
