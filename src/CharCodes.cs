@@ -78,11 +78,11 @@ internal static class CharCodes
     public static int StandardPointDecode(string text) => ToCodePoint(text);
 
     /// <summary>
-    /// 把一个码点转成文字。
+    /// 把一个码点转成文字（单独的代理码位照原样成为一个字符）。
     /// </summary>
     public static string ToText(int code)
     {
-        return char.ConvertFromUtf32(code);
+        return code >= 0xD800 && code <= 0xDFFF ? ((char)code).ToString() : char.ConvertFromUtf32(code);
     }
 
     /// <summary>

@@ -18,9 +18,9 @@ public abstract class TextEscaper
   /// Gets the name of this conversion.
   /// </summary>
 
-  public abstract String GetFormatName();
+  public abstract String GetFormatName { get; }
 
-  public abstract bool CanEscape();
+  public abstract bool CanEscape { get; }
 
   /// <summary>
   /// Initializes the generic converter.
@@ -115,7 +115,7 @@ internal sealed class CjkEscaper : TextEscaper
   public CjkEscaper() { }
 
   [System.Runtime.CompilerServices.SpecialName]
-  public override bool CanEscape() { return true; }
+  public override bool CanEscape { get { return true; } }
 
   /// <summary>
   /// Produces the final string output of this converter.
@@ -187,5 +187,5 @@ internal sealed class CjkEscaper : TextEscaper
   /// </summary>
 
   [System.Runtime.CompilerServices.SpecialName]
-  public override String GetFormatName() { return StringTable.ere(1483896793); }
+  public override String GetFormatName { get { return StringTable.ere(1483896793); } }
 }
