@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+public class TlvHelperTests
+{
+    [Fact]
+    public void ValuesAndObjectsRoundTrip()
+    {
+        IList<StateItem> items = new List<StateItem>();
+        items.AddString(1, "name");
+        items.AddInt(2, 5);
+        items.AddInt(2, 7);
+        items.AddBool(3, true);
+        items.AddObject(4, new UnicodeRange("CJK", 0x4E00, 0x5200));
+
+        Assert.Equal(4, items.Count);
+        Assert.Equal("name", items.GetValue<string>(1));
+        Assert.Equal(7, items.GetValue<int>(2));
+        Assert.Equal(7L, items.GetValue<long>(2));
+        Assert.True(items.GetValue<bool>(3));
+        Assert.Equal(-1, items.GetValueOrDefault(9, -1));
+        var range = new UnicodeRange(items.GetValue<IList<StateItem>>(4));
+        Assert.Equal("CJK", range.Name);
+        Assert.True(range.Covers(0x9FFF));
+        Assert.False(range.Covers(0xA000));
+
+        items.RemoveAll(2);
+        Assert.Equal(0, items.GetValue<int>(2));
+    }
+}
+
+public class StreamCipherTests
+{
+    private static readonly byte[] Plain = System.Text.Encoding.UTF8.GetBytes("汉字工具箱 HanBox");
+
+    [Fact]
+    public void EncryptsAndDecrypts()
+    {
+        byte[] secret = StreamCipher.Create("pass").Encrypt(Plain, Plain.Length);
+        Assert.NotEqual(Plain, secret);
+        Assert.Equal(Plain, StreamCipher.Create("pass").Decrypt(secret, secret.Length));
+        Assert.NotEqual(Plain, StreamCipher.Create("pasS").Decrypt(secret, secret.Length));
+    }
+
+    private static Frame EncryptedEntry(string password, uint crc)
+    {
+        byte[] header = new byte[12];
+        header[11] = (byte)(crc >> 24);
+        StreamCipher cipher = StreamCipher.Create(password);
+        var stream = new MemoryStream();
+        stream.Write(cipher.Encrypt(header, 12), 0, 12);
+        stream.Write(cipher.Encrypt(Plain, Plain.Length), 0, Plain.Length);
+        stream.Position = 0;
+        return new Frame { DataStream = stream, Crc = crc };
+    }
+
+    [Fact]
+    public void EntryOpensOnlyWithItsPassword()
+    {
+        Frame frame = EncryptedEntry("pass", 0xA1B2C3D4);
+        StreamCipher cipher = StreamCipher.CreateFromStream("pass", frame);
+        var data = new byte[Plain.Length];
+        Frame.ReadFully(frame.DataStream, data);
+        Assert.Equal(Plain, cipher.Decrypt(data, data.Length));
+
+        Assert.Throws<CipherException>(() => StreamCipher.CreateFromStream("wrong", EncryptedEntry("pass", 0xA1B2C3D4)));
+        Assert.Throws<CipherException>(() => StreamCipher.CreateFromStream(null, EncryptedEntry("pass", 0xA1B2C3D4)));
+    }
+}
