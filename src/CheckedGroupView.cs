@@ -19,7 +19,7 @@ internal partial class CheckedGroupView : CheckedListViewBase
             new DefaultItemSource(this) :
             GetItemSourceFactory()(this));
         Trace.Assert(GetItemSource() != null);
-        SetItemSpacing((ViewIndex)GetItemSource());
+        SetVirtualSource((ViewIndex)GetItemSource());
     }
 }
 

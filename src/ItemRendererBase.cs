@@ -13,6 +13,16 @@ internal abstract class ItemRendererBase : System.IDisposable
         return false;   // Use the default
     }
 
+    /// <summary>Draw one cell of the entry (Details view)</summary>
+    /// <param name="e">View event args provided for this paint operation</param>
+    /// <param name="graphics">The suggested Graphics object</param>
+    /// <param name="bounds">Bounding rectangle of the cell</param>
+    /// <param name="item">Associated user item</param>
+    public virtual bool DrawSubItem(System.Windows.Forms.DrawListViewSubItemEventArgs e, System.Drawing.Graphics graphics, System.Drawing.Rectangle bounds, object item)
+    {
+        return false;   // Use the default
+    }
+
     protected virtual void Dispose(bool disposing)
     {
     }

@@ -1,0 +1,170 @@
+#region Imports
+
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+#endregion Imports
+
+/// <summary>
+/// 模型列表的一列：由模型对象取值、写值、取图像键与分组键，并把值与分组键转换成文字。
+/// </summary>
+public class CharacterColumnHeader : ColumnHeader
+{
+    private TextProvider valueGetter;
+    private Action<object, object> valuePutter;
+    private ImageKeyGetter imageGetter;
+    private ListItemHandler textConverter;
+    private Func<object, object> groupKeyGetter;
+    private ListItemHandler groupTitleConverter;
+
+    /// <summary>
+    /// 列的值对应的属性名（设计器写下的说明）。
+    /// </summary>
+    public string AspectName { get; set; }
+
+    /// <summary>
+    /// 能否按本列分组。
+    /// </summary>
+    public bool Groupable { get; set; } = true;
+
+    /// <summary>
+    /// 能否隐藏本列。
+    /// </summary>
+    public bool Hideable { get; set; } = true;
+
+    /// <summary>
+    /// 本列的值以复选框显示，单击切换。__n141ef30c6f74f2a5ea53e433 是它的别名。
+    /// </summary>
+    public bool CheckBoxes { get; set; }
+
+    public void __n141ef30c6f74f2a5ea53e433(bool value) => CheckBoxes = value;
+
+    /// <summary>
+    /// 本列能否编辑（还要有写值的方法）。eez 是它的别名。
+    /// </summary>
+    public bool IsEditable { get; set; } = true;
+
+    public void eez(bool value) => IsEditable = value;
+
+    /// <summary>
+    /// 单元格内容四周的留白；null 为不留。Rect、ecy 与 SetHeaderBounds 是它的别名。
+    /// </summary>
+    public Rectangle? CellPadding { get; set; }
+
+    public Rectangle? Rect { get => CellPadding; set => CellPadding = value; }
+
+    public void ecy(Rectangle? value) => CellPadding = value;
+
+    public void SetHeaderBounds(Rectangle? value) => CellPadding = value;
+
+    /// <summary>
+    /// 设置列宽。egk 是它的别名。
+    /// </summary>
+    public void SetWidth(int value) => Width = value;
+
+    public void egk(int value) => SetWidth(value);
+
+    /// <summary>
+    /// 设置取值的方法。
+    /// </summary>
+    public void SetTextProvider(TextProvider getter) => valueGetter = getter;
+
+    /// <summary>
+    /// 设置写值的方法。SetTextWriter 是它的别名。
+    /// </summary>
+    public void SetValueSetter(Action<object, object> putter) => valuePutter = putter;
+
+    public void SetTextWriter(Action<object, object> putter) => SetValueSetter(putter);
+
+    /// <summary>
+    /// 设置取图像键的方法。
+    /// </summary>
+    public void SetImageGetter(ImageKeyGetter getter) => imageGetter = getter;
+
+    /// <summary>
+    /// 设置把值转换成文字的方法。
+    /// </summary>
+    public void SetLabelFormatter(ListItemHandler converter) => textConverter = converter;
+
+    /// <summary>
+    /// 设置取分组键的方法。
+    /// </summary>
+    public void SetGroupKeySelector(Func<object, object> getter) => groupKeyGetter = getter;
+
+    /// <summary>
+    /// 设置把分组键转换成分组标题的方法。SetFormatter、SetItemHandler 与 edm 是它的别名。
+    /// </summary>
+    public void SetGroupNameProvider(ListItemHandler converter) => groupTitleConverter = converter;
+
+    public void SetFormatter(ListItemHandler converter) => SetGroupNameProvider(converter);
+
+    public void SetItemHandler(ListItemHandler converter) => SetGroupNameProvider(converter);
+
+    public void edm(ListItemHandler converter) => SetGroupNameProvider(converter);
+
+    /// <summary>
+    /// 取得模型对象在本列的值。
+    /// </summary>
+    public object GetValue(object row) => valueGetter?.Invoke(row);
+
+    /// <summary>
+    /// 把新值写回模型对象。
+    /// </summary>
+    public void PutValue(object row, object value) => valuePutter?.Invoke(row, value);
+
+    /// <summary>
+    /// 本列的单元格能否编辑：可编辑并且有写值的方法。
+    /// </summary>
+    public bool CanEdit() => IsEditable && valuePutter != null;
+
+    /// <summary>
+    /// 取得单元格显示的文字；复选框列不显示文字。
+    /// </summary>
+    public string GetText(object row)
+    {
+        if (CheckBoxes) return string.Empty;
+        object value = GetValue(row);
+        if (textConverter != null) return textConverter(value);
+        return value == null ? string.Empty : value.ToString();
+    }
+
+    /// <summary>
+    /// 取得模型对象的图像键。
+    /// </summary>
+    public object GetImageKey(object row) => imageGetter?.Invoke(row);
+
+    /// <summary>
+    /// 本列是否有取分组键的方法。
+    /// </summary>
+    public bool HasGroupKey() => groupKeyGetter != null;
+
+    /// <summary>
+    /// 取得模型对象的分组键。
+    /// </summary>
+    public object GetGroupKey(object row) => groupKeyGetter(row);
+
+    /// <summary>
+    /// 取得分组键的标题。
+    /// </summary>
+    public string GetGroupTitle(object key)
+    {
+        if (groupTitleConverter != null) return groupTitleConverter(key);
+        return key == null ? string.Empty : key.ToString();
+    }
+
+    /// <summary>
+    /// 取得复选框列在模型对象上的勾选状态：true 为勾选，false 为未勾选，其他为不确定。
+    /// </summary>
+    public CheckState GetCheckedLevel(object row)
+    {
+        object value = GetValue(row);
+        if (value is bool isChecked) return isChecked ? CheckState.Checked : CheckState.Unchecked;
+        return CheckState.Indeterminate;
+    }
+
+    /// <summary>
+    /// 把勾选状态写回模型对象。
+    /// </summary>
+    public void PutCheckState(object row, CheckState state) => PutValue(row, state == CheckState.Checked);
+}

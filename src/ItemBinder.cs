@@ -1,0 +1,50 @@
+#region Imports
+
+using System;
+
+#endregion Imports
+
+/// <summary>
+/// 为一列设置以 T 类型模型对象为参数的取值、写值与分组键方法。
+/// </summary>
+/// <typeparam name="T">模型对象的类型。</typeparam>
+public class ItemBinder<T>
+{
+    /// <summary>
+    /// 由模型对象取得分组键。
+    /// </summary>
+    public delegate object KeySelector(T item);
+
+    private readonly CharacterColumnHeader column;
+
+    /// <summary>
+    /// 为一列建立绑定。
+    /// </summary>
+    /// <param name="column">列。</param>
+    public ItemBinder(CharacterColumnHeader column) => this.column = column;
+
+    /// <summary>
+    /// 设置取值的方法。dzl 与 SetGetter 是它的别名。
+    /// </summary>
+    public void SetValueGetter(Func<T, object> getter) => column.SetTextProvider(row => getter((T)row));
+
+    public void dzl(Func<T, object> getter) => SetValueGetter(getter);
+
+    public void SetGetter(Func<T, object> getter) => SetValueGetter(getter);
+
+    /// <summary>
+    /// 设置写值的方法。dzn 是它的别名。
+    /// </summary>
+    public void SetSetter(Action<T, object> putter) => column.SetValueSetter((row, value) => putter((T)row, value));
+
+    public void dzn(Action<T, object> putter) => SetSetter(putter);
+
+    /// <summary>
+    /// 设置取分组键的方法。SetSortKeyGetter 与 dzr 是它的别名。
+    /// </summary>
+    public void SetKeySelector(KeySelector getter) => column.SetGroupKeySelector(row => getter((T)row));
+
+    public void SetSortKeyGetter(KeySelector getter) => SetKeySelector(getter);
+
+    public void dzr(KeySelector getter) => SetKeySelector(getter);
+}
