@@ -284,7 +284,7 @@ package('parts.zip', [
 ])
 
 # user index: groups of specialized semantic variants (characters used alike in some senses)
-with open(os.path.join(OUT, 'userindex.txt'), 'w', encoding='utf-8') as f:
+with open(os.path.join(OUT, 'userindex.txt'), 'w', encoding='utf-8-sig') as f:
     f.write('# HanBox user index: one group of characters per line, separated by spaces.\n'
             '# Made by make-data.py from Unihan kSpecializedSemanticVariant; add your own groups.\n')
     done = set()
