@@ -5,9 +5,9 @@ using System.Text;
 #endregion Imports
 
 /// <summary>
-/// 一个部首：在部首表中的序号、它的统一汉字、笔画数与读音。
+/// 一个部首：在部首表中的序号、它的统一汉字（字块所画的字）、笔画数与读音。
 /// </summary>
-internal sealed class CodePointInfo
+internal sealed class CodePointInfo : DataItem
 {
     private static CodePointInfo[] all;
     private readonly int index;
@@ -17,6 +17,7 @@ internal sealed class CodePointInfo
     {
         this.index = index;
         this.radical = radical;
+        SetCodePoint(radical.Value());
     }
 
     /// <summary>
@@ -68,4 +69,9 @@ internal sealed class CodePointInfo
     /// 部首号（康熙部首序，从 1 起）。
     /// </summary>
     public string GetMarker() => (index + 1).ToString();
+
+    /// <summary>
+    /// 字块下方的说明：部首号。
+    /// </summary>
+    public override string GetDescription() => GetMarker();
 }
