@@ -20,7 +20,6 @@ public sealed partial class ArchiveReader
     public static string iag => DataDirectory;
 
     private readonly ZipArchive archive;
-    private readonly int version;
     private Stream baseStream;
     private string path;
     private bool ownsStream;
@@ -34,10 +33,9 @@ public sealed partial class ArchiveReader
     /// 在流上打开数据包。
     /// </summary>
     /// <param name="stream">zip 数据。</param>
-    /// <param name="version">数据包格式版本。</param>
+    /// <param name="version">数据包格式版本（zip 包不用它）。</param>
     public ArchiveReader(Stream stream, int version)
     {
-        this.version = version;
         archive = new ZipArchive(stream, ZipArchiveMode.Read, true);
         entryCount = archive.Entries.Count;
         dataLength = stream.Length;

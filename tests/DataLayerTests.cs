@@ -62,6 +62,8 @@ public class DataLayerTests
         AliasEntry typed = LookupSource.Mandarin.ToVoice("zhong");
         Assert.Equal("zh", typed.GetConsonant());
         Assert.Equal("ong", typed.GetVowel());
+        Assert.Equal("阴平", LookupSource.Cantonese.GetToneName("ak", 0));
+        Assert.Null(LookupSource.Cantonese.GetToneName("ak", 1));
     }
 
     [Fact]
