@@ -78,6 +78,11 @@ public partial class CharacterListView : ListView, ISupportInitialize
     /// </summary>
     public event EventHandler<SelectionEventArgs> FormatRow;
 
+    /// <summary>
+    /// 重建显示的各行之后发生。
+    /// </summary>
+    public event EventHandler ItemsChanged;
+
     #region Columns
 
     /// <summary>
@@ -496,6 +501,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
         EndUpdate();
         SelectedObjects = selected;
         Invalidate();
+        ItemsChanged?.Invoke(this, EventArgs.Empty);
     }
 
     /// <summary>
