@@ -627,8 +627,24 @@ public partial class CharacterListView : ListView, ISupportInitialize
     {
         ListEntry entry = e.Item as ListEntry;
         if (View != View.Details)
-            e.DrawDefault = entry == null || renderer == null || !renderer.DrawItem(e, e.Graphics, e.Bounds, entry.GetRowObject());
+            e.DrawDefault = entry == null || renderer == null || !DrawEntry(e, entry);
         base.OnDrawItem(e);
+    }
+
+    /// <summary>
+    /// 由画法把一项画在与它同样大小的图像上（平铺视图中为一个字块的大小），再贴到列表上。
+    /// </summary>
+    private bool DrawEntry(DrawListViewItemEventArgs e, ListEntry entry)
+    {
+        Rectangle bounds = View == View.Tile ? new Rectangle(e.Bounds.Location, TileSize) : e.Bounds;
+        using (Bitmap image = new Bitmap(bounds.Width, bounds.Height))
+        {
+            bool drawn;
+            using (Graphics graphics = Graphics.FromImage(image))
+                drawn = renderer.DrawItem(e, graphics, new Rectangle(Point.Empty, bounds.Size), entry.GetRowObject());
+            if (drawn) e.Graphics.DrawImage(image, bounds.Location);
+            return drawn;
+        }
     }
 
     protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)

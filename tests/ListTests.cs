@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -157,6 +158,54 @@ public class ListTests
             Assert.Equal("壹", host.GetItems()[0].Text);
             rows.RemoveAt(2);
             Assert.Equal(new[] { "壹", "二" }, Texts(host));
+        }
+    }
+
+    [Fact]
+    public void TilePainterDrawsATileOnlyInTileView()
+    {
+        using (ResultListView list = new ResultListView())
+        using (Bitmap bitmap = new Bitmap(64, 64))
+        using (Graphics graphics = Graphics.FromImage(bitmap))
+        {
+            list.SetContext(new BlockContext(Path.GetTempPath()));
+            DataItem item = new DataItem();
+            item.SetCodePoint(0x6C49);
+            list.SetItems(new[] { item });
+            DrawListViewItemEventArgs e = new DrawListViewItemEventArgs(graphics, list.GetItems()[0], new Rectangle(0, 0, 64, 64), 0, 0);
+            list.SetView(View.Details);
+            Assert.False(list.GetProvider().DrawItem(e, graphics, e.Bounds, item));
+            list.SetView(View.Tile);
+            Assert.True(list.GetProvider().DrawItem(e, graphics, e.Bounds, item));
+            int fill = 0, ink = 0;
+            for (int x = 0; x < 64; x++)
+                for (int y = 0; y < 64; y++)
+                {
+                    Color c = bitmap.GetPixel(x, y);
+                    if (c.ToArgb() == Color.LemonChiffon.ToArgb()) fill++;
+                    else if (c.GetBrightness() < 0.3f) ink++;
+                }
+            Assert.True(fill > 1000, "tile background");
+            Assert.True(ink > 50, "glyph and description");
+        }
+    }
+
+    [Fact]
+    public void ResultListKeepsTheFormOrderOrSortsByCodeOrGroupsByBlock()
+    {
+        using (ResultListView list = new ResultListView())
+        {
+            list.SetItems(new[] { 0x6C49, 0x3400, 0x4E00 }.Select(code => { DataItem item = new DataItem(); item.SetCodePoint(code); return item; }).ToList());
+            list.SetComparer(Comparer<ListEntry>.Create((x, y) => -ResultListView.CharacterOrder.Compare(((DataItem)x.GetData()).GetCode(), ((DataItem)y.GetData()).GetCode())));
+            Assert.Equal(new[] { "汉", "一", "㐀" }, Texts(list));
+            list.SetSortOrder(1);
+            Assert.Equal(new[] { "㐀", "一", "汉" }, Texts(list));
+            list.SetSortMode(2);
+            Assert.Equal(new[] { "一", "汉", "㐀" }, Texts(list));
+            Assert.Equal(new[] { UnihanBlocks.GetBlockName(Dict.UnihanBlock.UnifiedCjk), UnihanBlocks.GetBlockName(Dict.UnihanBlock.ExtA) }, list.Groups.Cast<ListViewGroup>().Select(g => g.Header).ToArray());
+            list.SetSortMode(0);
+            Assert.Equal(new[] { "汉", "一", "㐀" }, Texts(list));
+            Assert.Empty(list.Groups);
         }
     }
 }
