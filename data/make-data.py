@@ -1,7 +1,8 @@
 #!/usr/bin/env python3
 """Make HanBox's data packages from the Unicode Character Database (Debian's unicode-data).
 
-Reads /usr/share/unicode: Unihan_*.txt.bz2, CJKRadicals.txt, UnicodeData.txt.
+Reads /usr/share/unicode: Unihan_*.txt.bz2, CJKRadicals.txt, UnicodeData.txt (Debian unicode-data),
+and CHISE's ideographic structures (apt-get install chise-db db5.3-util).
 Writes, beside this script:
   hanbox.zip  main package (StringTable 1483877578), read by ResourceLoader through ArchiveReader
   parts.zip   second package (StringTable 1483877738)
@@ -36,17 +37,21 @@ Main package entries:
 Second package entries (list maps, read by ResourceLoader.LoadListMap:
   n int(2), n x {key int(3), m int(2), m x code}):
   components (1483902875)  component key -> characters holding it. Key = CodePointEntry key
-                           (repeat level << 22 | code); level 0 only. Unihan has no decomposition and
-                           no decomposition package is installed here, so the component of a character is its
-                           radical (kRSUnicode, as the radical's unified ideograph).
+                           (repeat level << 22 | code): a character holding a component k times is listed
+                           under levels 0 .. min(k, 4) - 1. Unihan has no decomposition; the components are
+                           (1) the radical of every character (kRSUnicode, as the radical's unified ideograph)
+                           and (2) for the few hundred characters that CHISE describes (Debian package
+                           chise-db, feature ideographic-structure, read with db5.3_dump from db5.3-util)
+                           every component of the ideographic description, nested ones included.
   variants   (1483899369)  character -> variant group numbers (groups: characters joined by any
                            simplified, traditional, semantic or z variant relation)
   raw        (1483877632)  character -> its components (the components map turned round), same format
   ranges     (1483877681)  ResourceLoader.LoadRanges: count, then count x {component code, count of characters}
 """
-import bz2, os, re, sys, unicodedata, zipfile
+import bz2, os, re, subprocess, sys, unicodedata, zipfile
 
 UCD = '/usr/share/unicode'
+CHISE = '/usr/lib/xemacs-21.4.15/etc/chise-db/feature/ideographic-structure'
 OUT = os.path.dirname(os.path.abspath(__file__))
 
 
@@ -179,16 +184,60 @@ for c in sorted(chars):
     radical, residual = rs(c)
     blocks[radical].setdefault(residual, []).append(c)
 
-# components (radical-based), ranges and variant groups
-components = {}
-for c in sorted(chars):
-    radical = radicals[rs(c)[0]]
-    if radical != c:
-        components.setdefault(radical, []).append(c)
+# components: radicals and CHISE ideographic structures
+
+
+def unescape(text):
+    # db_dump -p prints bytes outside printable ASCII as \hh and a backslash as \\
+    out = bytearray()
+    i = 0
+    while i < len(text):
+        if text[i] == '\\':
+            if text[i + 1] == '\\':
+                out.append(92)
+                i += 2
+            else:
+                out.append(int(text[i + 1:i + 3], 16))
+                i += 3
+        else:
+            out.append(ord(text[i]))
+            i += 1
+    return out.decode('utf-8', 'replace')
+
+
+def structure_parts(value):
+    # ?X is a character; ((=ucs . N)) names one in a nested structure; description characters and
+    # characters CHISE has no Unicode code for are left out
+    parts = []
+    for m in re.finditer(r'\?(\S)(?=[\s)])|\(=ucs \. (\d+)\)', value):
+        code = ord(m.group(1)) if m.group(1) else int(m.group(2))
+        if not (0x2FF0 <= code <= 0x2FFF or code == 0xFFFD or code >= 0xF0000):
+            parts.append(code)
+    return parts
+
+
+dump = subprocess.run(['db5.3_dump', '-p', CHISE], capture_output=True, check=True).stdout.decode('ascii')
+rows = dump.split('HEADER=END\n', 1)[1].split('\n')
+structures = {}
+for key, value in zip(rows[0::2], rows[1::2]):
+    key = unescape(key.strip())
+    if len(key) == 2 and key[0] == '?' and ord(key[1]) in chars:
+        structures[ord(key[1])] = structure_parts(unescape(value.strip()))
+
 parts_of = {}
-for component, holders in components.items():
-    for c in holders:
-        parts_of.setdefault(c, []).append(component)
+for c in sorted(chars):
+    parts = [p for p in structures.get(c, []) if p != c]
+    radical = radicals[rs(c)[0]]
+    if radical != c and radical not in parts:
+        parts.append(radical)
+    if parts:
+        parts_of[c] = parts
+components = {}
+for c, parts in parts_of.items():
+    for part in set(parts):
+        for level in range(min(parts.count(part), 4)):
+            components.setdefault(level << 22 | part, []).append(c)
+holders = {k: v for k, v in components.items() if k < 1 << 22}
 
 parent = {c: c for c in chars}
 
@@ -279,8 +328,8 @@ package('hanbox.zip', [
 package('parts.zip', [
     ('components', list_map(components)),
     ('variants', list_map(groups)),
-    ('raw', list_map(parts_of)),
-    ('ranges', count(len(components)) + b''.join(u(c, 3) + count(len(components[c])) for c in sorted(components))),
+    ('raw', list_map({c: sorted(set(parts)) for c, parts in parts_of.items()})),
+    ('ranges', count(len(holders)) + b''.join(u(c, 3) + count(len(holders[c])) for c in sorted(holders))),
 ])
 
 # user index: groups of specialized semantic variants (characters used alike in some senses)
@@ -294,6 +343,6 @@ with open(os.path.join(OUT, 'userindex.txt'), 'w', encoding='utf-8-sig') as f:
             done.update(group)
             f.write(' '.join(chr(x) for x in group) + '\n')
 
-print('characters %d, mandarin syllables %d, cantonese syllables %d, variant groups %d' % (
-    len(chars), len(mandarin_table), len(cantonese_table), len(set(n for g in groups.values() for n in g))),
+print('characters %d (%d with a CHISE structure), mandarin syllables %d, cantonese syllables %d, variant groups %d' % (
+    len(chars), len(structures), len(mandarin_table), len(cantonese_table), len(set(n for g in groups.values() for n in g))),
     file=sys.stderr)

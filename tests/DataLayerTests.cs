@@ -71,6 +71,9 @@ public class DataLayerTests
     {
         Dictionary<int, int[]> components = ResourceLoader.LoadListMap(StringTable.Get(1483902875));
         Assert.Contains(C("河"), components[((CodePointEntry)C("水")).GetKey()]);
+        Assert.Contains(C("舒"), components[((CodePointEntry)C("舍")).GetKey()]);
+        Assert.Contains(C("吕"), components[new CodePointEntry(1, C("口")).GetKey()]);
+        Assert.DoesNotContain(C("叶"), components[new CodePointEntry(1, C("口")).GetKey()]);
         Assert.Contains(ResourceLoader.LoadRanges(), pair => pair.Key == C("水") && pair.Value > 4);
         Dictionary<int, int[]> groups = ResourceLoader.LoadListMap(StringTable.Get(1483899369));
         Assert.Equal(groups[C("发")], groups[C("髮")]);
