@@ -1757,5 +1757,20 @@ public sealed class DualEditorForm : FormBase
 	private sealed class DefaultWordSet : IWordSource
 	{
 		private UnicodeRange[] blocks = UnihanBlocks.GetCoreBlocks();
+
+		/// <summary>
+		/// 判断码点是否在基本的汉字区块中。
+		/// </summary>
+		public bool Covers(int code)
+		{
+			foreach (UnicodeRange block in blocks)
+			{
+				if (block.Covers(code))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
 	}
 }

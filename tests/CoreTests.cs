@@ -68,3 +68,35 @@ public class StreamCipherTests
         Assert.Throws<CipherException>(() => StreamCipher.CreateFromStream(null, EncryptedEntry("pass", 0xA1B2C3D4)));
     }
 }
+
+public class CodeSequenceTests
+{
+    [Fact]
+    public void ExpressionGivesCodesAndCombinations()
+    {
+        var sequence = new CodeSequence("汉\U00020000", false, null);
+        Assert.Equal(new[] { 0x6C49, 0x20000 }, sequence.GetCodes());
+        sequence.GetCodes()[0] = 0;
+        Assert.Equal(0x6C49, sequence.GetCodes()[0]);
+        Assert.Equal(2, new CodeSequence("汉", false, null).CountCombinations());
+        Assert.Equal(4, new CodeSequence("汉漢", false, null).CountCombinations());
+        Assert.Empty(new CodeSequence("", false, null).GetCodes());
+        Assert.Empty(new CodeSequence("a\0", false, null).GetCodes());
+    }
+
+    [Fact]
+    public void RandomNumbersStayInRange()
+    {
+        var random = new XorShiftRandom(42);
+        for (int n = 0; n < 100; n++)
+        {
+            int value = random.NextRange(-5, 5);
+            Assert.InRange(value, -5, 4);
+            Assert.InRange(random.NextScaled(10), 0, 9);
+            Assert.InRange(random.NextDouble(), 0.0, 1.0);
+        }
+        Assert.Equal(new XorShiftRandom(7).NextRaw(), new XorShiftRandom(7).NextRaw());
+        Assert.Throws<System.ArgumentOutOfRangeException>(() => random.NextScaled(-1));
+        Assert.Throws<System.ArgumentOutOfRangeException>(() => random.NextRange(2, 1));
+    }
+}

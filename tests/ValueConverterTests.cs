@@ -1,0 +1,62 @@
+using Xunit;
+
+public class ValueConverterTests
+{
+    [Fact]
+    public void ParsesWordsAndNumbers()
+    {
+        Assert.True(ValueConverter.ParseBool(" yes ", false));
+        Assert.False(ValueConverter.ParseBool("off", true));
+        Assert.True(ValueConverter.ParseBool("whatever", true));
+        Assert.Equal(-1, ValueConverter.ParseIntOrDefault("12x", -1));
+        Assert.Equal(new[] { 1, 2, 3 }, ValueConverter.ParseIntArray("1, 2;3"));
+        Assert.Null(ValueConverter.ParseIntArray("1 -2"));
+    }
+
+    [Fact]
+    public void FormatsRomanNumerals()
+    {
+        Assert.Equal("MCMXCIV", ValueConverter.ToRomanNumeral(1994));
+        Assert.Equal("XXXIX", ValueConverter.ToRomanNumeral(39));
+        Assert.Equal("MV\u0305", ValueConverter.ToRomanNumeral(4000));
+        Assert.Equal("", ValueConverter.ToRomanNumeral(0));
+    }
+
+    [Fact]
+    public void FormatsChineseNumerals()
+    {
+        Assert.Equal("十", ValueConverter.ToChineseNumeral(10, NumeralOptions.SimplifiedChinese));
+        Assert.Equal("十五", ValueConverter.ToChineseNumeral(15, NumeralOptions.SimplifiedChinese));
+        Assert.Equal("一百零五", ValueConverter.ToChineseNumeral(105, NumeralOptions.SimplifiedChinese));
+        Assert.Equal("一万二千三百四十五", ValueConverter.ToChineseNumeral(12345, NumeralOptions.SimplifiedChinese));
+        Assert.Equal("三億零五十萬", ValueConverter.ToChineseNumeral(300500000, 0));
+        Assert.Equal("負壹佰零伍", ValueConverter.ToChineseNumeral(-105, NumeralOptions.SimplifiedChinese | NumeralOptions.Financial));
+        Assert.Equal("二〇〇八", ValueConverter.ToChineseNumeral(2008, NumeralOptions.SimplifiedChinese | NumeralOptions.Direct));
+        Assert.Equal("○", ValueConverter.ToChineseNumeral(0, NumeralOptions.CircleOnZero));
+    }
+}
+
+public class PinyinSyllableTests
+{
+    [Fact]
+    public void ParsesAndPrintsJyutping()
+    {
+        PinyinSyllable syllable = PinyinSyllable.Parse("Gwong2");
+        Assert.Equal("gw", syllable.Initial);
+        Assert.Equal("ong", syllable.Final);
+        Assert.Equal(1, syllable.GetToneIndex());
+        Assert.Equal("gwong2", syllable.ToString());
+        Assert.Equal("阴上", syllable.Description());
+    }
+
+    [Fact]
+    public void CheckedSyllablesTakeOnlyEnteringTones()
+    {
+        Assert.Equal("上阴入", PinyinSyllable.Parse("sik1").FinalText);
+        Assert.Equal("阳入", PinyinSyllable.Parse("sik6").FinalText);
+        Assert.Equal(-1, PinyinSyllable.Parse("sik2").GetSyllable());
+        Assert.Equal(-1, PinyinSyllable.Parse("a").GetSyllable());
+        Assert.Equal("sik", PinyinSyllable.Parse("sik").ToString());
+    }
+}
+
