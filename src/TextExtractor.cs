@@ -47,7 +47,7 @@ internal sealed class TextExtractor
         }
         else
         {
-            last = text.IndexOf(final, index + 1);
+            last = text.IndexOf(final, index);
             if (last == -1)
             {
                 last = text.Length; // 指向最后一个字符

@@ -100,3 +100,17 @@ public class CodeSequenceTests
         Assert.Throws<System.ArgumentOutOfRangeException>(() => random.NextRange(2, 1));
     }
 }
+
+public class TextExtractorTests
+{
+    [Fact]
+    public void TakesTextBetweenDelimiters()
+    {
+        var extractor = new TextExtractor();
+        Assert.Equal("汉字", extractor.ExtractBetween("key=[汉字];", "[", "]"));
+        Assert.Equal("", extractor.ExtractBetween("key=[];", "[", "]"));
+        Assert.Equal("", extractor.ExtractBetween("key=[", "[", "]"));
+        Assert.Equal("key=", extractor.ExtractBetween("key=[x]", null, "["));
+        Assert.Equal("key=[x", extractor.ExtractBetween("key=[x", "", "]"));
+    }
+}
