@@ -686,9 +686,10 @@ internal sealed class PinyinSyllable : AliasEntry
         else
         {
             initialLength = 0;
-            syllable.Initial = string.Empty;
+            syllable.Initial = StringTable.Get(1483916678);
         }
-        syllable.Final = text.Substring(initialLength, text.Length - (hasTone ? 1 : 0) - initialLength);
+        string final = text.Substring(initialLength, text.Length - (hasTone ? 1 : 0) - initialLength);
+        syllable.Final = final.Length > 0 ? final : StringTable.Get(1483916678);
         if (syllable.GetInitialIndex() == 63)
         {
             Console.WriteLine(StringTable.Get(1483869645) + text);

@@ -58,5 +58,18 @@ public class PinyinSyllableTests
         Assert.Equal(-1, PinyinSyllable.Parse("a").GetSyllable());
         Assert.Equal("sik", PinyinSyllable.Parse("sik").ToString());
     }
+
+    [Fact]
+    public void SyllablesWithoutInitialOrFinalTakeTheEmptyEntry()
+    {
+        int none = PinyinSyllable.Initials.Length - 1;
+        PinyinSyllable syllable = PinyinSyllable.Parse("aa3");
+        Assert.Equal(none, syllable.GetInitialIndex());
+        Assert.Equal("aa3", syllable.ToString());
+        syllable = PinyinSyllable.Parse("m4");
+        Assert.Equal("m", syllable.Initial);
+        Assert.Equal(PinyinSyllable.Syllables.Length - 1, syllable.GetFinalIndex());
+        Assert.Equal("m4", syllable.ToString());
+    }
 }
 
