@@ -647,6 +647,12 @@ public partial class CharacterListView : ListView, ISupportInitialize
         }
     }
 
+    protected override void OnItemSelectionChanged(ListViewItemSelectionChangedEventArgs e)
+    {
+        base.OnItemSelectionChanged(e);
+        if (View == View.Tile) Invalidate(new Rectangle(e.Item.Bounds.Location, TileSize));
+    }
+
     protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
     {
         base.OnDrawSubItem(e);
