@@ -208,4 +208,24 @@ public class ListTests
             Assert.Empty(list.Groups);
         }
     }
+
+    [Fact]
+    public void GlyphBinderCountsRowsAndSwitchesTheView()
+    {
+        using (ResultListView list = new ResultListView())
+        using (TextBox counter = new TextBox())
+        {
+            ToolStripDropDownButton viewButton = new ToolStripDropDownButton(), optionButton = new ToolStripDropDownButton();
+            GlyphBinder binder = new GlyphBinder(list, viewButton, optionButton);
+            binder.Attach(counter);
+            DataItem item = new DataItem();
+            item.SetCodePoint(0x4E00);
+            list.SetItems(new[] { item, item });
+            Assert.Equal("2", counter.Text);
+            list.ClearItems();
+            Assert.Equal("0", counter.Text);
+            viewButton.DropDownItems[1].PerformClick();
+            Assert.Equal(View.List, list.GetView());
+        }
+    }
 }
