@@ -17,6 +17,6 @@ public class StartTests
             Assert.Equal("汉", form.GetQueryText());
             form.Close();
         }
-        Assert.True(Directory.Exists(folder));
+        Assert.NotEmpty(Directory.GetFiles(folder));
     }
 }
