@@ -18,11 +18,19 @@ public sealed class BlockContext
     private readonly UserSettings userSettings = new UserSettings();
     private readonly EditorSettings editorSettings = new EditorSettings();
     private readonly ViewSettings viewSettings = new ViewSettings();
+    private readonly (IXmlSerializable Settings, int FileId)[] settingsFiles;
     private bool ready;
 
     public BlockContext(string settingsDirectory)
     {
         this.settingsDirectory = settingsDirectory;
+        settingsFiles = new (IXmlSerializable, int)[]
+        {
+            (fontSettings, 1483877013),
+            (userSettings, 1483877024),
+            (editorSettings, 1483877035),
+            (viewSettings, 1483877002),
+        };
     }
 
     /// <summary>
@@ -36,10 +44,8 @@ public sealed class BlockContext
     public void Load()
     {
         Directory.CreateDirectory(settingsDirectory);
-        Read(fontSettings, StringTable.Get(1483877013));
-        Read(userSettings, StringTable.Get(1483877024));
-        Read(editorSettings, StringTable.Get(1483877035));
-        Read(viewSettings, StringTable.Get(1483877002));
+        foreach (var file in settingsFiles)
+            Read(file.Settings, StringTable.Get(file.FileId));
         ready = true;
     }
 
@@ -49,10 +55,8 @@ public sealed class BlockContext
     public void Save()
     {
         Directory.CreateDirectory(settingsDirectory);
-        Write(fontSettings, StringTable.Get(1483877013));
-        Write(userSettings, StringTable.Get(1483877024));
-        Write(editorSettings, StringTable.Get(1483877035));
-        Write(viewSettings, StringTable.Get(1483877002));
+        foreach (var file in settingsFiles)
+            Write(file.Settings, StringTable.Get(file.FileId));
     }
 
     private void Read(IXmlSerializable settings, string fileName)

@@ -59,6 +59,16 @@ public class CharacterColumnHeader : ColumnHeader
     public void SetHeaderBounds(Rectangle? value) => CellPadding = value;
 
     /// <summary>
+    /// 单元格去掉留白后的内容范围。
+    /// </summary>
+    public Rectangle GetContentBounds(Rectangle rect)
+    {
+        if (!CellPadding.HasValue) return rect;
+        Rectangle padding = CellPadding.Value;
+        return new Rectangle(rect.X + padding.Left, rect.Y + padding.Top, rect.Width - padding.Width, rect.Height - padding.Height);
+    }
+
+    /// <summary>
     /// 设置列宽。egk 是它的别名。
     /// </summary>
     public void SetWidth(int value) => Width = value;

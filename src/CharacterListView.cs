@@ -54,7 +54,6 @@ public partial class CharacterListView : ListView, ISupportInitialize
 
     private readonly List<CharacterColumnHeader> allColumns = new List<CharacterColumnHeader>();
     private readonly List<object> objects = new List<object>();
-    private readonly List<GroupMember> groupMembers = new List<GroupMember>();
     private static readonly CheckBoxRenderer2 checkBoxRenderer = new CheckBoxRenderer2();
     private List<ListEntry> entries = new List<ListEntry>();
     private object dataSource;
@@ -515,19 +514,11 @@ public partial class CharacterListView : ListView, ISupportInitialize
     }
 
     /// <summary>
-    /// 忘掉上次安装的分组。
+    /// 忘掉上次安装的分组：分组只存于 Groups，ListViewHelper.Apply 已把它清除，此外没有要清除的状态。
     /// </summary>
-    protected void ResetGroups() => groupMembers.Clear();
-
-    /// <summary>
-    /// 记下安装的分组。
-    /// </summary>
-    internal void AddGroupMember(GroupMember member) => groupMembers.Add(member);
-
-    /// <summary>
-    /// 已安装的分组。
-    /// </summary>
-    public IList<GroupMember> GetGroupMembers() => groupMembers;
+    protected void ResetGroups()
+    {
+    }
 
     /// <summary>
     /// 虚拟列表的行数。
@@ -590,7 +581,10 @@ public partial class CharacterListView : ListView, ISupportInitialize
         CharacterColumnHeader column = GetCheckColumn();
         Dictionary<object, CheckState> states = new Dictionary<object, CheckState>();
         foreach (object model in objects)
-            if (column.GetCheckedLevel(model) != CheckState.Unchecked) states[model] = column.GetCheckedLevel(model);
+        {
+            CheckState state = column.GetCheckedLevel(model);
+            if (state != CheckState.Unchecked) states[model] = state;
+        }
         return states;
     }
 
@@ -665,8 +659,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
         bool selected = SelectedIndices.Contains(e.ItemIndex);
         Rectangle bounds = e.Bounds;
         e.Graphics.FillRectangle(selected ? SystemBrushes.Highlight : SystemBrushes.Window, bounds);
-        if (column.CellPadding.HasValue)
-            bounds = new Rectangle(bounds.X + column.CellPadding.Value.Left, bounds.Y + column.CellPadding.Value.Top, bounds.Width - column.CellPadding.Value.Width, bounds.Height - column.CellPadding.Value.Height);
+        bounds = column.GetContentBounds(bounds);
         if (e.ColumnIndex == 0)
         {
             bounds = DrawTreePart(e.Graphics, bounds, row);
@@ -715,10 +708,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
             using (Graphics g = CreateGraphics())
                 checkBoxRenderer.HitTest(g, hit, column, entry.SubItems[columnIndex].Bounds, location.X, location.Y);
             if (hit.Cell == CellPart.CheckBox && column.IsEditable)
-            {
-                column.PutCheckState(entry.GetRowObject(), column.GetCheckedLevel(entry.GetRowObject()) == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked);
-                Update(entry.GetRowObject());
-            }
+                SetItemCheckState(entry.GetRowObject(), column.GetCheckedLevel(entry.GetRowObject()) == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked);
             return;
         }
         if (CellEditActivation != CellEditMode.SingleClick && cellClickHandler == null) return;

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class CharacterProperties
 {
-    private static readonly int[] none = new int[0];
     private Dictionary<int, int[]> simplified;
     private Dictionary<int, int[]> traditional;
     private Dictionary<int, int[]> semantic;
@@ -37,7 +36,7 @@ internal sealed class CharacterProperties
     private static int[] Others(Dictionary<int, int[]> map, int code)
     {
         int[] values;
-        if (!map.TryGetValue(code, out values)) return none;
+        if (!map.TryGetValue(code, out values)) return CharCodes.fye;
         return System.Array.FindAll(values, value => value != code);
     }
 

@@ -76,13 +76,7 @@ internal class DataReader : IDisposable
     public string ReadString()
     {
         byte[] bytes = new byte[ReadCount()];
-        int read = 0;
-        while (read < bytes.Length)
-        {
-            int n = stream.Read(bytes, read, bytes.Length - read);
-            if (n == 0) throw new EndOfStreamException();
-            read += n;
-        }
+        Frame.ReadFully(stream, bytes);
         return encoding.GetString(bytes);
     }
 

@@ -57,6 +57,5 @@ public sealed partial class GroupMember
     {
         listView.Groups.Add(group);
         foreach (ListEntry item in items) item.Group = group;
-        listView.AddGroupMember(this);
     }
 }

@@ -24,7 +24,6 @@ internal sealed class LookupSource
     private readonly string[] consonants;
     private readonly string[] vowels;
     private readonly string[] tones;
-    private Rectangle formBounds;
     private AliasEntry[] syllables;
 
     private LookupSource(int syllableTableId, int mapId, int titleId, Func<string, AliasEntry> parse,
@@ -42,9 +41,9 @@ internal sealed class LookupSource
     public string GetTitle() => StringTable.Get(titleId);
 
     /// <summary>
-    /// 窗体保存的位置与大小；没有保存时为空矩形。
+    /// 窗体保存的位置与大小：没有设置保存它，总是空矩形（窗体按默认位置打开）。
     /// </summary>
-    public Rectangle GetFormSettings() => formBounds;
+    public Rectangle GetFormSettings() => Rectangle.Empty;
 
     /// <summary>
     /// “读音序号 → 字”对应表在主数据包中的条目名。

@@ -181,7 +181,7 @@ internal static partial class ResourceLoader
         Tile2[] tiles = LoadBlocks();
         for (int i = 0; i < tiles.Length; i++)
             for (int row = 0; row < tiles[i].GetRowCount(); row++)
-                foreach (int code in tiles[i].GetCodes(row) ?? new int[0])
+                foreach (int code in tiles[i].GetCodes(row) ?? CharCodes.fye)
                     get(code).AddRecord(GetRecords()[i]);
         foreach (KeyValuePair<int, int[]> pair in LoadPairMap(LookupSource.Mandarin.GetSyllableFile()))
             foreach (int code in pair.Value)

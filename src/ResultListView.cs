@@ -31,7 +31,6 @@ internal class ResultListView : CharacterListView
 
     private readonly CharacterColumnHeader column = new CharacterColumnHeader { Width = 64 };
     private IComparer<ListEntry> formComparer;
-    private BlockContext context;
 
     /// <summary>
     /// 建立结果列表，它的一列显示汉字。
@@ -79,7 +78,6 @@ internal class ResultListView : CharacterListView
     /// </summary>
     public void SetHost(BlockContext value)
     {
-        context = value;
         if (GetProvider() == null) SetProvider(new TileItemPainter(value.GetFontSettings()));
     }
 

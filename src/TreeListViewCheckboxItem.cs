@@ -73,12 +73,7 @@ internal abstract class TreeListViewCheckboxItem : ItemRendererBase
     /// <summary>
     /// 去掉列的留白后的内容范围。
     /// </summary>
-    protected Rectangle GetContentBounds(Rectangle rect)
-    {
-        Rectangle? padding = CurrentRenderer?.CellPadding;
-        if (!padding.HasValue) return rect;
-        return new Rectangle(rect.X + padding.Value.Left, rect.Y + padding.Value.Top, rect.Width - padding.Value.Width, rect.Height - padding.Value.Height);
-    }
+    protected Rectangle GetContentBounds(Rectangle rect) => CurrentRenderer == null ? rect : CurrentRenderer.GetContentBounds(rect);
 
     /// <summary>
     /// 把图像画在范围的中央。
