@@ -483,8 +483,8 @@ partial class CharacterSearchForm : FormBase {
 			mappings = ResourceLoader.LoadPairMap(reader.GetSyllableFile());
 		}
 		catch (Exception ex) {
-			MessageBoxHelper.ShowWarning(this);
 			MessageBoxHelper.ShowWarning(ex.Message);
+			MessageBoxHelper.ShowWarning(this);
 		}
 		// 初始化子音、母音標籤
 		lsbnTo.Items.Add(StringTable.GetString(1483923007));
@@ -536,7 +536,7 @@ partial class CharacterSearchForm : FormBase {
 				tTimer.Tick += (EventHandler)delegate {
 					((System.Windows.Forms.Timer)tTimer).Stop();
 					if (txtCat.Text == (string)tTimer.Tag) // 如果延遲時，保持內容不變再查詢
-						_ChangeText();
+						SelectCharacter(txtCat.Text);
 				};
 				tTimer.Start();
 				return;
