@@ -1,4 +1,8 @@
+#region Imports
+
 using System;
+
+#endregion Imports
 
 internal sealed class PredicateFilter : FilterBase {
     private Predicate<object> predicate;
