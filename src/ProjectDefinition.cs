@@ -124,7 +124,7 @@ internal sealed class ProjectDefinition
         }
         ProjectDefinition objectValue = new ProjectDefinition(new EntryDetails((attribute.Length > 0) ? attribute : Path.GetFileNameWithoutExtension(str), documentElement.GetAttribute("title"), documentElement.GetAttribute("icon"), AttributeReader.ReadString(documentElement, "value")), documentElement.GetAttribute("pass"));
         objectValue.FilePath = str;
-        objectValue.Directory = Path.GetDirectoryName(Path.GetFullPath(str)) + @"\";
+        objectValue.Directory = Path.GetDirectoryName(Path.GetFullPath(str)) + Path.DirectorySeparatorChar;
         objectValue.EntryName = activeSet;
         objectValue.Enabled = AttributeReader.Read(documentElement, "navi", false);
         objectValue.Quality = AttributeReader.Read(documentElement, "navitabpos", 4);

@@ -1,0 +1,58 @@
+#region Imports
+
+using System.Xml;
+
+#endregion Imports
+
+/// <summary>
+/// 档案包读取器的词典包部分：词典包（.qhp）的定义、说明与功能。
+/// </summary>
+public sealed partial class ArchiveReader : ISystemFile
+{
+    private ProjectDefinition definition;
+
+    string ISystemFile.FullPath => path;
+
+    /// <summary>
+    /// 词典包的定义（第一次用到时读出）；定义不是正确的 XML 时抛出 ProjectException。
+    /// </summary>
+    internal ProjectDefinition GetDefinition()
+    {
+        if (definition == null)
+        {
+            ProjectDefinition loaded;
+            try
+            {
+                loaded = ProjectDefinition.Load(path);
+            }
+            catch (XmlException ex)
+            {
+                throw new ProjectException(ex.Message, this);
+            }
+            EntryDetails details = loaded.Options;
+            if (!string.IsNullOrEmpty(details.IconName))
+                details.SetIconData(GetEntry(details.IconName).ReadAllBytes());
+            definition = loaded;
+        }
+        return definition;
+    }
+
+    /// <summary>
+    /// 词典包的说明。GetDetails 是它的别名。
+    /// </summary>
+    public EntryDetails ias() => GetDefinition().Options;
+
+    public EntryDetails GetDetails() => ias();
+
+    /// <summary>
+    /// 词典包是否具有一项功能。
+    /// </summary>
+    public bool ian(Feature feature)
+    {
+        if (feature == Feature.Filters)
+            return GetDefinition().Resources.Exists(resource => resource is ChmFilteredInclusion);
+        if (feature == Feature.Index)
+            return GetDefinition().Entries.Exists(entry => entry.ConstructConfiguration is ChmIndexExpression);
+        return false;
+    }
+}

@@ -1,0 +1,36 @@
+#region Imports
+
+using System.Collections.Generic;
+using System.Text;
+
+#endregion Imports
+
+/// <summary>
+/// 定义中的一个 &lt;InfoType&gt;：词条文件、语言、编码、提取方式与排序条件。
+/// </summary>
+internal sealed class ChmContentsCollection
+{
+    /// <param name="url">词条文件在词典包中的名字。</param>
+    public ChmContentsCollection(string url)
+    {
+        Url = url;
+        Rules = new List<ItemElement>();
+    }
+
+    public string Url { get; }
+
+    /// <summary>查询时不用（exclude 属性）。</summary>
+    public bool Excluded { get; set; }
+
+    /// <summary>语言（lang 属性）。</summary>
+    public string ConstructStrict { get; set; }
+
+    /// <summary>词条文件的编码（codepage 属性）。</summary>
+    public Encoding ConstructEncodeType { get; set; }
+
+    /// <summary>提取方式。</summary>
+    public ChmExpression ConstructConfiguration { get; set; }
+
+    /// <summary>排序条件。</summary>
+    public List<ItemElement> Rules { get; }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 包含的一个普通文件。
+/// </summary>
+internal sealed class ChmFileInclusion : ChmInfoTypeInclusionCollection
+{
+    public ChmFileInclusion(string file) : base(file) { }
+}
