@@ -22,6 +22,11 @@ public sealed class EntryInfo
     }
 
     /// <summary>
+    /// 词典包文件的路径。
+    /// </summary>
+    public string FilePath => path;
+
+    /// <summary>
     /// 文件夹中安装的词典包（*.qhp），按文件名排列。
     /// </summary>
     public static List<EntryInfo> FindAll(string directory)

@@ -397,6 +397,7 @@ public sealed partial class MainForm : Form
         charactersListView.iqf().AddRange(new ColumnHeader[] { nameColumn, infoColumn, enabledColumn });
         charactersListView.ContextMenuStrip = listContextMenu;
         charactersListView.Cursor = Cursors.Default;
+        charactersListView.FullRowSelect = true; // Mono 只在单击行首文字时引发 MouseClick：整行可点，复选框单击才切换
         charactersListView.HeaderStyle = ColumnHeaderStyle.Nonclickable;
         charactersListView.Location = new Point(6, 6);
         charactersListView.Name = StringTable.ere(1483927383);

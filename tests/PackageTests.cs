@@ -17,6 +17,12 @@ public class PackageTests
     [Fact]
     public void ShippedPackageShowsInItsDialog()
     {
+        string settings = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        using (LookupForm main = Program.CreateMainWindow(settings))
+        {
+            ToolStripMenuItem packages = (ToolStripMenuItem)main.MainMenuStrip.Items["packagesMenu"];
+            Assert.Equal("说文解字（节选）", packages.DropDownItems.Cast<ToolStripItem>().Single().Text);
+        }
         EntryInfo info = EntryInfo.FindAll(ArchiveReader.DataDirectory).Single(p => p.kfn().iap().EndsWith("shuowen.qhp"));
         using (MainForm form = new MainForm())
         {
@@ -29,7 +35,7 @@ public class PackageTests
             Assert.Equal("许慎（东汉）", Find<TextBox>(form, "authorTextBox").Text);
             Assert.Equal("1.0", Find<TextBox>(form, "versionTextBox").Text);
             Assert.Equal(3, Find<TextBox>(form, "descriptionTextBox").Lines.Length);
-            Assert.EndsWith("shuowen.qhp", Find<TextBox>(form, "sourceTextBox").Text);
+            Assert.EndsWith("shuowen/", Find<TextBox>(form, "sourceTextBox").Text);
             Assert.Equal(32, Find<PictureBox>(form, "iconPictureBox").Image.Width);
             Assert.Equal(new[] { "五行", "说明", "象形字" }, Find<ComboBox>(form, "previewFileComboBox").Items.Cast<string>().OrderBy(s => s));
 
