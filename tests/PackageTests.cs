@@ -72,7 +72,7 @@ public class PackageTests
         Directory.CreateDirectory(folder);
         const string infoType = "<InfoType url='e.xml'><Index><select nodes='/d/e'/></Index></InfoType>";
 
-        // 没有列与模板：一个隐藏的默认列，属于默认模板；位置限制在 0..8
+        // 没有列与模板：一个隐藏的默认列，属于默认模板；navitabpos 默认为 4
         ProjectDefinition plain = ProjectDefinition.Load(Definition(folder, "plain.xml", infoType));
         EntryDetails details = plain.Options;
         Assert.Equal("plain", details.Id());
