@@ -918,6 +918,7 @@ public sealed partial class KanjiLookupForm : FormBase
 				return score > 200 ? 1 : (score > 49 ? 2 : 3);
 			});
 			this.listView2.SetComparer(new KanjiLookupForm.ScoreComparer());
+			this.listView2.SetShowGroups(true);
 			this.listView2.SortItems();
 			return;
 		}
@@ -953,6 +954,23 @@ public sealed partial class KanjiLookupForm : FormBase
 		{
 			this.codePoint = code;
 			this.count = value;
+			this.SetCodePoint(code);
+		}
+
+		/// <summary>
+		/// 得分：含这个部件的字数。
+		/// </summary>
+		public int GetScore()
+		{
+			return this.count;
+		}
+
+		/// <summary>
+		/// 字块下方显示得分。
+		/// </summary>
+		public override string GetDescription()
+		{
+			return this.count.ToString();
 		}
 	}
 

@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+public class LookupTests
+{
+    private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+    private static T Get<T>(object owner, string name) => (T)owner.GetType().GetField(name, Private).GetValue(owner);
+
+    private static object Call(object owner, string name, params object[] args) => owner.GetType().GetMethod(name, Private).Invoke(owner, args);
+
+    private static string[] Results(KanjiLookupForm form) =>
+        Get<ResultListView>(form, "listView1").GetItems().Select(entry => entry.Text).OrderBy(text => text, StringComparer.Ordinal).ToArray();
+
+    private static string[] Search(KanjiLookupForm form, string query)
+    {
+        Get<QueryComboBox>(form, "comboBox1").Text = query;
+        Call(form, "searchButton_Click", form, EventArgs.Empty);
+        return Results(form);
+    }
+
+    // 打开主窗口，从工具菜单打开部件查字窗体，交给 test。
+    private static void WithForm(Action<LookupForm, KanjiLookupForm> test)
+    {
+        using (LookupForm main = Program.CreateMainWindow(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())))
+        {
+            main.Show();
+            ToolStripMenuItem tools = (ToolStripMenuItem)main.MainMenuStrip.Items[0];
+            tools.DropDownItems.Cast<ToolStripItem>().First(item => item.Text.StartsWith("按部件查字")).PerformClick();
+            Application.DoEvents();
+            KanjiLookupForm form = main.OwnedForms.OfType<KanjiLookupForm>().Single();
+            test(main, form);
+            form.Close();
+            main.Close();
+        }
+    }
+
+    [Fact]
+    public void TwoComponentsFindTheCharactersHoldingBoth()
+    {
+        WithForm((main, form) =>
+        {
+            Assert.Equal(new[] { "味", "咻", "枱" }, Search(form, "木口"));
+            Assert.Equal("3", Get<TextBox>(form, "textBox1").Text);
+            Assert.Equal("木口", Get<QueryComboBox>(form, "comboBox1").Items[0]);
+            ResultListView results = Get<ResultListView>(form, "listView1");
+            results.FocusedItem = results.GetItems().First(entry => entry.Text == "味");
+            Call(form, "resultList_ItemActivate", results, EventArgs.Empty);
+            Assert.Equal("味", main.GetQueryText());
+            Get<ToolStripComboBox>(form, "toolStripComboBox1").SelectedIndex = 1;
+            Assert.Equal(1, form.GetContext().GetUserSettings().GetResultSortIndex());
+        });
+    }
+
+    [Fact]
+    public void ComponentListGroupsByScoreAndAppendsToTheQuery()
+    {
+        WithForm((main, form) =>
+        {
+            Get<TabControl>(form, "tabControl1").SelectedIndex = 1;
+            Application.DoEvents();
+            ResultListView candidates = Get<ResultListView>(form, "listView2");
+            Get<ToolStripComboBox>(form, "toolStripComboBox2").SelectedIndex = 2;
+            Assert.Equal(new[] { "常用部件（200 字以上）", "一般部件（50 至 200 字）", "少用部件（不到 50 字）" },
+                candidates.Groups.Cast<ListViewGroup>().Select(group => group.Header).ToArray());
+            Assert.Equal("水", candidates.GetItems()[0].Text);
+            Assert.Equal("286", ((DataItem)candidates.GetItem(0)).GetDescription());
+            candidates.FocusedItem = candidates.GetItems().First(entry => entry.Text == "木");
+            Get<QueryComboBox>(form, "comboBox1").Text = "口";
+            Call(form, "candidateList_ItemActivate", candidates, EventArgs.Empty);
+            Assert.Equal("口木", Get<QueryComboBox>(form, "comboBox1").Text);
+        });
+    }
+
+    [Fact]
+    public void QueryTextGivesComponentsWithRepeatCounts()
+    {
+        WithForm((main, form) =>
+        {
+            Func<string, object> build = text => { Get<QueryComboBox>(form, "comboBox1").Text = text; return Call(form, "BuildQuery"); };
+            Func<object, string> entries = query => string.Join(" ", ((CodePointEntry[])query.GetType().GetField("Entries", Private).GetValue(query))
+                .Select(entry => char.ConvertFromUtf32(entry.GetCode()) + entry.GetCount()));
+            Assert.Equal("木0 口1", entries(build("口口木")));
+            Assert.Equal("木0 口2", entries(build("口3 木")));
+            Assert.Equal("口3", entries(build("口9")));
+            Assert.Equal("口0 木0", entries(build("口 x2 ★木")));
+            Assert.False((bool)Call(build("ab★ 12"), "IsValid"));
+            Assert.True((bool)Call(build("口"), "IsValid"));
+        });
+    }
+
+    [Fact]
+    public void OptionsScopeAndBlocksFilterTheResults()
+    {
+        WithForm((main, form) =>
+        {
+            Get<CheckBox>(form, "checkBox3").Checked = false;
+            Get<CheckBox>(form, "checkBox1").Checked = false;
+            Assert.Empty(Search(form, "木口"));
+            Get<CheckBox>(form, "checkBox1").Checked = true;
+            string[] all = Search(form, "言");
+            Get<CheckBox>(form, "checkBox6").Checked = false;
+            string[] traditional = Search(form, "言");
+            Assert.Contains("語", traditional);
+            Assert.DoesNotContain("语", traditional);
+            Assert.Contains("语", all);
+            Get<CheckBox>(form, "checkBox8").Checked = false;
+            Assert.Empty(Search(form, "言"));
+            Assert.Equal("0", Get<TextBox>(form, "textBox1").Text);
+        });
+    }
+}
