@@ -140,7 +140,7 @@ internal sealed partial class CjkIndexBuilder : IRouteSource
             if (!ok) continue;
 
             results.Add(new RouteEntry(text,
-                new CostBucket(context).ToLabel()));
+                settingsStore.GetBucket(text).ToLabel()));
         }
         return results;
     }
