@@ -107,5 +107,7 @@ public sealed class BlockContext
 
     public FontSettings GetFontSettings() => fontSettings;
 
+    internal ViewSettings GetViewSettings() => viewSettings;
+
     internal EditorSettings GetEditorSettings() => editorSettings;
 }

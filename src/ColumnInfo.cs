@@ -8,7 +8,7 @@ using System.Globalization;
 /// <summary>
 /// 词典包的一列：名称、分组键、取值格式、格式化器与显示方式。由 ProjectDefinition 从定义的列读出。
 /// </summary>
-public sealed class ColumnInfo
+public sealed partial class ColumnInfo
 {
     private readonly string name;
     private readonly string groupKey;

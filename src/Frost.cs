@@ -233,10 +233,45 @@ internal abstract class QueryNode {
             if (this.GetExpression().ReturnType != XPathResultType.NodeSet)
                 throw new XsltException(StringTable.Get(1483890130) + element.GetAttribute(attributeName));
         }
+
+        // 每个节点上执行下级规则；在词条之外时每个节点是一条词条
+        internal override void ApplyTo(EvaluationContext context, XPathNavigator navigator) {
+            XPathNodeIterator nodes = navigator.Select(GetExpression());
+            while (nodes.MoveNext()) {
+                bool record = context.BeginRecord();
+                base.ApplyTo(context, nodes.Current);
+                if (record) context.EndRecord();
+            }
+        }
     }
 
     private sealed class ValueNode : QueryNode {
         public ValueNode(XmlElement element, string attributeName) : base(element, attributeName) { }
+
+        // 值不为空时执行下级规则
+        internal override void ApplyTo(EvaluationContext context, XPathNavigator navigator) {
+            if (EvaluateText(navigator).Length > 0) base.ApplyTo(context, navigator);
+        }
+    }
+
+    // 表达式的文字：节点集为各节点的值相连
+    protected string EvaluateText(XPathNavigator navigator) {
+        object result = navigator.Evaluate(GetExpression());
+        XPathNodeIterator nodes = result as XPathNodeIterator;
+        if (nodes == null) return Convert.ToString(result, CultureInfo.InvariantCulture);
+        var builder = new StringBuilder();
+        while (nodes.MoveNext()) builder.Append(nodes.Current.Value);
+        return builder.ToString();
+    }
+
+    // 节点集表达式按排序条件排序后选出的节点
+    protected XPathNodeIterator SelectSorted(XPathNavigator navigator, List<ItemElement> sortCriteria) {
+        XPathExpression expression = GetExpression();
+        if (sortCriteria != null) {
+            expression = expression.Clone();
+            foreach (ItemElement criterion in sortCriteria) criterion.AddSortTo(expression);
+        }
+        return navigator.Select(expression);
     }
 
     private sealed class TemplateNode : QueryNode {
@@ -262,6 +297,26 @@ internal abstract class QueryNode {
             }
         }
 
+        // 列的值：表达式的结果（节点集为每个节点一个值），或各下级片段相连；每一行为一个值
+        internal override void ApplyTo(EvaluationContext context, XPathNavigator navigator) {
+            if (mode == ModeParser.None) return;
+            if (children != null) {
+                var builder = new StringBuilder();
+                foreach (ChildNode child in children) builder.Append(child.GetText(navigator));
+                AddLines(context, builder.ToString());
+            } else if (GetExpression().ReturnType == XPathResultType.NodeSet) {
+                XPathNodeIterator nodes = SelectSorted(navigator, sortCriteria);
+                while (nodes.MoveNext()) AddLines(context, nodes.Current.Value);
+            } else {
+                AddLines(context, EvaluateText(navigator));
+            }
+        }
+
+        private void AddLines(EvaluationContext context, string text) {
+            foreach (string line in text.Trim(lineBreakChars).Split(lineBreaks, StringSplitOptions.None))
+                if (!TextUtil.IsBlank(line)) context.Add(mode, line.Trim());
+        }
+
         private static readonly char[] lineBreakChars = new char[] { '\r', '\n' };
         private static readonly string[] lineBreaks = new string[] { StringTable.Get(1483890423), StringTable.Get(1483906382), StringTable.Get(1483890428) };
     }
@@ -278,10 +333,23 @@ internal abstract class QueryNode {
             named = AttributeReader.GetBool(element, StringTable.Get(1483890030), false);
             if (named) name = element.GetAttribute(StringTable.Get(1483908739));
         }
+
+        // 条件成立时执行下级规则；节点集为每个节点（按排序条件）执行一次
+        internal override void ApplyTo(EvaluationContext context, XPathNavigator navigator) {
+            if (GetExpression().ReturnType != XPathResultType.NodeSet) {
+                if (Convert.ToBoolean(navigator.Evaluate(GetExpression()), CultureInfo.InvariantCulture)) base.ApplyTo(context, navigator);
+                return;
+            }
+            XPathNodeIterator nodes = SelectSorted(navigator, sortCriteria);
+            while (nodes.MoveNext()) base.ApplyTo(context, nodes.Current);
+        }
     }
 
     private class ChildNode : QueryNode {
         public ChildNode(XmlElement element, string attributeName) : base(element, attributeName) { }
+
+        // 片段的文字
+        internal virtual string GetText(XPathNavigator navigator) => EvaluateText(navigator);
     }
 
     private sealed class NamedChildNode : ChildNode {
@@ -289,6 +357,12 @@ internal abstract class QueryNode {
 
         public NamedChildNode(XmlElement element, string attributeName, string name) : base(element, attributeName) {
             this.name = name;
+        }
+
+        // 有值时在前面加上名字
+        internal override string GetText(XPathNavigator navigator) {
+            string text = base.GetText(navigator);
+            return text.Length > 0 ? name + text : text;
         }
     }
 }

@@ -41,18 +41,18 @@ internal static class HtmlPageBuilder {
         
         if(settings != null) {
             string fontName = settings.FontName();
-            if(string.IsNullOrEmpty(fontName)) style.RemoveValue(StringTable.Get(1483911509), 0);
-            else style.SetText(fontName);
-            style.SetValue(settings.PageLimit().ToString(CultureInfo.InvariantCulture) + StringTable.Get(1483911458));
+            if(string.IsNullOrEmpty(fontName)) style.RemoveAttribute(StringTable.Get(1483911509), 0);
+            else style.SetFontFamily(fontName);
+            style.SetFontSize(settings.PageLimit().ToString(CultureInfo.InvariantCulture) + StringTable.Get(1483911458));
             if(settings.BackColor() != Color.Transparent) {
                 Color color = settings.BackColor();
                 style.SetColor(StringTable.Get(1483925865) + color.R.ToString(StringTable.Get(1483911466)) + color.G.ToString(StringTable.Get(1483911466)) + color.B.ToString(StringTable.Get(1483911466)));
             }
-            else style.RemoveValue(StringTable.Get(1483911475), 0);
+            else style.RemoveAttribute(StringTable.Get(1483911475), 0);
         }
         else {
-            style.RemoveValue(StringTable.Get(1483911509), 0);
-            style.RemoveValue(StringTable.Get(1483911437), 0);
+            style.RemoveAttribute(StringTable.Get(1483911509), 0);
+            style.RemoveAttribute(StringTable.Get(1483911437), 0);
         }
     }
     
@@ -125,7 +125,7 @@ internal static class HtmlPageBuilder {
             image.SetAttribute(StringTable.Get(1483926455), StringTable.Get(1483925828) + StringTable.Get(1483925913) + details.Id());
             ElementFactory.AddElement(body, StringTable.Get(1483926429), StringTable.Get(1483911814), string.Join(StringTable.Get(1483920342), new string[]{details.Title(), details.Status()}).Trim());
             HtmlElement pages = ElementFactory.AddElement(body, StringTable.Get(1483926429), StringTable.Get(1483911831));
-            int[] counters = new int[details.Columns().Count];
+            int[] counters = new int[details.Columns.Count];
             RowTemplate template = null;
             int rowCount = 0;
             int lastColumn = -1;
@@ -136,12 +136,12 @@ internal static class HtmlPageBuilder {
                     template = null;
                     rowCount = 0;
                     group = null;
-                    counters = new int[details.Columns().Count];
+                    counters = new int[details.Columns.Count];
                     search = token.Value();
                     lastColumn = -1;
                     continue;
                 }
-                ColumnInfo column = details.Columns()[token.Column()];
+                ColumnInfo column = details.Columns[token.Column()];
                 string text;
                 if((template == null) || (column.GroupKey() != template.Name())) {
                     template = TemplateLookup.Find<RowTemplate>(details.Templates(), column.GroupKey());
@@ -155,7 +155,7 @@ internal static class HtmlPageBuilder {
                 }
                 if(!string.IsNullOrEmpty(column.ResetList())) {foreach(string index in column.ResetList().Split(',')) counters[int.Parse(index)] = 0;}
                 if(!string.IsNullOrEmpty(column.CounterFormat())) counters[token.Column()]++;
-                if(!column.IsVisible()) {lastColumn = -1;continue;}
+                if(!column.IsVisible) {lastColumn = -1;continue;}
                 rowCount++;
                 HtmlElement row, value;
                 if(!column.IsMerged() || (lastColumn != token.Column())) {
@@ -171,17 +171,17 @@ internal static class HtmlPageBuilder {
                 }
                 else value = lastValue;
                 text = column.FormatValue(token.Value());
-                if((column.Formatter() != null) && column.Formatter().IsHtml()) {
+                if((column.Formatter() != null) && column.Formatter().CanEscape) {
                     if(!string.IsNullOrEmpty(column.Placeholder()))
                         text = text.Replace(column.Placeholder(), StringTable.Get(1483912179) + search + StringTable.Get(1483912149));
-                    text = column.Formatter().Apply(data.SearchText(), text);
+                    text = column.Formatter().Escape(data.SearchText(), text);
                     if(column.IsMerged() && (lastColumn == token.Column())) value.InnerHtml = value.InnerHtml + column.Separator() + text;
                     else value.InnerHtml = text;
                 }
                 else {
                     if(!string.IsNullOrEmpty(column.Placeholder())) text = text.Replace(column.Placeholder(), search);
                     text = column.Formatter() != null ? 
-                        column.Formatter().Apply(data.SearchText(), text) : 
+                        column.Formatter().Escape(data.SearchText(), text) : 
                         text;
                     if(column.IsMerged() && (lastColumn == token.Column())) value.InnerText = value.InnerText + column.Separator() + text;
                     else value.InnerText = text;
@@ -254,7 +254,7 @@ internal static class HtmlPageBuilder {
         HtmlElement body = document.Body;
         string character = char.ConvertFromUtf32(codePoint);
         HtmlElement cell = ElementFactory.AddElement(body, StringTable.Get(1483926429), StringTable.Get(1483916183), character);
-        cell.Style = StringTable.Get(1483912210) + settings.FindStyle(UnihanBlocks.GetBlock(codePoint)).FontFamily() + StringTable.Get(1483919926);
+        cell.Style = StringTable.Get(1483912210) + settings.FindStyle(UnihanBlocks.GetBlock(codePoint)).FontName() + StringTable.Get(1483919926);
         HtmlElement details = ElementFactory.AddElement(body, StringTable.Get(1483926429), StringTable.Get(1483912687));
         AddField(details, StringTable.Get(1483912702), codePoint.ToString() + StringTable.Get(1483909291) + UnihanBlocks.GetBlockNameOf(codePoint) + StringTable.Get(1483909296));
         string converted = character.ToUpper();
