@@ -73,7 +73,10 @@ internal sealed class CodePointData
             using (StreamReader text = new StreamReader(stream, collection.ConstructEncodeType))
                 navigator = new XPathDocument(text).CreateNavigator();
             foreach (QueryNode node in collection.ConstructConfiguration.GetNodes())
+            {
+                node.ApplyTo(context, definition);
                 node.ApplyTo(context, navigator);
+            }
         }
         return context.GetRecords();
     }

@@ -226,6 +226,50 @@ internal abstract class QueryNode {
         private static readonly System.Xml.Xsl.XsltSettings xsltSettings = new System.Xml.Xsl.XsltSettings(false, false);
         private static readonly DefaultResolver resolver = new DefaultResolver();
         private static readonly TextExtractor textExtractor = new TextExtractor();
+
+        // 读入样式表：词典包（.qhp）中的条目，或定义文件旁的文件
+        internal override void ApplyTo(EvaluationContext context, ProjectDefinition project) {
+            if (transform == null) {
+                var loaded = new System.Xml.Xsl.XslCompiledTransform();
+                var settings = new XmlReaderSettings { XmlResolver = null };
+                if (string.IsNullOrEmpty(project.EntryName)) {
+                    using (XmlReader reader = XmlReader.Create(project.ResolvePath(stylesheetName), settings)) loaded.Load(reader, xsltSettings, resolver);
+                } else {
+                    using (var system = new HtmlHelpSystem(project.FilePath, Encoding.Default)) {
+                        Frame file = system.GetSystemFileInfo(stylesheetName) ?? throw new XsltException("词典包中没有样式表：" + stylesheetName);
+                        using (System.IO.Stream stream = file.CreateInputStream())
+                        using (XmlReader reader = XmlReader.Create(stream, settings)) loaded.Load(reader, xsltSettings, resolver);
+                    }
+                }
+                transform = loaded;
+            }
+            base.ApplyTo(context, project);
+        }
+
+        // 每个节点经样式表变换为一条词条：结果中以列名为名的元素是该列的值
+        internal override void ApplyTo(EvaluationContext context, XPathNavigator navigator) {
+            if (transform == null) return;
+            XPathNodeIterator nodes = navigator.Select(GetExpression());
+            while (nodes.MoveNext()) {
+                var output = new System.IO.StringWriter(CultureInfo.InvariantCulture);
+                transform.Transform(new XPathDocument(nodes.Current.ReadSubtree()), null, output);
+                string text = output.ToString();
+                if (text.StartsWith("<?xml", StringComparison.Ordinal)) text = textExtractor.ExtractBetween(text, "?>", null);
+                bool record = context.BeginRecord();
+                using (XmlReader reader = XmlReader.Create(new System.IO.StringReader(text), new XmlReaderSettings { ConformanceLevel = ConformanceLevel.Fragment })) {
+                    reader.MoveToContent();
+                    while (!reader.EOF) {
+                        byte column;
+                        if (reader.NodeType == XmlNodeType.Element && columnIndexes.TryGetValue(reader.Name, out column)) {
+                            string value = reader.ReadInnerXml();
+                            if (!TextUtil.IsBlank(value)) context.Add(column, value.Trim());
+                        } else reader.Read();
+                    }
+                }
+                base.ApplyTo(context, nodes.Current);
+                if (record) context.EndRecord();
+            }
+        }
     }
 
     private sealed class NodeSetNode : QueryNode {

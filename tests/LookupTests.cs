@@ -99,6 +99,21 @@ public class LookupTests
         Assert.Equal(new[] { "0=甲 1=2 1=1 2=n=#2", "0=乙 1=三 1=四" },
             context.GetRecords().Select(r => string.Join(" ", r.Select(t => t.Column() + "=" + t.Value()))));
 
+        // 样式表规则：定义文件旁的样式表把每个节点变换为以列名为名的元素
+        string folder = NewFolder();
+        File.WriteAllText(Path.Combine(folder, "t.xsl"), "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'>"
+            + "<xsl:template match='e'><a><xsl:value-of select='@k'/></a><c>n<xsl:value-of select='@n'/></c></xsl:template></xsl:stylesheet>");
+        File.WriteAllText(Path.Combine(folder, "d.qhc"), "<Dictionary file='t'><Columns><Column key='a'/><Column key='b'/><Column key='c'/></Columns>"
+            + "<InfoType url='e.xml'><Index><xslt nodes='/d/e' xslt='t.xsl'/></Index></InfoType></Dictionary>");
+        ProjectDefinition project = ProjectDefinition.Load(Path.Combine(folder, "d.qhc"));
+        context = new EvaluationContext();
+        foreach (QueryNode node in project.Entries[0].ConstructConfiguration.GetNodes())
+        {
+            node.ApplyTo(context, project);
+            node.ApplyTo(context, entries);
+        }
+        Assert.Equal(new[] { "0=甲 2=n2", "0=乙 2=n1" }, context.GetRecords().Select(r => string.Join(" ", r.Select(t => t.Column() + "=" + t.Value()))));
+
         Assert.Throws<XsltException>(() => parse("<field column='zz' xpath='.'/>"));
         Assert.Throws<XsltException>(() => parse("<select nodes='count(x)'/>"));
         Assert.Throws<XsltException>(() => parse("<field column='a' xpath='(('/>"));
