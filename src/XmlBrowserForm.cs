@@ -49,6 +49,8 @@ public sealed class XmlBrowserForm : FormBase
 
 	private XmlElement rootElement;
 
+	private string fileName;
+
 	private static ImageKeyGetter imageKeyGetterCache;
 
 	private static TextProvider nameTextProviderCache;
@@ -102,6 +104,7 @@ public sealed class XmlBrowserForm : FormBase
 			if (saveFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				XmlDocument xmlDocument = new XmlDocument();
+				fileName = saveFileDialog.FileName;
 				rootElement = AttributeReader.CreateRootElement(xmlDocument, StringTable.GetString(1483920508));
 				ReloadDocument();
 			}
@@ -121,7 +124,7 @@ public sealed class XmlBrowserForm : FormBase
 			{
 				XmlDocument xmlDocument = new XmlDocument();
 				xmlDocument.XmlResolver = null;
-				xmlDocument.Load(openFileDialog.FileName);
+				xmlDocument.Load(fileName = openFileDialog.FileName);
 				rootElement = xmlDocument.DocumentElement;
 				ReloadDocument();
 			}
@@ -134,7 +137,8 @@ public sealed class XmlBrowserForm : FormBase
 		{
 			DefaultExt = StringTable.GetString(1483920555),
 			Filter = StringTable.GetString(1483920574),
-			Title = StringTable.GetString(1483920449)
+			Title = StringTable.GetString(1483920449),
+			FileName = fileName
 		})
 		{
 			if (saveFileDialog.ShowDialog() == DialogResult.OK)
