@@ -18,6 +18,7 @@ public sealed class BlockContext
     private readonly UserSettings userSettings = new UserSettings();
     private readonly EditorSettings editorSettings = new EditorSettings();
     private readonly ViewSettings viewSettings = new ViewSettings();
+    private readonly ExportSettings exportSettings = new ExportSettings();
     private readonly (IXmlSerializable Settings, int FileId)[] settingsFiles;
     private bool ready;
 
@@ -30,6 +31,7 @@ public sealed class BlockContext
             (userSettings, 1483877024),
             (editorSettings, 1483877035),
             (viewSettings, 1483877002),
+            (exportSettings, 1483877046),
         };
     }
 
@@ -108,4 +110,9 @@ public sealed class BlockContext
     public FontSettings GetFontSettings() => fontSettings;
 
     internal EditorSettings GetEditorSettings() => editorSettings;
+
+    /// <summary>
+    /// 字形导出的设置。
+    /// </summary>
+    public ExportSettings bao() => exportSettings;
 }

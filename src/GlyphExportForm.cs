@@ -208,6 +208,7 @@ public sealed class GlyphExportForm : FormBase
       catch (Exception ex)
       {
         MessageBoxHelper.dww(ex.Message);
+        return;
       }
     }
 
@@ -216,7 +217,8 @@ public sealed class GlyphExportForm : FormBase
 
     if (rangeRadioButton.Checked)
     {
-      gn = (int)(rangeEndUpDown.Value - rangeStartUpDown.Value);
+      gn = (int)(rangeEndUpDown.Value - rangeStartUpDown.Value) + 1;
+      if (gn < 1) return;
       unicodes = new UnicodeRange("区域模式", (int)rangeStartUpDown.Value, gn);
     }
     else
@@ -262,6 +264,7 @@ public sealed class GlyphExportForm : FormBase
     sourceGroupBox.Enabled = settingsPanel.Enabled = true;
     startButton.Text = "開始";
     startButton.Image = ImageResources.GetImage38();
+    if (e.Error != null) MessageBoxHelper.dww(e.Error.Message);
   }
 
   private void OnExportedStatusChanged()
@@ -275,7 +278,7 @@ public sealed class GlyphExportForm : FormBase
     else
       ary = new[] { CharCodes.fyi(charsTextBox.Text)[(int)previewIndexUpDown.Value - 1] };
 
-    var setting = akx().bao();
+    var setting = new ExportSettings();
     setting.aqn(ary);
 
     GetRenderSetting(setting);
@@ -387,7 +390,7 @@ public sealed class GlyphExportForm : FormBase
         if (!usePreview)
         {
           exportWorker.ReportProgress(1);
-          if (!char.IsWhiteSpace((char)unicode)) bitmap.Save(GetOutputFilename(setting, unicode), setting.arb());
+          if (!char.IsWhiteSpace(char.ConvertFromUtf32(unicode), 0)) bitmap.Save(GetOutputFilename(setting, unicode), setting.arb());
           if (exportWorker.CancellationPending) break;
         }
       }
@@ -437,7 +440,7 @@ public sealed class GlyphExportForm : FormBase
           if (!usePreview)
           {
             exportWorker.ReportProgress(1);
-            if (!char.IsWhiteSpace((char)unicode)) bitmap.Save(GetOutputFilename(setting, unicode), setting.arb());
+            if (!char.IsWhiteSpace(char.ConvertFromUtf32(unicode), 0)) bitmap.Save(GetOutputFilename(setting, unicode), setting.arb());
             if (exportWorker.CancellationPending) break;
           }
         }
@@ -515,7 +518,7 @@ public sealed class GlyphExportForm : FormBase
     fontLabel.Name = "cyz";
     fontLabel.Size = new Size(41, 12);
     fontLabel.TabIndex = 1;
-    fontLabel.Text = "填充色";
+    fontLabel.Text = "字體";
     // 
     // fontComboBox
     // 
@@ -570,7 +573,7 @@ public sealed class GlyphExportForm : FormBase
     splitOutputCheckBox.Name = "czf";
     splitOutputCheckBox.Size = new Size(72, 16);
     splitOutputCheckBox.TabIndex = 10;
-    splitOutputCheckBox.Text = "分别输出";
+    splitOutputCheckBox.Text = "透明背景";
     splitOutputCheckBox.UseVisualStyleBackColor = true;
     // 
     // outputFolderLabel
@@ -811,7 +814,7 @@ public sealed class GlyphExportForm : FormBase
     fontSizeHintLabel.Name = "dag";
     fontSizeHintLabel.Size = new Size(41, 12);
     fontSizeHintLabel.TabIndex = 4;
-    fontSizeHintLabel.Text = "字體大小";
+    fontSizeHintLabel.Text = "對比度";
     // 
     // contrastUpDown
     // 
@@ -869,7 +872,7 @@ public sealed class GlyphExportForm : FormBase
     // 
     // fontSizeComboBox
     // 
-    fontSizeComboBox.Items.AddRange(new object[] { "4", "5", "6", "8", "10", "12", "14", "15", "16", "18", "20", "25", "30", "40", "50" });
+    fontSizeComboBox.Items.AddRange(new object[] { "自動", "4", "5", "6", "8", "10", "12", "14", "15", "16", "18", "20", "25", "30", "40", "50" });
     fontSizeComboBox.Location = new Point(75, 54);
     fontSizeComboBox.Name = "dan";
     fontSizeComboBox.Size = new Size(56, 20);
@@ -918,7 +921,7 @@ public sealed class GlyphExportForm : FormBase
     Controls.Add(sourceGroupBox);
     Controls.Add(settingsPanel);
     Name = "EliminateResourcesGroundForm";
-    Text = "消除资源（空白解析器）";
+    Text = "導出字形圖片";
     Load += OnLoad;
     ((ISupportInitialize)imageWidthUpDown).EndInit();
     ((ISupportInitialize)imageHeightUpDown).EndInit();
@@ -956,7 +959,7 @@ public sealed class GlyphExportForm : FormBase
 
   private void OnOutputImageFormatChanged(object sender, EventArgs e)
   {
-    splitOutputCheckBox.Enabled = imageFormatComboBox.SelectedIndex != 2;
+    splitOutputCheckBox.Enabled = imageFormatComboBox.SelectedIndex == 2;
     if (!splitOutputCheckBox.Enabled) splitOutputCheckBox.Checked = false;
   }
 

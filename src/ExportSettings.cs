@@ -1,0 +1,161 @@
+#region Imports
+
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Xml;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+#endregion Imports
+
+/// <summary>
+/// 字形导出的设置：字符、字体、颜色、透明、抗锯齿、图片尺寸与位移、输出文件夹与格式，以 XML 保存。
+/// 名字是重载的：每个取值方法与同名或相邻的设置方法见各自的注释。
+/// </summary>
+public sealed class ExportSettings : IXmlSerializable
+{
+    private const string RootName = "ExportSettings";
+    private IEnumerable<int> codes = new int[0];
+    private string fontName = SystemFonts.DefaultFont.Name;
+    private Color foreColor = Color.Black;
+    private Color backColor = Color.White;
+    private bool transparent;
+    private bool antialias = true;
+    private Size imageSize = new Size(64, 64);
+    private Point offset;
+    private string folder = string.Empty;
+    private bool firstFont;
+    private bool hex = true;
+    private string extension = StringTable.ere(1483917157);
+    private int fontSize;
+    private byte contrast = 4;
+
+    /// <summary>要导出的字符编码。设置：aqn(IEnumerable&lt;int&gt;)。</summary>
+    public IEnumerable<int> aqn() => codes;
+
+    public void aqn(IEnumerable<int> value) => codes = value;
+
+    /// <summary>字体名。设置：aqn(string)。</summary>
+    public string aqo() => fontName;
+
+    public void aqn(string value) => fontName = value;
+
+    /// <summary>文字颜色。设置：aqn(Color)。</summary>
+    public Color aqp() => foreColor;
+
+    public void aqn(Color value) => foreColor = value;
+
+    /// <summary>背景色。设置：aqo(Color)。</summary>
+    public Color aqq() => backColor;
+
+    public void aqo(Color value) => backColor = value;
+
+    /// <summary>背景是否透明。设置：aqn(bool)。</summary>
+    public bool aqr() => transparent;
+
+    public void aqn(bool value) => transparent = value;
+
+    /// <summary>是否抗锯齿。设置：aqo(bool)。</summary>
+    public bool aqs() => antialias;
+
+    public void aqo(bool value) => antialias = value;
+
+    /// <summary>图片尺寸。设置：aqn(Size)。</summary>
+    public Size aqt() => imageSize;
+
+    public void aqn(Size value) => imageSize = value;
+
+    /// <summary>文字位移。设置：aqn(Point)。</summary>
+    public Point aqu() => offset;
+
+    public void aqn(Point value) => offset = value;
+
+    /// <summary>输出文件夹。设置：aqo(string)。</summary>
+    public string aqv() => folder;
+
+    public void aqo(string value) => folder = value;
+
+    /// <summary>是否选了字体列表的第一项。设置：aqv(bool)。</summary>
+    public bool aqw() => firstFont;
+
+    public void aqv(bool value) => firstFont = value;
+
+    /// <summary>文件名是否用十六进制编码。设置：aqy(bool)。</summary>
+    public bool aqx() => hex;
+
+    public void aqy(bool value) => hex = value;
+
+    /// <summary>图片的扩展名（bmp、jpg、png）。设置：aqv(string)。</summary>
+    public string aqy() => extension;
+
+    public void aqv(string value) => extension = value;
+
+    /// <summary>字号（像素），0 为按图片高度自动。设置：aqn(int)。</summary>
+    public int aqz() => fontSize;
+
+    public void aqn(int value) => fontSize = value;
+
+    /// <summary>抗锯齿文字的对比度（0–12）。设置：aqn(byte)。</summary>
+    public byte ara() => contrast;
+
+    public void aqn(byte value) => contrast = value;
+
+    /// <summary>
+    /// 扩展名对应的图片格式。
+    /// </summary>
+    public ImageFormat arb()
+    {
+        if (extension == StringTable.ere(1483917193))
+            return ImageFormat.Bmp;
+        return extension == StringTable.ere(1483917215) ? ImageFormat.Jpeg : ImageFormat.Png;
+    }
+
+    /// <summary>
+    /// 导出图片的像素格式：透明背景要有 alpha 通道。
+    /// </summary>
+    public PixelFormat arc() => transparent ? PixelFormat.Format32bppArgb : PixelFormat.Format24bppRgb;
+
+    XmlSchema IXmlSerializable.GetSchema() => null;
+
+    void IXmlSerializable.ReadXml(XmlReader reader)
+    {
+        XmlDocument document = new XmlDocument();
+        document.Load(reader);
+        XmlElement element = document.SelectSingleNode(RootName) as XmlElement;
+        if (element == null)
+            return;
+        fontName = AttributeReader.TryParseFunction(element, "Font", SystemFonts.DefaultFont.Name);
+        foreColor = Color.FromArgb(AttributeReader.TryParseFunction(element, "ForeColor", Color.Black.ToArgb()));
+        backColor = Color.FromArgb(AttributeReader.TryParseFunction(element, "BackColor", Color.White.ToArgb()));
+        transparent = AttributeReader.TryParseFunction(element, "Transparent", false);
+        antialias = AttributeReader.TryParseFunction(element, "Antialias", true);
+        imageSize = new Size(AttributeReader.TryParseFunction(element, "Width", 64), AttributeReader.TryParseFunction(element, "Height", 64));
+        offset = new Point(AttributeReader.TryParseFunction(element, "OffsetX", 0), AttributeReader.TryParseFunction(element, "OffsetY", 0));
+        folder = AttributeReader.TryParseFunction(element, "Folder", string.Empty);
+        hex = AttributeReader.TryParseFunction(element, "Hex", true);
+        extension = AttributeReader.TryParseFunction(element, "Extension", StringTable.ere(1483917157));
+        fontSize = AttributeReader.TryParseFunction(element, "FontSize", 0);
+        contrast = AttributeReader.TryParseFunction(element, "Contrast", (byte)4);
+    }
+
+    void IXmlSerializable.WriteXml(XmlWriter writer)
+    {
+        writer.WriteStartElement(RootName);
+        AttributeReader.TryWriteFunction(writer, "Font", fontName, SystemFonts.DefaultFont.Name);
+        AttributeReader.TryWriteFunction(writer, "ForeColor", foreColor.ToArgb(), Color.Black.ToArgb());
+        AttributeReader.TryWriteFunction(writer, "BackColor", backColor.ToArgb(), Color.White.ToArgb());
+        AttributeReader.TryWriteFunction(writer, "Transparent", transparent, false);
+        AttributeReader.TryWriteFunction(writer, "Antialias", antialias, true);
+        AttributeReader.TryWriteFunction(writer, "Width", imageSize.Width, 64);
+        AttributeReader.TryWriteFunction(writer, "Height", imageSize.Height, 64);
+        AttributeReader.TryWriteFunction(writer, "OffsetX", offset.X, 0);
+        AttributeReader.TryWriteFunction(writer, "OffsetY", offset.Y, 0);
+        AttributeReader.TryWriteFunction(writer, "Folder", folder, string.Empty);
+        AttributeReader.TryWriteFunction(writer, "Hex", hex, true);
+        AttributeReader.TryWriteFunction(writer, "Extension", extension, StringTable.ere(1483917157));
+        AttributeReader.TryWriteFunction(writer, "FontSize", fontSize, 0);
+        AttributeReader.TryWriteFunction(writer, "Contrast", contrast, (byte)4);
+        writer.WriteEndElement();
+    }
+}
