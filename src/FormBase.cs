@@ -66,6 +66,24 @@ public class FormBase : Form
     {
     }
 
+    /// <summary>
+    /// Mono 画不出字号 11 磅起的组合框文字，而工具栏的字体（菜单字体）正是 11 磅：工具栏上的组合框用窗体的字体。
+    /// </summary>
+    protected override void OnLoad(EventArgs e)
+    {
+        base.OnLoad(e);
+        UseFormFont(this);
+    }
+
+    private void UseFormFont(Control parent)
+    {
+        foreach (Control control in parent.Controls)
+        {
+            if (control is ComboBox && parent is ToolStrip) control.Font = Font;
+            UseFormFont(control);
+        }
+    }
+
     protected override void OnActivated(EventArgs e)
     {
         base.OnActivated(e);
