@@ -67,7 +67,7 @@ public class FormBase : Form
     }
 
     /// <summary>
-    /// Mono 画不出字号 11 磅起的组合框文字，而工具栏的字体（菜单字体）正是 11 磅：工具栏上的组合框用窗体的字体。
+    /// Mono 的组合框画不出比框高的文字行（中文的后备字体行高较大），工具栏的字体（菜单字体 11 磅）下组合框中的中文是空白的：工具栏上的组合框用窗体的字体。
     /// </summary>
     protected override void OnLoad(EventArgs e)
     {
