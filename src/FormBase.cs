@@ -66,6 +66,24 @@ public class FormBase : Form
     {
     }
 
+    /// <summary>
+    /// Mono 的组合框画不出比框高的文字行（中文的后备字体行高较大），工具栏的字体（菜单字体 11 磅）下组合框中的中文是空白的：工具栏上的组合框用窗体的字体。
+    /// </summary>
+    protected override void OnLoad(EventArgs e)
+    {
+        base.OnLoad(e);
+        UseFormFont(this);
+    }
+
+    private void UseFormFont(Control parent)
+    {
+        foreach (Control control in parent.Controls)
+        {
+            if (control is ComboBox && parent is ToolStrip) control.Font = Font;
+            UseFormFont(control);
+        }
+    }
+
     protected override void OnActivated(EventArgs e)
     {
         base.OnActivated(e);
