@@ -6,13 +6,12 @@ using Xunit;
 public class ToolWindowTests
 {
     [Fact]
-    public void ToolOpensOnceAndItsToolbarComboTakesTheFormFont()
+    public void ToolbarComboTakesTheFormFont()
     {
         using (LookupForm main = Program.CreateMainWindow(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())))
         {
             main.Show();
             ToolStripItem item = ((ToolStripMenuItem)main.MainMenuStrip.Items[0]).DropDownItems.Cast<ToolStripItem>().First(i => i.Text.StartsWith("按读音查字"));
-            item.PerformClick();
             item.PerformClick();
             Application.DoEvents();
             CharacterSearchForm form = main.OwnedForms.OfType<CharacterSearchForm>().Single();

@@ -15,7 +15,7 @@ public class XmlBrowserTests
 
     private static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
 
-    // 对弹出的文件对话框填入文件名并确定（等它显示一秒：Mono 的对话框在列出文件时确定会死锁）。
+    // 对弹出的文件对话框填入文件名并确定（等它显示两秒：Mono 的对话框在列出文件时确定会死锁）。
     private static void Answer(string path)
     {
         int ticks = 0;
@@ -29,7 +29,7 @@ public class XmlBrowserTests
                 return;
             }
             dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal && form.AcceptButton != null);
-            if (dialog == null || ++ticks < 10)
+            if (dialog == null || ++ticks < 20)
             {
                 dialog = null;
                 return;
