@@ -1,5 +1,6 @@
 #region Imports
 
+using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -19,7 +20,7 @@ public class ProfileService
 }
 
 /// <summary>
-/// 用户设置：排列方式、部件查字的选项、即时查询与字号，以 XML 保存。
+/// 用户设置：排列方式、部件查字的选项、即时查询、字号与设置页的文字，以 XML 保存。
 /// </summary>
 public sealed class UserSettings : ProfileService, IXmlSerializable
 {
@@ -32,6 +33,7 @@ public sealed class UserSettings : ProfileService, IXmlSerializable
     private bool useUserIndex;
     private bool instantSearch = true;
     private int fontSize = 12;
+    private readonly Dictionary<string, string> settings = new Dictionary<string, string>();
 
     public int GetResultSortIndex() => resultSortIndex;
 
@@ -61,6 +63,13 @@ public sealed class UserSettings : ProfileService, IXmlSerializable
     /// </summary>
     public int GetFontSize() => fontSize;
 
+    /// <summary>
+    /// 设置页按键保存的文字（如文件路径）；没有时为空串。
+    /// </summary>
+    public string GetSetting(string key) => settings.TryGetValue(key, out string value) ? value : string.Empty;
+
+    public void SetSetting(string key, string value) => settings[key] = value;
+
     XmlSchema IXmlSerializable.GetSchema() => null;
 
     void IXmlSerializable.ReadXml(XmlReader reader)
@@ -79,6 +88,8 @@ public sealed class UserSettings : ProfileService, IXmlSerializable
         useUserIndex = AttributeReader.TryParseFunction(element, "UseUserIndex", false);
         instantSearch = AttributeReader.TryParseFunction(element, "InstantSearch", true);
         fontSize = AttributeReader.TryParseFunction(element, "FontSize", 12);
+        foreach (XmlElement setting in element.SelectNodes("Setting"))
+            settings[setting.GetAttribute("Key")] = setting.GetAttribute("Value");
     }
 
     void IXmlSerializable.WriteXml(XmlWriter writer)
@@ -93,6 +104,13 @@ public sealed class UserSettings : ProfileService, IXmlSerializable
         AttributeReader.TryWriteFunction(writer, "UseUserIndex", useUserIndex, false);
         AttributeReader.TryWriteFunction(writer, "InstantSearch", instantSearch, true);
         AttributeReader.TryWriteFunction(writer, "FontSize", fontSize, 12);
+        foreach (var setting in settings)
+        {
+            writer.WriteStartElement("Setting");
+            writer.WriteAttributeString("Key", setting.Key);
+            writer.WriteAttributeString("Value", setting.Value);
+            writer.WriteEndElement();
+        }
         writer.WriteEndElement();
     }
 }
