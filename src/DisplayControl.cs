@@ -7,7 +7,7 @@ using System.Windows.Forms;
 /// <summary>
 /// 显示页面的浏览器：Text 是它显示的 HTML。
 /// </summary>
-internal sealed class DisplayControl : WebBrowser
+internal class DisplayControl : WebBrowser
 {
     private string text = string.Empty;
 
