@@ -50,4 +50,21 @@ internal static partial class TextUtil
         }
         return builder.ToString();
     }
+
+    /// <summary>
+    /// 取子串，起点与长度超出文字时截到文字之内。
+    /// </summary>
+    public static string SafeSubstring(string value, int start, int length)
+    {
+        if (string.IsNullOrEmpty(value) || start >= value.Length)
+        {
+            return string.Empty;
+        }
+        if (start < 0)
+        {
+            length += start;
+            start = 0;
+        }
+        return length <= 0 ? string.Empty : value.Substring(start, System.Math.Min(length, value.Length - start));
+    }
 }
