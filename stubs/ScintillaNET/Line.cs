@@ -22,9 +22,6 @@ namespace ScintillaNET
         /// <summary>行尾（不含换行符）的字节位置。</summary>
         public int EndPosition => owner.LineStart(Number, true);
 
-        /// <summary>本行文字，含换行符。</summary>
-        public string Text => owner.LineText(Number);
-
         public int VisibleLineNumber => Number;
 
         public int Height => owner.Font.Height;

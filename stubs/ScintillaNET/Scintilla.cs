@@ -285,17 +285,7 @@ namespace ScintillaNET
             return ToByte(number + 1 < starts.Count ? starts[number + 1] - 1 : doc.Length);
         }
 
-        internal string LineText(int number)
-        {
-            List<int> starts = LineStartsList;
-            if (number < 0 || number >= starts.Count)
-            {
-                return string.Empty;
-            }
-            int end = number + 1 < starts.Count ? starts[number + 1] : doc.Length;
-            return doc.Substring(starts[number], end - starts[number]);
-        }
-
+        /// <summary>首个可见行；设置时插入符移到该行行首（Mono 的 RichTextBox 一选中就滚到插入符，没有别的滚动办法）。</summary>
         internal int FirstVisibleLine
         {
             get => LineFromChar(GetCharIndexFromPosition(new Point(1, 1)));
@@ -305,14 +295,11 @@ namespace ScintillaNET
                 {
                     return;
                 }
-                int start = SelectionStart;
-                int length = SelectionLength;
                 painting = true;
                 base.Select(doc.Length, 0);
                 ScrollToCaret();
                 base.Select(LineStartsList[value], 0);
                 ScrollToCaret();
-                base.Select(start, length);
                 painting = false;
             }
         }
@@ -470,7 +457,8 @@ namespace ScintillaNET
                 doc = now;
                 offsets = null;
                 lineStarts = null;
-                PaintRange(prefix, prefix + inserted);
+                // Mono 的 RichTextBox 在文末添字时会弄乱前一个字与新字的格式：从前一个字起重新上色到文末。
+                PaintRange(Math.Max(prefix - 1, 0), doc.Length);
             }
             base.OnTextChanged(e);
         }

@@ -14,11 +14,7 @@ namespace ScintillaNET
             set => owner.SelectBytes(value, value + Length);
         }
 
-        public int End
-        {
-            get => owner.ToByte(owner.SelectionStart + owner.SelectionLength);
-            set => owner.SelectBytes(Start, value);
-        }
+        public int End => owner.ToByte(owner.SelectionStart + owner.SelectionLength);
 
         public int Length
         {
