@@ -336,7 +336,7 @@ public sealed class DualEditorForm : FormBase
 					resultEditor.AppendText(pending.ToString());
 					pending.Length = 0;
 					int start = index;
-					int end = Array.IndexOf(codePoints, settings.SecondDelimiter2(), start);
+					int end = Array.IndexOf(codePoints, settings.SecondDelimiter2(), start + 1);
 					if (end == -1)
 					{
 						end = count - 1;
@@ -483,13 +483,13 @@ public sealed class DualEditorForm : FormBase
 			resultEditor.DocumentNavigation.NavigateForward();
 			break;
 		case 3:
-			resultEditor.UndoRedo.BeginUndoAction();
+			sourceEditor.UndoRedo.BeginUndoAction();
 			if (clearBeforePasteCheckBox.Checked)
 			{
 				EditorCommands.ClearText(sourceEditor);
 			}
 			EditorCommands.Paste(sourceEditor);
-			resultEditor.UndoRedo.EndUndoAction();
+			sourceEditor.UndoRedo.EndUndoAction();
 			break;
 		case 4:
 			if (editor.Selection.Length <= 0)
@@ -604,7 +604,7 @@ public sealed class DualEditorForm : FormBase
 			EditorCommands.SaveFile(resultEditor, saveFileDialog.FileName, Encoding.UTF8);
 			break;
 		case 13:
-			if (leftMapEditor == null)
+			if (leftMapEditor == null || leftMapEditor.IsDisposed)
 			{
 				leftMapEditor = new SymbolEditorForm(leftMap);
 				leftMapEditor.SetOwnerForm(this);
@@ -614,7 +614,7 @@ public sealed class DualEditorForm : FormBase
 			leftMapEditor.Show();
 			break;
 		case 14:
-			if (rightMapEditor == null)
+			if (rightMapEditor == null || rightMapEditor.IsDisposed)
 			{
 				rightMapEditor = new SymbolEditorForm(rightMap);
 				rightMapEditor.SetOwnerForm(this);
@@ -689,12 +689,34 @@ public sealed class DualEditorForm : FormBase
 		}
 		else
 		{
-			if (new CodeComparer(ignoreCase: false).Equals(resultEditor.Selection.Text, findComboBox.Text))
+			if (MatchesFindText(resultEditor.Selection.Text))
 			{
 				resultEditor.Selection.Text = replaceComboBox.Text;
 			}
 			findButton.PerformClick();
 		}
+	}
+
+	/// <summary>
+	/// 文字与查找文字逐字相同或互为异体（与查找的匹配方式一致）。
+	/// </summary>
+	private bool MatchesFindText(string text)
+	{
+		int[] codes = CharCodes.ToCodePoints(text);
+		int[] pattern = CharCodes.ToCodePoints(findComboBox.Text);
+		CharacterProperties properties = ResourceLoader.GetProperties();
+		if (codes.Length != pattern.Length)
+		{
+			return false;
+		}
+		for (int i = 0; i < codes.Length; i++)
+		{
+			if (!properties.Matches(codes[i], pattern[i]))
+			{
+				return false;
+			}
+		}
+		return true;
 	}
 
 	private static bool FindNext(int[] pattern, Scintilla editor, bool forward)
@@ -709,7 +731,7 @@ public sealed class DualEditorForm : FormBase
 			Line line = caretLine;
 			int start = editor.Caret.Position;
 			int end = line.EndPosition;
-			while (!EditorCommands.IsEnd(line.Next) && !(found = FindInRange(pattern, editor, start, end, patternLength, properties)))
+			while (!(found = FindInRange(pattern, editor, start, end, patternLength, properties)) && !EditorCommands.IsEnd(line.Next))
 			{
 				line = line.Next;
 				start = line.StartPosition;
@@ -1485,7 +1507,7 @@ public sealed class DualEditorForm : FormBase
 	{
 		if (e.Data.GetDataPresent(DataFormats.Text))
 		{
-			e.Effect = (((e.KeyState & 0x20000) != 0) ? DragDropEffects.Copy : DragDropEffects.Move);
+			e.Effect = (((e.KeyState & 8) != 0) ? DragDropEffects.Copy : DragDropEffects.Move);
 		}
 		else
 		{
@@ -1524,7 +1546,7 @@ public sealed class DualEditorForm : FormBase
 	{
 		if (e.Data.GetDataPresent(DataFormats.Text))
 		{
-			e.Effect = (((e.KeyState & 0x20000) != 0) ? DragDropEffects.Copy : DragDropEffects.Move);
+			e.Effect = (((e.KeyState & 8) != 0) ? DragDropEffects.Copy : DragDropEffects.Move);
 		}
 		else
 		{
@@ -1537,7 +1559,7 @@ public sealed class DualEditorForm : FormBase
 		int position = e.Position;
 		Line line = resultEditor.Lines.FromPosition(position);
 		int column = resultEditor.GetColumn(position);
-		int[] variants = this.GetVariants(char.ConvertToUtf32(line.Text.Replace(StringTable.Get(1483920420), StringTable.Get(1483906014)), column));
+		int[] variants = this.GetVariants(CharCodes.FirstCodePoint(resultEditor.GetRange(position, resultEditor.TextLength).Text));
 		MessageBoxHelper.ClearItems(candidatesMenu.Items);
 		foreach (int utf32 in variants)
 		{
