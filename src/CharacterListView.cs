@@ -555,7 +555,8 @@ public partial class CharacterListView : ListView, ISupportInitialize
 
     protected override void OnRetrieveVirtualItem(RetrieveVirtualItemEventArgs e)
     {
-        e.Item = entries[e.ItemIndex];
+        // Mono 在行数减少后仍按旧的焦点行号取行：超出时给一个空行
+        e.Item = e.ItemIndex < entries.Count ? entries[e.ItemIndex] : new ListEntry(null);
         base.OnRetrieveVirtualItem(e);
     }
 

@@ -196,11 +196,11 @@ public sealed class EntryDialog : Form
     CharacterMap.SymbolGroup tryHan = BuildResult();
     if (tryHan == null)
     {
-      MessageBoxHelper.Warning("InputHanZiDialog_ButtonOK_ValidationCheckError");
+      MessageBoxHelper.Warning("请输入字符及其对应的标准字。");
     }
     else if (tryHan._CharUnchecked() == 0 || tryHan._Characters()[0]._CharUnchecked() == 0)
     {
-      MessageBoxHelper.Warning("InputHanZiDialog_ButtonOK_InputIsEmpty");
+      MessageBoxHelper.Warning("输入的字符无效。");
     }
     else
     {

@@ -144,6 +144,7 @@ partial class SymbolEditorForm {
         // 
         // txtSearch
         // 
+        this.txtSearch.TextBox.MinimumSize = new System.Drawing.Size(100, 0); // Mono 按文本框的首选宽度（空时为 0）排列工具栏
         this.txtSearch.Name = "txtSearch";
         this.txtSearch.Size = new System.Drawing.Size(100, 25);
         // 

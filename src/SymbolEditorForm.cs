@@ -9,7 +9,7 @@ public sealed partial class SymbolEditorForm : FormBase {
 
     private CharacterMap _engine;
     private string _filepath;
-    private List<CharacterMap.SymbolGroup> _ttags;
+    private List<CharacterMap.SymbolGroup> _ttags = new List<CharacterMap.SymbolGroup>();
     private CharacterMap.SymbolGroup _curitem;
     private CharacterMap.SymbolEntry _cursubitem;
     private Boolean _noTrigerIndexChanged;
@@ -62,6 +62,20 @@ public sealed partial class SymbolEditorForm : FormBase {
         txtSearch.KeyDown += TxtSearch_KeyDown;
         FormClosing += SymbolEditorForm_FormClosing; 
         //=============================================
+        if (File.Exists(_filepath)) {
+            Open(_filepath);
+        }
+    }
+
+    /// <summary>
+    /// 设定并读入转换器使用的词语转换表，窗口显示时打开它
+    /// </summary>
+    /// <param name="path">Filepath</param>
+    internal void SetFilePath(string path) {
+        if (File.Exists(path)) {
+            _engine.Load(path);
+        }
+        _filepath = path;
     }
 
     #endregion
@@ -165,10 +179,8 @@ public sealed partial class SymbolEditorForm : FormBase {
                 try {
                     CharacterMap.SymbolGroup.Deserialize(ofd.FileName, _ttags);
                     _engine.TTags(_ttags);
-                    if (!FileHelper.PathEquals(ofd.FileName, _engine.TTags())) {
-                        File.Copy(ofd.FileName, _engine.TTags());
-                    }
-
+                    CharacterMap.SymbolGroup.Serialize(_engine.TTags(), _ttags);
+                    LVTagItems.DataSource = _ttags;
                     dirtyForm(false);
                 } catch (Exception ex) {
                     MessageBoxHelper.ShowError(ex.Message);
@@ -178,7 +190,7 @@ public sealed partial class SymbolEditorForm : FormBase {
             break;
             case hy:
             try {
-                CharacterMap.SymbolGroup.Deserialize(_engine.TTags(), _ttags);
+                CharacterMap.SymbolGroup.Serialize(_engine.TTags(), _ttags);
                 _engine.TTags(_ttags);
                 dirtyForm(false);
             } catch (Exception ex) {
@@ -227,6 +239,7 @@ public sealed partial class SymbolEditorForm : FormBase {
             }
 
             dirtyForm(true);
+            _ttags.Add(ti);
             LVTagItems.AddObject(ti);
             LVTagItems.EnsureModelVisible(ti);
             LVTagItems.SelectedObject = ti;
@@ -689,7 +702,7 @@ public sealed partial class SymbolEditorForm : FormBase {
 
     private void TxtSearch_KeyDown(object sender, KeyEventArgs e) {
         if (e.KeyCode == Keys.Return) {
-            tslbFind.PerformClick();
+            SearchSubItem();
             e.Handled = true;
         }
     }
