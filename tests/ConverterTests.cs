@@ -1,0 +1,103 @@
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using ScintillaNET;
+using Xunit;
+
+public class ConverterTests
+{
+    private static T Field<T>(object owner, string name) =>
+        (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+    private static object Call(object owner, string name, params object[] args) =>
+        owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+
+    private static DualEditorForm OpenConverter(BlockContext context)
+    {
+        context.Load();
+        DualEditorForm form = new DualEditorForm();
+        form.SetHost(context);
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    private static BlockContext NewContext() => new BlockContext(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+
+    /// <summary>每个字的样式，以空格分隔。</summary>
+    private static string Marks(Scintilla editor)
+    {
+        var marks = new StringBuilder();
+        int position = 0;
+        foreach (int code in CharCodes.ToCodePoints(editor.Text))
+        {
+            marks.Append(editor.Styles.GetStyleAt(position)).Append(' ');
+            position += Encoding.UTF8.GetByteCount(char.ConvertFromUtf32(code));
+        }
+        return marks.ToString().TrimEnd();
+    }
+
+    [Fact]
+    public void ConvertsBothWaysWithTheirMarks()
+    {
+        using (DualEditorForm form = OpenConverter(NewContext()))
+        {
+            Scintilla result = Field<Scintilla>(form, "resultEditor");
+            form.SetLeftText("学习汉字头发", ByteMode.Simplified);
+            Assert.Equal("學習漢字頭髮", result.Text);
+            Assert.Equal("0 0 0 0 12 11", Marks(result));
+            form.SetLeftText("學習漢字頭髮", ByteMode.Traditional);
+            Assert.Equal("学习汉字头发", result.Text);
+            Assert.Equal("0 0 0 0 0 11", Marks(result));
+        }
+    }
+
+    [Fact]
+    public void KeepsProtectedTextAppliesCustomMapsFindsVariantsAndKeepsMarksInFiles()
+    {
+        BlockContext context = NewContext();
+        using (DualEditorForm form = OpenConverter(context))
+        {
+            Scintilla result = Field<Scintilla>(form, "resultEditor");
+            EditorSettings settings = context.GetEditorSettings();
+            settings.UseTabs2(true);
+            settings.FirstDelimiter2('"');
+            settings.SecondDelimiter2('"');
+            form.SetLeftText("干部\"干部\"干燥", ByteMode.Simplified);
+            Assert.Equal("幹部\"干部\"乾燥", result.Text);
+            Assert.Equal(14, result.Styles.GetStyleAt(7));
+
+            Field<ComboBox>(form, "findComboBox").Text = "干燥";
+            Field<Button>(form, "findButton").PerformClick();
+            Assert.Equal("乾燥", result.Selection.Text);
+            Field<ComboBox>(form, "replaceComboBox").Text = "幹燥";
+            Field<Button>(form, "replaceButton").PerformClick();
+            Assert.Equal("幹部\"干部\"幹燥", result.Text);
+
+            var file = new MemoryStream();
+            Assert.Equal("11 0 14 14 14 14 0 0", Marks(result));
+            foreach (int style in new[] { 13, 12, 11 })
+            {
+                Call(form, "WriteIndicatorRanges", new DataReader(file, Encoding.Unicode), style);
+            }
+            string text = result.Text;
+            result.Text = string.Empty;
+            result.Text = text;
+            file.Position = 0;
+            for (int i = 0; i < 3; i++)
+            {
+                Call(form, "ReadIndicatorRanges", new DataReader(file, Encoding.Unicode));
+            }
+            Assert.Equal("11 0 0 0 0 0 0 0", Marks(result));
+
+            ContextMenuStrip mapsMenu = Field<ContextMenuStrip>(form, "customMapsMenu");
+            var openLeftMap = new ToolStripItemClickedEventArgs(mapsMenu.Items[0]);
+            Call(form, "MenuItem_Clicked", mapsMenu, openLeftMap);
+            Field<SymbolEditorForm>(form, "leftMapEditor").Close();
+            Call(form, "MenuItem_Clicked", mapsMenu, openLeftMap);
+            Assert.True(Field<SymbolEditorForm>(form, "leftMapEditor").Visible);
+            Field<SymbolEditorForm>(form, "leftMapEditor").Close();
+        }
+    }
+}
