@@ -1,5 +1,6 @@
 #region Imports
 
+using System.Collections.Generic;
 using System.Xml;
 
 #endregion Imports
@@ -10,6 +11,7 @@ using System.Xml;
 public sealed partial class ArchiveReader : ISystemFile
 {
     private ProjectDefinition definition;
+    private List<List<Token>> records;
 
     string ISystemFile.FullPath => path;
 
@@ -36,6 +38,11 @@ public sealed partial class ArchiveReader : ISystemFile
         }
         return definition;
     }
+
+    /// <summary>
+    /// 词典包的全部词条（第一次用到时按提取规则读出）。
+    /// </summary>
+    internal List<List<Token>> GetRecords() => records ?? (records = CodePointData.ReadRecords(this, GetDefinition()));
 
     /// <summary>
     /// 词典包的说明。GetDetails 是它的别名。

@@ -45,7 +45,7 @@ internal sealed class CodePointData
             byte key = 0;
             for (int i = 0; i < columns.Count; i++)
                 if (columns[i].IsKey) { key = (byte)i; break; }
-            List<List<Token>> records = ReadRecords(package.kfn(), definition);
+            List<List<Token>> records = package.kfn().GetRecords();
             List<Token> tokens = new List<Token>();
             foreach (string term in terms)
             {
