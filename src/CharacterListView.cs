@@ -482,7 +482,6 @@ public partial class CharacterListView : ListView, ISupportInitialize
             }
             list = groups.Count == 0 || VirtualMode ? list : groups.SelectMany(member => member.GetItems()).ToList();
         }
-        SelectedIndices.Clear();
         entries = list;
         for (int i = 0; i < entries.Count; i++) FormatEntry(entries[i], i);
         BeginUpdate();
