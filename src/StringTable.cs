@@ -499,7 +499,7 @@ internal static class StringTable
         [1483910937] = "format",
         [1483911437] = "fontSize",
         [1483911452] = "entry-id",
-        [1483911458] = "pt",
+        [1483911458] = "%",
         [1483911466] = "X2",
         [1483911475] = "backgroundColor",
         [1483911490] = "Unselect",
