@@ -611,6 +611,7 @@ partial class CharacterSearchForm : FormBase {
 				o.SetFormatter(new ListItemHandler(_FormatBlock));
 				ItemBinder<DataItem> db = new ItemBinder<DataItem>(o);
 				db.SetKeySelector(new ItemBinder<DataItem>.KeySelector(_BlockOf));
+				res.SetComparer(new BySecondFieldComparer());
 				break;
 			case 1:
 				o.SetFormatter(new ListItemHandler(_FormatPronounceT));

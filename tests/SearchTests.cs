@@ -99,6 +99,9 @@ public class SearchTests
                 order.SelectedIndex = i;
                 Assert.Equal(groups[i], Groups(results));
             }
+            form.SelectCharacter("ma");
+            order.SelectedIndex = 0;
+            Assert.Equal("妈媽抹吗嗎嘛痲蔴麻玛瑪码碼蚂螞馬马傌罵骂吗嗎嘛妈媽麻㐷", Codes(results));
             main.Close();
         }
     }
