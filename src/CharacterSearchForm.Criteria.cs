@@ -6,7 +6,7 @@ using static Dict;
 #endregion Imports
 
 /// <summary>
-/// 按读音查字窗体的查询条件与结果行。
+/// 按讀音查字窗體的查詢條件與結果行。
 /// </summary>
 partial class CharacterSearchForm {
 	private sealed partial class SearchCriteria {
@@ -19,12 +19,12 @@ partial class CharacterSearchForm {
 		public UnihanBlock[] GetBlocks() => blocks;
 
 		/// <summary>
-		/// 至少指定了声母或韵母（null 为不限）。
+		/// 至少指定了聲母或韻母（null 為不限）。
 		/// </summary>
 		public bool IsValid() => consonants != null || vowels != null;
 
 		/// <summary>
-		/// 读音的声母、韵母与声调都在所选之中。
+		/// 讀音的聲母、韻母與聲調都在所選之中。
 		/// </summary>
 		public bool Matches(AliasEntry voice) =>
 			(consonants == null || Array.IndexOf(consonants, (int)voice.GetConsonantIndex()) != -1)

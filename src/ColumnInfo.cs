@@ -61,9 +61,6 @@ public sealed partial class ColumnInfo
     /// </summary>
     internal void AddElement(ItemElement element) => elements.Add(element);
 
-    /// <summary>本列的排序条件。</summary>
-    internal IList<ItemElement> GetElements() => elements;
-
     public string GetName() => name;
 
     public string Name() => name;

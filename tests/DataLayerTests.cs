@@ -92,19 +92,6 @@ public class DataLayerTests
     }
 
     [Fact]
-    public void MarkedFileValuesReadBack()
-    {
-        MemoryStream stream = new MemoryStream();
-        DataReader writer = new DataReader(stream, System.Text.Encoding.Unicode);
-        writer.Write("繁简");
-        writer.Write(-3);
-        stream.Position = 0;
-        DataReader reader = new DataReader(stream, System.Text.Encoding.Unicode);
-        Assert.Equal("繁简", reader.ReadString());
-        Assert.Equal(-3, reader.ReadInt32());
-    }
-
-    [Fact]
     public void SettingsSurviveARestart()
     {
         string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());

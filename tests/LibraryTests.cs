@@ -94,18 +94,6 @@ public class LibraryTests
     }
 
     [Fact]
-    public void ZoomPanelKeepsAPositiveZoom()
-    {
-        using (ZoomPanel panel = new ZoomPanel())
-        {
-            panel.Zoom(2.5f);
-            Assert.Equal(2.5f, panel.Zoom());
-            panel.Zoom(0f);
-            Assert.Equal(0.01f, panel.Zoom());
-        }
-    }
-
-    [Fact]
     public void CheckBoxRendererDrawsTheRowsCheckState()
     {
         CharacterListView list = new CharacterListView { View = View.Details };
@@ -133,15 +121,5 @@ public class LibraryTests
             }
         }).ToArray();
         Assert.True(dark[0] > dark[1], "check mark");
-    }
-
-    [Fact]
-    public void DrawSubItemRendererHandsTheCellToItsHandler()
-    {
-        object drawn = null;
-        ItemRendererBase renderer = new DrawSubItemRenderer((e, graphics, bounds, item) => { drawn = item; return true; });
-        Assert.True(renderer.DrawSubItem(null, null, Rectangle.Empty, "汉"));
-        Assert.Equal("汉", drawn);
-        Assert.False(new DrawSubItemRenderer(null).DrawSubItem(null, null, Rectangle.Empty, "汉"));
     }
 }

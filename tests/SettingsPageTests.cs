@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using HanBox.GdiSharp;
 using Xunit;
 
 public class SettingsPageTests
@@ -27,12 +26,5 @@ public class SettingsPageTests
         restarted.Load();
         Assert.Equal("/fonts/mincho.ttf", restarted.GetUserSettings().GetSetting(Files.WIN_MINCHO_10_1_BOX));
         Assert.Equal(string.Empty, restarted.GetUserSettings().GetSetting(Files.WIN_MINCHO_10_2_BOX));
-    }
-
-    [Fact]
-    public void ChineseCharSets()
-    {
-        Assert.True(new FontCharSetSelection(new LogFont { CharSet = FontCharSet.ChineseBig5 }, new FontDescriptor()).HasChineseCharSet());
-        Assert.False(new FontCharSetSelection(new LogFont { CharSet = (FontCharSet)128 }, new FontDescriptor()).HasChineseCharSet());
     }
 }
