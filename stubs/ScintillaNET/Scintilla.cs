@@ -526,6 +526,19 @@ namespace ScintillaNET
                 Restore(keyData == (Keys.Control | Keys.Z));
                 return true;
             }
+            // 复制、剪切与粘贴走剪贴板的纯文本（Mono 的 RichTextBox 自己做时弄乱汉字）；替换选区如同其它改动，是一步撤消。
+            if (keyData == (Keys.Control | Keys.C) || keyData == (Keys.Control | Keys.X) || keyData == (Keys.Control | Keys.V))
+            {
+                if (keyData != (Keys.Control | Keys.V) && SelectionLength > 0)
+                {
+                    Clipboard.SetText(Selection.Text);
+                }
+                if (keyData == (Keys.Control | Keys.X) || (keyData == (Keys.Control | Keys.V) && Clipboard.ContainsText()))
+                {
+                    Selection.Text = keyData == (Keys.Control | Keys.X) ? string.Empty : Clipboard.GetText();
+                }
+                return true;
+            }
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
@@ -575,7 +588,10 @@ namespace ScintillaNET
             {
                 c--;
             }
-            if (c < doc.Length && doc[c] != '\n' && Styles[styleBytes[c]].IsHotspot)
+            // 只在指针落在这个字上时才算点击（GetCharIndexFromPosition 对文字之外的点也给出最近的字）。
+            Point at = GetPositionFromCharIndex(c);
+            Point next = GetPositionFromCharIndex(c + (char.IsHighSurrogate(doc[c]) ? 2 : 1));
+            if (c < doc.Length && doc[c] != '\n' && Styles[styleBytes[c]].IsHotspot && e.Y >= at.Y && e.Y < at.Y + Font.Height && (next.Y != at.Y || e.X < next.X))
             {
                 base.Select(c, 0);
                 HotspotReleaseClick?.Invoke(this, new HotspotClickEventArgs(ToByte(c)));
