@@ -44,8 +44,10 @@ public class LookupTests
     {
         WithForm((main, form) =>
         {
-            Assert.Equal(new[] { "味", "咻", "枱" }, Search(form, "木口"));
-            Assert.Equal("3", Get<TextBox>(form, "textBox1").Text);
+            Assert.Equal("保凍厢呆味咊和咪咻啾喳嗓嘛噢堡嫩廂想懒懶敕整昧晰曦杏束東枯枱架枷柏查柯格桌桐桔桿梧棍棟棠椅植楣極楷榄榔榕槍槓槽樂樞樟樱樽橋橡檔檯檳"
+                + "櫃欖渣湘濑瀨爍相眛睏睐睞睬瞇硃碴磨礎种积程税稠稽稿積穎穗箱粘糊糖糗糙糟糧糰藥蛛蜥蟋褒誅誘課謀謎诛诱课谋谜賴赖踩蹂辣速酥陳霜鞦頹顆類颓颖颗香馨麯黏",
+                string.Concat(Search(form, "木口")));
+            Assert.Equal("137", Get<TextBox>(form, "textBox1").Text);
             Assert.Equal("木口", Get<QueryComboBox>(form, "comboBox1").Items[0]);
             ResultListView results = Get<ResultListView>(form, "listView1");
             results.FocusedItem = results.GetItems().First(entry => entry.Text == "味");
@@ -53,6 +55,7 @@ public class LookupTests
             Assert.Equal("味", main.GetQueryText());
             Get<ToolStripComboBox>(form, "toolStripComboBox1").SelectedIndex = 1;
             Assert.Equal(1, form.GetContext().GetUserSettings().GetResultSortIndex());
+            Assert.Equal(new[] { "河" }, Search(form, "氵可"));
         });
     }
 
@@ -67,8 +70,8 @@ public class LookupTests
             Get<ToolStripComboBox>(form, "toolStripComboBox2").SelectedIndex = 2;
             Assert.Equal(new[] { "常用部件（200 字以上）", "一般部件（50 至 200 字）", "少用部件（不到 50 字）" },
                 candidates.Groups.Cast<ListViewGroup>().Select(group => group.Header).ToArray());
-            Assert.Equal("水", candidates.GetItems()[0].Text);
-            Assert.Equal("286", ((DataItem)candidates.GetItem(0)).GetDescription());
+            Assert.Equal("口", candidates.GetItems()[0].Text);
+            Assert.Equal("327", ((DataItem)candidates.GetItem(0)).GetDescription());
             candidates.FocusedItem = candidates.GetItems().First(entry => entry.Text == "木");
             Get<QueryComboBox>(form, "comboBox1").Text = "口";
             Call(form, "candidateList_ItemActivate", candidates, EventArgs.Empty);
@@ -100,7 +103,7 @@ public class LookupTests
         {
             Get<CheckBox>(form, "checkBox3").Checked = false;
             Get<CheckBox>(form, "checkBox1").Checked = false;
-            Assert.Empty(Search(form, "木口"));
+            Assert.Equal(new[] { "呆", "杏", "束" }, Search(form, "木口"));
             Get<CheckBox>(form, "checkBox1").Checked = true;
             string[] all = Search(form, "言");
             Get<CheckBox>(form, "checkBox6").Checked = false;
