@@ -195,11 +195,11 @@ decomp = {name: (kind, parts.split(',') if parts else [])
 
 def named_parts(name):
     # numbered shapes followed down to named characters; r... kinds repeat their part (r3..., r4..., r5... that
-    # many times, ra, rd, rst... twice), reflections and rotations (rref..., rrot..., ref..., rot) hold it once
+    # many times, the others twice), reflections and rotations (rref..., rrot..., ref..., rot) hold it once
     kind, parts = decomp.get(name, ('', []))
-    m = re.match(r'r(\d|a|d|st)', kind)
+    repeat = kind[:1] == 'r' and kind[1:2] not in ('r', 'e', 'o')
     parts = [q for p in parts for q in (named_parts(p) if p.isdigit() else [ord(p)])]
-    return parts * (int(m.group(1)) if m and m.group(1).isdigit() else 2 if m else 1)
+    return parts * ((int(kind[1]) if kind[1].isdigit() else 2) if repeat else 1)
 
 
 parts_of = {}
