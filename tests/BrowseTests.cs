@@ -4,26 +4,10 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static TestHelpers;
 
 public class BrowseTests
 {
-    private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
-
-    private static LookupForm ShowMain()
-    {
-        LookupForm main = Program.CreateMainWindow(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
-        main.Show();
-        return main;
-    }
-
-    private static T OpenTool<T>(LookupForm main, string text) where T : Form
-    {
-        ToolStripMenuItem tools = (ToolStripMenuItem)main.MainMenuStrip.Items[0];
-        tools.DropDownItems.Cast<ToolStripItem>().First(item => item.Text == text).PerformClick();
-        Application.DoEvents();
-        return main.OwnedForms.OfType<T>().Single();
-    }
-
     private static void Select(CharacterListView list, int index)
     {
         list.FocusedItem = list.GetItems()[index];
@@ -35,8 +19,6 @@ public class BrowseTests
         list.FocusedItem = list.Items[index];
         typeof(ListView).GetMethod("OnItemActivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
     }
-
-    private static string Codes(CharacterListView list) => string.Concat(list.GetItems().Select(entry => char.ConvertFromUtf32(((DataItem)entry.GetRowObject()).GetCodePoint())));
 
     [Fact]
     public void RadicalAndStrokeRangeListTheCharactersAndOpenOne()

@@ -4,15 +4,10 @@ using System.Text;
 using System.Windows.Forms;
 using ScintillaNET;
 using Xunit;
+using static TestHelpers;
 
 public class ConverterTests
 {
-    private static T Field<T>(object owner, string name) =>
-        (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-
-    private static object Call(object owner, string name, params object[] args) =>
-        owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
-
     private static DualEditorForm OpenConverter(BlockContext context)
     {
         context.Load();

@@ -6,16 +6,10 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static TestHelpers;
 
 public class GlyphExportTests
 {
-    private static string NewFolder()
-    {
-        string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        Directory.CreateDirectory(folder);
-        return folder;
-    }
-
     // 从主窗口的工具菜单打开，像用户一样
     private static GlyphExportForm Open(LookupForm main)
     {
@@ -26,8 +20,6 @@ public class GlyphExportTests
         Application.DoEvents();
         return Application.OpenForms.OfType<GlyphExportForm>().Last();
     }
-
-    private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
 
     private static void Export(GlyphExportForm form, string folder)
     {

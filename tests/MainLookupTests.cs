@@ -5,16 +5,10 @@ using System.Linq;
 using System.Xml;
 using System.Xml.XPath;
 using Xunit;
+using static TestHelpers;
 
 public class MainLookupTests
 {
-    private static string NewFolder()
-    {
-        string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        Directory.CreateDirectory(folder);
-        return folder;
-    }
-
     [Fact]
     public void LookupFindsWordsAndEntriesInShippedData()
     {

@@ -5,13 +5,10 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static TestHelpers;
 
 public class SearchTests
 {
-    private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
-
-    private static string Codes(CharacterListView list) => string.Concat(list.GetItems().Select(entry => char.ConvertFromUtf32(((DataItem)entry.GetRowObject()).GetCodePoint())));
-
     private static string Groups(ListView list) => string.Join(",", list.Groups.Cast<ListViewGroup>().Select(group => group.Header));
 
     private static void Wait(Func<bool> done)
@@ -23,20 +20,7 @@ public class SearchTests
         }
     }
 
-    private static LookupForm ShowMain()
-    {
-        LookupForm main = Program.CreateMainWindow(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
-        main.Show();
-        return main;
-    }
-
-    private static CharacterSearchForm Open(LookupForm main)
-    {
-        ToolStripMenuItem tools = (ToolStripMenuItem)main.MainMenuStrip.Items[0];
-        tools.DropDownItems.Cast<ToolStripItem>().First(item => item.Text == "按读音查字(&S)").PerformClick();
-        Application.DoEvents();
-        return main.OwnedForms.OfType<CharacterSearchForm>().SingleOrDefault();
-    }
+    private static CharacterSearchForm Open(LookupForm main) => OpenTool<CharacterSearchForm>(main, "按读音查字(&S)");
 
     [Fact]
     public void TypedSyllableWithToneListsItsCharacters()

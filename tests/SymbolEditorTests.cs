@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static TestHelpers;
 using Group = CharacterMap.SymbolGroup;
 
 public class SymbolEditorTests
@@ -15,9 +16,6 @@ public class SymbolEditorTests
         File.WriteAllText(path, text);
         return path;
     }
-
-    private static T Get<T>(object form, string name)
-        => (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
     // 模态窗口打开时由计时器作答：EntryDialog、TextInputDialog、文件对话框填入内容并确定，其后的消息框关闭。
     private static void Answer(params string[] texts)
@@ -30,14 +28,14 @@ public class SymbolEditorTests
             if (dialog is EntryDialog)
             {
                 timer.Stop();
-                Get<TextBox>(dialog, "textBoxCharacter").Text = texts[0];
-                Get<TextBox>(dialog, "textBoxDictionary").Text = texts[1];
-                Get<Button>(dialog, "buttonOK").PerformClick();
+                Field<TextBox>(dialog, "textBoxCharacter").Text = texts[0];
+                Field<TextBox>(dialog, "textBoxDictionary").Text = texts[1];
+                Field<Button>(dialog, "buttonOK").PerformClick();
             }
             else if (dialog is TextInputDialog)
             {
-                Get<RichTextBox>(dialog, "rtbWords").Text = string.Join("\n", texts);
-                Get<Button>(dialog, "okButton").PerformClick();
+                Field<RichTextBox>(dialog, "rtbWords").Text = string.Join("\n", texts);
+                Field<Button>(dialog, "okButton").PerformClick();
             }
             else if (dialog.Controls.OfType<Button>().Any(b => b.Text == "Open"))
             {
@@ -58,7 +56,7 @@ public class SymbolEditorTests
     // 工具栏按钮按下（Mono 的 PerformClick 不引发工具栏的 ItemClicked）
     private static void Click(object form, string strip, string item)
     {
-        ToolStrip bar = Get<ToolStrip>(form, strip);
+        ToolStrip bar = Field<ToolStrip>(form, strip);
         typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
             .Invoke(bar, new object[] { new ToolStripItemClickedEventArgs(bar.Items[item]) });
     }
@@ -79,7 +77,7 @@ public class SymbolEditorTests
         string path = TempFile("发\n\t發\n\t\t发展\n");
         using (SymbolEditorForm form = Show(path))
         {
-            var tree = Get<CheckedGroupView>(form, "LVTagItems");
+            var tree = Field<CheckedGroupView>(form, "LVTagItems");
             Assert.Equal("发", tree.GetItems()[0].Text);
             Answer("后", "後");
             Click(form, "tspTagItem", "tslbAdd");
@@ -88,13 +86,13 @@ public class SymbolEditorTests
             tree.SelectedObject = group.TagItems[0];
             Answer("以後", "后来", "之后");
             Click(form, "tspSubItem", "tslbPastItem");
-            Assert.Equal(3, Get<CharacterListView>(form, "LVSubItems").GetItemCount());
+            Assert.Equal(3, Field<CharacterListView>(form, "LVSubItems").GetItemCount());
             Click(form, "tspMain", "tslbSave");
             form.Close();
         }
         using (SymbolEditorForm form = Show(path))
         {
-            var table = Get<List<Group>>(form, "_ttags");
+            var table = Field<List<Group>>(form, "_ttags");
             Assert.Equal(new[] { "发", "后" }, table.Select(g => CharCodes.ToText(g.Tag)));
             Assert.Equal('後', table[1].TagItems[0].Tag);
             Assert.Equal(new[] { "以後", "后来", "之后" }, table[1].TagItems[0].Codes.Select(c => c.UsingTag));
@@ -107,8 +105,8 @@ public class SymbolEditorTests
         string path = TempFile("发\n\t發\n\t\t发展\n\t髮\n\t\t头发\n干\n\t幹\n\t\t干部\n");
         using (SymbolEditorForm form = Show(path))
         {
-            var tree = Get<CheckedGroupView>(form, "LVTagItems");
-            var table = Get<List<Group>>(form, "_ttags");
+            var tree = Field<CheckedGroupView>(form, "LVTagItems");
+            var table = Field<List<Group>>(form, "_ttags");
             Group fa = table[0], gan = table[1];
             tree.SelectedObject = gan;
             Click(form, "tspTagItem", "tslbMove");

@@ -6,12 +6,11 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
+using static TestHelpers;
 
 public class XmlBrowserTests
 {
     private static readonly string Sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "sample-config.xml");
-
-    private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 
     private static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
 
