@@ -527,15 +527,23 @@ namespace ScintillaNET
                 return true;
             }
             // 复制、剪切与粘贴走剪贴板的纯文本（Mono 的 RichTextBox 自己做时弄乱汉字）；替换选区如同其它改动，是一步撤消。
-            if (keyData == (Keys.Control | Keys.C) || keyData == (Keys.Control | Keys.X) || keyData == (Keys.Control | Keys.V))
+            if (keyData == (Keys.Control | Keys.C) || keyData == (Keys.Control | Keys.X))
             {
-                if (keyData != (Keys.Control | Keys.V) && SelectionLength > 0)
+                if (SelectionLength > 0)
                 {
                     Clipboard.SetText(Selection.Text);
                 }
-                if (keyData == (Keys.Control | Keys.X) || (keyData == (Keys.Control | Keys.V) && Clipboard.ContainsText()))
+                if (keyData == (Keys.Control | Keys.X))
                 {
-                    Selection.Text = keyData == (Keys.Control | Keys.X) ? string.Empty : Clipboard.GetText();
+                    Selection.Text = string.Empty;
+                }
+                return true;
+            }
+            if (keyData == (Keys.Control | Keys.V))
+            {
+                if (Clipboard.ContainsText())
+                {
+                    Selection.Text = Clipboard.GetText();
                 }
                 return true;
             }
