@@ -1078,7 +1078,7 @@ internal static class BrowserFeatures {
 
         object CreateEventObject([In] [Optional] ref object eventObject);
 
-        bool FireEvent(string eventName);
+        bool FireEvent(string eventName, [In] [Optional] ref object eventObject);
 
         object CreateRenderStyle(string type);
 
@@ -1095,7 +1095,7 @@ internal static class BrowserFeatures {
     [Guid("3050f5da-98b5-11cf-bb82-00aa00bdce0b")]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     public interface IRangeNavigator {
-        long GetNodeType();
+        int GetNodeType();
 
         BrowserFeatures.IRangeNavigator GetParentNode();
 
@@ -1384,21 +1384,21 @@ internal static class BrowserFeatures {
 
         void SetOnCopy(object value);
 
-        object GetOnCopy(object value);
+        object GetOnCopy();
 
         void SetOnBeforePaste(object value);
 
-        object GetOnBeforePaste(object value);
+        object GetOnBeforePaste();
 
         void SetOnPaste(object value);
 
-        object GetOnPaste(object value);
+        object GetOnPaste();
 
         object GetCurrentStyle();
 
         void SetOnPropertyChange(object value);
 
-        object GetOnPropertyChange(object value);
+        object GetOnPropertyChange();
 
         object GetClientRects();
 

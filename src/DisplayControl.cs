@@ -17,7 +17,7 @@ internal class DisplayControl : WebBrowser
         set
         {
             text = value ?? string.Empty;
-            if (Document != null) DocumentText = text;
+            DocumentText = text;
         }
     }
 }

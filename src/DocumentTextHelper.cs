@@ -105,7 +105,7 @@ internal sealed class DocumentTextHelper {
 		if (text != null && (!outerMostMode || (text.Kind == StringTable.Get(1483876316)))) {
 			if (text.PageBoundingBox.IsEmpty || text.PageBoundingBox.Contains(p)) {
 				foreach (var child in text.Children) {
-					if (RegionLookup.ValueOrDefault<TextLine, RectangleF>(text.LineRegions, text.PageBoundingBox).Contains(p)) {
+					if (RegionLookup.ValueOrDefault<TextLine, RectangleF>(child.LineRegions, child.PageBoundingBox).Contains(p)) {
 						var subBlock = HitTestChild(child, p, true);
 						return(subBlock ?? child);
 					}
@@ -362,7 +362,7 @@ internal sealed class DocumentTextHelper {
 	private static void AppendOpeningTag(StringBuilder sb, DocumentNode text, RenderMode mode) {
 		sb.AppendFormat(StringTable.Get(1483993924), text.Tag.Name);
 		var inherited = new Dictionary<string, string>();
-		IEnumerable<DocEntry> entries = text.Document.Metadata.Find(text.Tag.Name, StringTable.Get(1483866422));
+		IEnumerable<DocEntry> entries = text.Document.Metadata?.Find(text.Tag.Name, StringTable.Get(1483866422));
 		if (entries != null) {
 			foreach (var entry in entries) {
 				foreach (var pair in entry.Values)
@@ -379,7 +379,7 @@ internal sealed class DocumentTextHelper {
 					continue;
 				}
 				if (mode == RenderMode.Expanded && attribute.Key == StringTable.Get(1483992307)) {
-					IEnumerable<DocEntry> classEntries = text.Document.Metadata.Find(StringTable.Get(1483921652) + attribute.Value, StringTable.Get(1483866422));
+					IEnumerable<DocEntry> classEntries = text.Document.Metadata?.Find(StringTable.Get(1483921652) + attribute.Value, StringTable.Get(1483866422));
 					if (classEntries == null)
 						continue;
 					foreach (var entry in classEntries) {

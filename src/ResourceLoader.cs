@@ -211,7 +211,8 @@ internal static partial class ResourceLoader
                     {
                         if (ret.ContainsKey(key))
                             System.Console.WriteLine(key);
-                        ret.Add(key, groupCount);
+                        else
+                            ret.Add(key, groupCount);
                     }
                 }
             }

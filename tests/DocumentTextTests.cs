@@ -31,6 +31,8 @@ public class DocumentTextTests
         string selection = DocumentTextHelper.RenderToString(html, RenderMode.Expanded, true);
         Assert.Contains("<!--StartFragment-->", selection);
         Assert.Contains(">工具</p><!--EndFragment-->", selection.Replace("<!--EndFragment--></html>", "<!--EndFragment-->"));
+        html.Document.Metadata = null;
+        Assert.Equal("<html><p style=\"margin: 0;\">a &amp; b<b>粗</b></p><p>漢字工具</p></html>", DocumentTextHelper.RenderToString(html, RenderMode.Expanded, false));
         Assert.StartsWith("<block element=\"html\">\r\n  <block element=\"p\" words=\"1\">\r\n    <inline element=\"b\" words=\"1\"/>\r\n", DocumentTextHelper.RenderDocument(html));
     }
 
@@ -47,5 +49,16 @@ public class DocumentTextTests
         Assert.Same(bold, DocumentTextHelper.HitTest(html, new Point(15, 15)));
         Assert.Null(DocumentTextHelper.HitTest(html, new Point(50, 50)));
         Assert.Same(bold.Runs[0], DocumentTextHelper.FindRunAt(html, new Point(15, 15)));
+    }
+
+    [Fact]
+    public void HitTestChildFindsTheChildUnderThePoint()
+    {
+        DocumentNode html = Tree(out _);
+        html.PageBoundingBox = new RectangleF(0, 0, 100, 100);
+        html.Children[0].PageBoundingBox = new RectangleF(0, 0, 100, 40);
+        html.Children[1].PageBoundingBox = new RectangleF(0, 50, 100, 40);
+        Assert.Same(html.Children[0], DocumentTextHelper.HitTestChild(html, new Point(5, 5), false));
+        Assert.Same(html.Children[1], DocumentTextHelper.HitTestChild(html, new Point(5, 60), false));
     }
 }

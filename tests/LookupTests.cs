@@ -111,4 +111,13 @@ public class LookupTests
             Assert.Equal("0", Field<TextBox>(form, "textBox1").Text);
         });
     }
+
+    [Fact]
+    public void UserIndexLineMayRepeatACharacter()
+    {
+        string file = Path.Combine(NewFolder(), "userindex.txt");
+        File.WriteAllLines(file, new[] { "甲 乙 甲", "丙 乙" }, System.Text.Encoding.UTF8);
+        System.Collections.Generic.Dictionary<int, int> index = ResourceLoader.ReadWordIndex(file);
+        Assert.Equal(new[] { 1, 1, 1 }, "甲乙丙".Select(c => index[c]));
+    }
 }
