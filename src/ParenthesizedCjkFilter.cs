@@ -25,6 +25,10 @@ internal sealed class ParenthesizedCjkFilter : TextEscaper
 
             foreach (var c in line)
             {
+                if (lastHiSurr != '?' && !Char.IsLowSurrogate(c)) {
+                    sb.Append(lastHiSurr);
+                    lastHiSurr = '?';
+                }
                 if (c == '(') {
                     inQuote = true;
                     sb.Append(c);
@@ -44,6 +48,8 @@ internal sealed class ParenthesizedCjkFilter : TextEscaper
                         var uChar = Char.ConvertToUtf32(lastHiSurr, c);
 
                         sb.Append(uChar == qmark ? lastHiSurr.ToString() + c : "[u+" + ValueConverter.FormatInt(uChar) + "|" + lastHiSurr + c + "]");
+                    } else {
+                        sb.Append(c);
                     }
 
                     lastHiSurr = '?';
@@ -61,6 +67,7 @@ internal sealed class ParenthesizedCjkFilter : TextEscaper
                     sb.Append(c == qmark ? c.ToString() : "[u+" + ValueConverter.FormatInt(c) + "|" + c.ToString() + "]");
                 }
             }
+            if (lastHiSurr != '?') sb.Append(lastHiSurr);
 
             lines2[i] = sb.ToString();
         }

@@ -130,6 +130,11 @@ internal sealed class CjkEscaper : TextEscaper
 
     foreach (Char ch in input)
     {
+      if (surrogatePair != '\u003F' && !Char.IsLowSurrogate(ch))
+      {
+        sb.Append(surrogatePair);
+        surrogatePair = '\u003F';
+      }
       if (ch == '(')
       {
         inParent = true;
@@ -152,6 +157,10 @@ internal sealed class CjkEscaper : TextEscaper
 
           sb.Append(StringTable.ere(1483912416) + ValueConverter.FormatInt(codePoint) +
             StringTable.ere(1483912338) + surrogatePair + ch + StringTable.ere(1483912347));
+        }
+        else
+        {
+          sb.Append(ch);
         }
 
         surrogatePair = '\u003F';
@@ -177,6 +186,10 @@ internal sealed class CjkEscaper : TextEscaper
             StringTable.ere(1483912338) + ch.ToString() + StringTable.ere(1483912347));
         }
       }
+    }
+    if (surrogatePair != '\u003F')
+    {
+      sb.Append(surrogatePair);
     }
 
     return sb.ToString();

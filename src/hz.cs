@@ -83,7 +83,7 @@ internal static class ValueConverter
                     FieldInfo field = fields[index];
                     int value = (int)field.GetValue(null);
                     System.Xml.Serialization.XmlEnumAttribute xmlEnum = (System.Xml.Serialization.XmlEnumAttribute)Attribute.GetCustomAttribute(field, typeof(System.Xml.Serialization.XmlEnumAttribute), false);
-                    if (xmlEnum != null)
+                    if (xmlEnum != null && xmlEnum.Name != null && xmlEnum.Name != field.Name)
                     {
                         values.Add(xmlEnum.Name, value);
                     }
@@ -107,7 +107,7 @@ internal static class ValueConverter
         object[] attributes = typeof(T).GetField(value.ToString()).GetCustomAttributes(typeof(System.Xml.Serialization.XmlEnumAttribute), false);
         if (attributes.Length > 0)
         {
-            return ((System.Xml.Serialization.XmlEnumAttribute)attributes[0]).Name;
+            return ((System.Xml.Serialization.XmlEnumAttribute)attributes[0]).Name ?? value.ToString();
         }
         return value.ToString();
     }
@@ -154,7 +154,7 @@ internal static class ValueConverter
     [Marked]
     public static int RoundToInt(float value)
     {
-        return (int)(value + 0.5f);
+        return (int)Math.Floor(value + 0.5f);
     }
 
     [Marked]
@@ -217,7 +217,7 @@ internal static class ValueConverter
     [Marked]
     public static string FormatDateTime(DateTime value)
     {
-        return value.ToString(NumberFormatInfo.InvariantInfo);
+        return value.ToString(CultureInfo.InvariantCulture);
     }
 
     [Marked]
@@ -256,7 +256,7 @@ internal static class ValueConverter
     [Marked]
     public static string FormatDateTimeOffset(DateTimeOffset value)
     {
-        return value.ToString(NumberFormatInfo.InvariantInfo);
+        return value.ToString(CultureInfo.InvariantCulture);
     }
 
     [Marked]

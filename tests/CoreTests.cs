@@ -114,3 +114,26 @@ public class TextExtractorTests
         Assert.Equal("key=[x", extractor.ExtractBetween("key=[x", "", "]"));
     }
 }
+
+public class TextUtilTests
+{
+    [Fact]
+    public void CodePointsOutsideUnicodeGiveNull()
+    {
+        Assert.Equal("\U00020000", TextUtil.ParseUnicodeCodePoint("U+20000"));
+        Assert.Equal("A", TextUtil.ParseHtmlCharRef("&#x41;"));
+        Assert.Null(TextUtil.ParseUnicodeCodePoint("U+110000"));
+        Assert.Null(TextUtil.ParseUnicodeCodePoint("U+D800"));
+        Assert.Null(TextUtil.ParseHtmlCharRef("&#x110000;"));
+        Assert.Null(TextUtil.ParseHtmlCharRef("&#55296;"));
+    }
+
+    [Fact]
+    public void UnescapeUndoesEscape()
+    {
+        foreach (string text in new[] { "a\\", "C:\\dir\\", "a\\\\", "a\\\\\\", "\\", "x\\\r\ny\tz" })
+        {
+            Assert.Equal(text, TextUtil.UnescapeString(TextUtil.Escape(text)));
+        }
+    }
+}

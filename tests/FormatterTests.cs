@@ -69,4 +69,15 @@ public class TextEscaperTests
         Assert.Equal("汉[u+23383|字](汉字)x || [u+131072|\U00020000]", filter.Escape("汉", "汉字(汉字)x\r\n\U00020000\n"));
         Assert.Equal("[u+27721|汉]", filter.Escape("汉字", "汉"));
     }
+
+    [Fact]
+    public void UnpairedSurrogatesStayInTheOutput()
+    {
+        foreach (string name in new[] { "cjk", "regAsc" })
+        {
+            TextEscaper escaper = TextEscaper.Create(name);
+            Assert.Equal("a\uD840b\uDC00c\uD840", escaper.Escape("", "a\uD840b\uDC00c\uD840"));
+            Assert.Equal("\uD840(\uD840)[u+131072|\U00020000]", escaper.Escape("", "\uD840(\uD840)\U00020000"));
+        }
+    }
 }

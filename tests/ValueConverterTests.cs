@@ -1,7 +1,13 @@
+using System;
+using System.Globalization;
+using System.Threading;
+using System.Xml.Serialization;
 using Xunit;
 
 public class ValueConverterTests
 {
+    public enum Side { [XmlEnum("Left")] Left, [XmlEnum] Right, [XmlEnum("up")] Up }
+
     [Fact]
     public void ParsesWordsAndNumbers()
     {
@@ -11,6 +17,42 @@ public class ValueConverterTests
         Assert.Equal(-1, ValueConverter.ParseIntOrDefault("12x", -1));
         Assert.Equal(new[] { 1, 2, 3 }, ValueConverter.ParseIntArray("1, 2;3"));
         Assert.Null(ValueConverter.ParseIntArray("1 -2"));
+        Assert.Equal(2, ValueConverter.RoundToInt(1.5f));
+        Assert.Equal(-2, ValueConverter.RoundToInt(-1.7f));
+        Assert.Equal(-1, ValueConverter.RoundToInt(-1.2f));
+    }
+
+    [Fact]
+    public void DatesAreFormattedInvariantlyUnderAnyCulture()
+    {
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            var date = new DateTime(2020, 12, 31, 13, 45, 0);
+            Assert.Equal("12/31/2020 13:45:00", ValueConverter.FormatDateTime(date));
+            Assert.Equal(date, ValueConverter.ParseDateTime(ValueConverter.FormatDateTime(date), DateTime.MinValue));
+            Assert.Equal("12/31/2020 13:45:00 +08:00", ValueConverter.FormatDateTimeOffset(new DateTimeOffset(date, TimeSpan.FromHours(8))));
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
+    public void EnumsAreParsedByNameAndXmlName()
+    {
+        Side side = Side.Up;
+        Assert.True(ValueConverter.TryParseEnum("Left", ref side));
+        Assert.Equal(Side.Left, side);
+        Assert.True(ValueConverter.TryParseEnum("up", ref side));
+        Assert.Equal(Side.Up, side);
+        Assert.True(ValueConverter.TryParseEnum("Right", ref side));
+        Assert.Equal(Side.Right, side);
+        Assert.False(ValueConverter.TryParseEnum("down", ref side));
+        Assert.Equal("up", ValueConverter.GetEnumXmlName(Side.Up));
+        Assert.Equal("Right", ValueConverter.GetEnumXmlName(Side.Right));
     }
 
     [Fact]
