@@ -42,6 +42,10 @@ public sealed class SettingsForm : SettingsFormBase
         _windowsMincho10_7File.TextChanged += _windowsMincho10_7File_TextChanged;
         _windowsMincho10_4File.Text = Setting(Files.WIN_MINCHO_10_4_BOX);
         _windowsMincho10_4File.TextChanged += _windowsMincho10_4File_TextChanged;
+        _windowsMincho10_6File.Text = Setting(Files.WIN_MINCHO_10_6_BOX);
+        _windowsMincho10_6File.TextChanged += _windowsMincho10_6File_TextChanged;
+        _useControlCharacterReplacement.Checked = Setting(Files.USE_CONTROL_CHARACTER_REPLACEMENT) == bool.TrueString;
+        _useControlCharacterReplacement.CheckedChanged += _useControlCharacterReplacement_CheckedChanged;
     }
     protected override void Dispose(bool disposing)
     {
@@ -259,6 +263,8 @@ public sealed class SettingsForm : SettingsFormBase
     private void _windowsMincho10_5File_TextChanged(object sender, EventArgs e) { Setting(Files.WIN_MINCHO_10_5_BOX, _windowsMincho10_5File.Text); }
     private void _windowsMincho10_3File_TextChanged(object sender, EventArgs e) { Setting(Files.WIN_MINCHO_10_3_BOX, _windowsMincho10_3File.Text); }
     private void _windowsMincho10_7File_TextChanged(object sender, EventArgs e) { Setting(Files.WIN_MINCHO_10_7_BOX, _windowsMincho10_7File.Text); }
+    private void _windowsMincho10_6File_TextChanged(object sender, EventArgs e) { Setting(Files.WIN_MINCHO_10_6_BOX, _windowsMincho10_6File.Text); }
+    private void _useControlCharacterReplacement_CheckedChanged(object sender, EventArgs e) { Setting(Files.USE_CONTROL_CHARACTER_REPLACEMENT, _useControlCharacterReplacement.Checked.ToString()); }
 }
 
 public sealed class FontCharSetSelection

@@ -122,7 +122,8 @@ public sealed class ExportSettings : IXmlSerializable
     {
         XmlDocument document = new XmlDocument();
         document.Load(reader);
-        XmlElement element = document.SelectSingleNode(RootName) as XmlElement;
+        // XmlSerializer 把 WriteXml 写的元素包在它自己的同名元素里。
+        XmlElement element = (document.SelectSingleNode("*/" + RootName) ?? document.SelectSingleNode(RootName)) as XmlElement;
         if (element == null)
             return;
         fontName = AttributeReader.TryParseFunction(element, "Font", SystemFonts.DefaultFont.Name);

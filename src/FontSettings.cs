@@ -252,7 +252,9 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   /// </summary>
   internal void InitializeStyles()
   {
-    FontFamily[] installedFonts = new System.Drawing.Text.InstalledFontCollection().Families;
+    FontFamily[] installedFonts;
+    using (System.Drawing.Text.InstalledFontCollection fonts = new System.Drawing.Text.InstalledFontCollection())
+      installedFonts = fonts.Families;
     tripleFonts.Clear();
     tripleFonts.AddRange(new BlockStyle[] 
     {
@@ -341,7 +343,8 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   {
     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
     document.Load(reader);
-    System.Xml.XmlElement tripleCodePanelScheme = document.SelectSingleNode("TripleCodePanelScheme") as System.Xml.XmlElement;
+    // XmlSerializer 把 WriteXml 写的元素包在它自己的 FontSettings 元素里。
+    System.Xml.XmlElement tripleCodePanelScheme = (document.SelectSingleNode("*/TripleCodePanelScheme") ?? document.SelectSingleNode("TripleCodePanelScheme")) as System.Xml.XmlElement;
     if (tripleCodePanelScheme == null)
       return;
 
@@ -361,7 +364,7 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
     System.Xml.XmlElement scalingProperty = tripleCodePanelScheme.SelectSingleNode("ScalingProperty") as System.Xml.XmlElement;
     if (scalingProperty != null
       && int.TryParse(scalingProperty.GetAttribute("ModificationTimes"), out fontSize)
-      && fontSize > 10)
+      && fontSize >= 10)
       SetPageLimit(fontSize);
 
     foreach (System.Xml.XmlElement tripleFontForScope in tripleCodePanelScheme.SelectNodes("TripleFontForScope"))

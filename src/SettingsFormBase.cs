@@ -23,7 +23,7 @@ public abstract class SettingsFormBase : UserControl
 }
 
 /// <summary>
-/// 设置页中各文件路径的键。
+/// 设置页中各文件路径、置换文字与文字置换开关的键。
 /// </summary>
 public static class Files
 {
@@ -32,5 +32,7 @@ public static class Files
     public const string WIN_MINCHO_10_3_BOX = "WinMincho10_3";
     public const string WIN_MINCHO_10_4_BOX = "WinMincho10_4";
     public const string WIN_MINCHO_10_5_BOX = "WinMincho10_5";
+    public const string WIN_MINCHO_10_6_BOX = "WinMincho10_6";
     public const string WIN_MINCHO_10_7_BOX = "WinMincho10_7";
+    public const string USE_CONTROL_CHARACTER_REPLACEMENT = "UseControlCharacterReplacement";
 }

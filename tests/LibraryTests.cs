@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using Xunit;
 
 /// <summary>
@@ -91,6 +92,30 @@ public class LibraryTests
         Assert.Equal(150, settings.PageLimit());
         Assert.Equal(Color.Blue.ToArgb(), settings.BackColor().ToArgb());
         Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void SettingsComeBackThroughTheXmlSerializer()
+    {
+        T RoundTrip<T>(T settings)
+        {
+            XmlSerializer serializer = new XmlSerializer(typeof(T));
+            StringWriter text = new StringWriter();
+            serializer.Serialize(text, settings);
+            return (T)serializer.Deserialize(new StringReader(text.ToString()));
+        }
+        UserSettings user = new UserSettings();
+        user.SetUseUserIndex(true);
+        user.SetSetting(Files.WIN_MINCHO_10_1_BOX, "/fonts/mincho.ttf");
+        user = RoundTrip(user);
+        Assert.True(user.GetUseUserIndex());
+        Assert.Equal("/fonts/mincho.ttf", user.GetSetting(Files.WIN_MINCHO_10_1_BOX));
+        FontSettings font = new FontSettings();
+        font.SetPageLimit(150);
+        Assert.Equal(150, RoundTrip(font).PageLimit());
+        ExportSettings export = new ExportSettings();
+        export.aqn("Noto Serif CJK SC");
+        Assert.Equal("Noto Serif CJK SC", RoundTrip(export).aqo());
     }
 
     [Fact]
