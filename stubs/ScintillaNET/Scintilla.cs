@@ -56,7 +56,7 @@ namespace ScintillaNET
         /// <summary>点击热点样式的字符后松开鼠标。</summary>
         public event EventHandler<HotspotClickEventArgs> HotspotReleaseClick;
 
-        /// <summary>纵向滚动。</summary>
+        /// <summary>纵向滚动（用户滚动时引发；程序设置首个可见行或上色时不引发）。</summary>
         public event ScrollEventHandler Scroll;
 
         public StyleCollection Styles { get; }
@@ -609,7 +609,10 @@ namespace ScintillaNET
         protected override void OnVScroll(EventArgs e)
         {
             base.OnVScroll(e);
-            Scroll?.Invoke(this, new ScrollEventArgs(ScrollEventType.ThumbPosition, FirstVisibleLine));
+            if (!painting)
+            {
+                Scroll?.Invoke(this, new ScrollEventArgs(ScrollEventType.ThumbPosition, FirstVisibleLine));
+            }
         }
 
         #endregion 撤消、导航、热点与滚动
