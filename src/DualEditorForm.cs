@@ -233,9 +233,12 @@ public sealed class DualEditorForm : FormBase
 		base.Invalidated += this.Form_Invalidated;
 	}
 
-	private static void SyncFirstLine(Scintilla source, Scintilla target)
+	private void SyncFirstLine(Scintilla source, Scintilla target)
 	{
-		target.Lines.FirstVisibleIndex = source.Lines.FirstVisibleIndex;
+		if (settings.AllowDrop2())
+		{
+			target.Lines.FirstVisibleIndex = source.Lines.FirstVisibleIndex;
+		}
 	}
 
 	private void SetupIndicator(int index, Color color, bool hotspot)
@@ -774,6 +777,8 @@ public sealed class DualEditorForm : FormBase
 		int byteOffset = 0;
 		int matched = 0;
 		int matchStart = -1;
+		int matchIndex = 0;
+		int firstCodePoint = 0;
 		int length = text.Length;
 		for (int k = 0; k < length; k++)
 		{
@@ -787,6 +792,8 @@ public sealed class DualEditorForm : FormBase
 				if (matched == 0)
 				{
 					matchStart = byteOffset;
+					matchIndex = k;
+					firstCodePoint = codePoint;
 				}
 				matched++;
 				if (matched == patternLength)
@@ -803,7 +810,7 @@ public sealed class DualEditorForm : FormBase
 					{
 						byteOffset += 3;
 					}
-					else if (codePoint < 200000)
+					else
 					{
 						byteOffset += 4;
 					}
@@ -814,7 +821,11 @@ public sealed class DualEditorForm : FormBase
 			}
 			else if (matched > 0)
 			{
+				// 从这次匹配的首字之后重新找起
 				matched = 0;
+				k = matchIndex;
+				codePoint = firstCodePoint;
+				byteOffset = matchStart;
 				matchStart = -1;
 			}
 			if (codePoint < 128)
@@ -829,7 +840,7 @@ public sealed class DualEditorForm : FormBase
 			{
 				byteOffset += 3;
 			}
-			else if (codePoint < 200000)
+			else
 			{
 				byteOffset += 4;
 			}

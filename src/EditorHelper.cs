@@ -106,6 +106,7 @@ static class EditorHelper
 				if (key == indicator)
 				{
 					minPos = i;
+					maxPos = i + 1;
 
 					textLength = scintilla.Lines.FromPosition(i).Number;
 					num2 = scintilla.GetColumn(i) + 1;
@@ -132,7 +133,7 @@ static class EditorHelper
 				key = styles.GetStyleAt(i);
 				if (key == indicator)
 				{
-					maxPos = i + 1;
+					maxPos = minPos = ++i;
 
 					textLength = scintilla.Lines.FromPosition(i).Number;
 					num2 = scintilla.GetColumn(i);

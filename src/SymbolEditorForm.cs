@@ -355,6 +355,7 @@ public sealed partial class SymbolEditorForm : FormBase {
                 }
 
                 snlst2.Add(new CharacterMap.SymbolCode(sitem));
+                snlst.Add(sitem);
                 m++;
             }
 
@@ -486,7 +487,6 @@ public sealed partial class SymbolEditorForm : FormBase {
 
             titem = LVTagItems.GetItem(stagitem) as CharacterMap.SymbolGroup;
             int ixs = titem.TagItems.IndexOf(stagitem);
-            ixs++;
             stlst = new CharacterMap.SymbolEntry[titem.TagItems.Count - ixs];
             titem.TagItems.CopyTo(ixs, (CharacterMap.SymbolEntry[])stlst, 0, stlst.Count);
         }
@@ -500,7 +500,7 @@ public sealed partial class SymbolEditorForm : FormBase {
 
     private Boolean CheckAddress(int sr, CharacterMap.SymbolGroup titem,
         ICollection<CharacterMap.SymbolEntry> stlst) {
-        if (titem.Tag == sr) {
+        if (stlst == null && titem.Tag == sr) {
             LVTagItems.Focus();
             LVTagItems.EnsureModelVisible(titem);
             LVTagItems.SelectedObject = titem;

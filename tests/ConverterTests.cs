@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -45,6 +46,35 @@ public class ConverterTests
             form.SetLeftText("學習漢字頭髮", ByteMode.Traditional);
             Assert.Equal("学习汉字头发", result.Text);
             Assert.Equal("0 0 0 0 0 11", Marks(result));
+        }
+    }
+
+    [Fact]
+    public void MarkedCharacterSearchFindsTheWholeCharacterEitherWay()
+    {
+        using (var editor = new Scintilla { Text = "a·b\tc" })
+        {
+            EditorHelper.ApplyIndicatorStyle(new Range(1, 3, editor), 11);
+            EditorHelper.ApplyIndicatorStyle(new Range(4, 5, editor), 11);
+            Assert.Equal("·", EditorHelper.FindStyleRunBetween(editor, 11, 4, 0).Text);
+            Assert.Equal("\t", EditorHelper.FindStyleRunBetween(editor, 11, 3, editor.TextLength).Text);
+        }
+    }
+
+    [Fact]
+    public void EditorsScrollTogetherOnlyWhenTheOptionIsOn()
+    {
+        using (DualEditorForm form = OpenConverter(NewContext()))
+        {
+            Scintilla source = Field<Scintilla>(form, "sourceEditor"), result = Field<Scintilla>(form, "resultEditor");
+            source.Text = result.Text = string.Concat(Enumerable.Repeat("学习汉字\n", 100));
+            Field<CheckBox>(form, "syncScrollCheckBox").Checked = false;
+            source.Lines.FirstVisibleIndex = 50;
+            Call(form, "SourceEditor_KeyUp", source, new KeyEventArgs(Keys.Down));
+            Assert.Equal(0, result.Lines.FirstVisibleIndex);
+            Field<CheckBox>(form, "syncScrollCheckBox").Checked = true;
+            Call(form, "SourceEditor_KeyUp", source, new KeyEventArgs(Keys.Down));
+            Assert.Equal(50, result.Lines.FirstVisibleIndex);
         }
     }
 

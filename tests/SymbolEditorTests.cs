@@ -132,6 +132,21 @@ public class SymbolEditorTests
     }
 
     [Fact]
+    public void SearchGoesOnFromAnOpenGroupToItsRuleForTheSameCharacter()
+    {
+        using (SymbolEditorForm form = Show(TempFile("乾\n\t乾\n\t干\n著\n\t著\n")))
+        {
+            var tree = Field<CheckedGroupView>(form, "LVTagItems");
+            Group qian = Field<List<Group>>(form, "_ttags")[0];
+            tree.Expand(qian);
+            tree.SelectedObject = qian;
+            Field<ToolStripTextBox>(form, "txtSearch").Text = "乾";
+            Click(form, "tspMain", "tslbFind");
+            Assert.Same(qian.TagItems[0], tree.SelectedObject);
+        }
+    }
+
+    [Fact]
     public void TableWithAWordBeforeAnyGroupIsRefused()
     {
         Assert.Throws<DataFormatException>(() => Group.Deserialize(TempFile("\t\t无分组\n")));
