@@ -182,6 +182,7 @@ public sealed class EntryDialog : Form
   private void FormLoad(object sender, EventArgs e)
   {
     textBoxCharacter.Font = textBoxDictionary.Font = new Font(textBoxCharacter.Font.FontFamily, 32);
+    Disposed += delegate { textBoxDictionary.Font.Dispose(); };
     textBoxCharacter.Focus();
   }
 
