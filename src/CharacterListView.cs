@@ -670,6 +670,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
                 e.Graphics.DrawImage(image, bounds.X, bounds.Y + (bounds.Height - image.Height) / 2, image.Width, image.Height);
                 bounds.X += image.Width + 2;
                 bounds.Width -= image.Width + 2;
+                image.Dispose();
             }
         }
         TextRenderer.DrawText(e.Graphics, e.SubItem.Text, Font, bounds, selected ? SystemColors.HighlightText : entry.ForeColor,

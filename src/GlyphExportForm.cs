@@ -284,12 +284,20 @@ public sealed class GlyphExportForm : FormBase
     GetRenderSetting(setting);
     setting.aqv(StringTable.ere(1483917193));
 
-    if (previewPictureBox.Image != null) previewPictureBox.Image.Dispose();
     var width = setting.aqt().Width;
     var temp = setting.aqt();
 
     var bitmap = new Bitmap(width, temp.Height);
-    DrawNewGround(setting, bitmap, true);
+    try
+    {
+      DrawNewGround(setting, bitmap, true);
+    }
+    catch
+    {
+      bitmap.Dispose();
+      throw;
+    }
+    if (previewPictureBox.Image != null) previewPictureBox.Image.Dispose();
     previewPictureBox.Image = bitmap;
   }
 
@@ -323,7 +331,7 @@ public sealed class GlyphExportForm : FormBase
         return;
       }
     }
-    catch (Exception)
+    catch (Exception) when (fontTest == null)
     {
       DrawNewGroundWithGdiPlus(setting, bitmap, usePreview);
       return;
@@ -342,12 +350,12 @@ public sealed class GlyphExportForm : FormBase
     using (var graphics = Graphics.FromImage(bitmap))
     using (var font = new FontHandle(setting.aqo(), fontPoint, setting.aqs()))
     {
-      string ch = char.ConvertFromUtf32(CollectionHelper.fxc<int>(setting.aqn()));
+      string ch = CharCodes.ToText(CollectionHelper.fxc<int>(setting.aqn()));
 
       foreach (var unicode in setting.aqn())
       {
         graphics.Clear(Color.Transparent);
-        ch = char.ConvertFromUtf32(unicode);
+        ch = CharCodes.ToText(unicode);
         using (var context = new BufferedGraphicsContext())
         using (var grapc = context.Allocate(graphics, new Rectangle(Point.Empty, rectangle.Size)))
         {
@@ -364,7 +372,7 @@ public sealed class GlyphExportForm : FormBase
 
           pt.Offset(setting.aqu());
           // 文字输出到画布
-          GdiTextDrawer.esk(grapc.Graphics, font, char.ConvertFromUtf32(unicode), setting.aqp(), setting.aqq(), pt);
+          GdiTextDrawer.esk(grapc.Graphics, font, CharCodes.ToText(unicode), setting.aqp(), setting.aqq(), pt);
 
           if (setting.aqr())
           {
@@ -390,7 +398,7 @@ public sealed class GlyphExportForm : FormBase
         if (!usePreview)
         {
           exportWorker.ReportProgress(1);
-          if (!char.IsWhiteSpace(char.ConvertFromUtf32(unicode), 0)) bitmap.Save(GetOutputFilename(setting, unicode), setting.arb());
+          if (!char.IsWhiteSpace(CharCodes.ToText(unicode), 0)) bitmap.Save(GetOutputFilename(setting, unicode), setting.arb());
           if (exportWorker.CancellationPending) break;
         }
       }
@@ -424,7 +432,7 @@ public sealed class GlyphExportForm : FormBase
         graphics.TextContrast = (int)setting.ara();
       }
 
-      string ch = char.ConvertFromUtf32(CollectionHelper.fxc<int>(setting.aqn()));
+      string ch = CharCodes.ToText(CollectionHelper.fxc<int>(setting.aqn()));
       var size = graphics.MeasureString(ch, font);
       var fontPoint = setting.aqz() < 1 ? 100f * setting.aqt().Height / size.Height : setting.aqz(); // 绘制区域大于文字区(图片高度默认与字体大小相同，绘制时要放大画笔) 因此要除以一下。
       var textFormat = setting.aqw() ? cyv : cyu;
@@ -434,13 +442,13 @@ public sealed class GlyphExportForm : FormBase
         foreach (var unicode in setting.aqn())
         {
           graphics.Clear(backColor);
-          ch = char.ConvertFromUtf32(unicode);
+          ch = CharCodes.ToText(unicode);
           graphics.DrawString(ch, fnt, brush, rectangle, textFormat);
 
           if (!usePreview)
           {
             exportWorker.ReportProgress(1);
-            if (!char.IsWhiteSpace(char.ConvertFromUtf32(unicode), 0)) bitmap.Save(GetOutputFilename(setting, unicode), setting.arb());
+            if (!char.IsWhiteSpace(CharCodes.ToText(unicode), 0)) bitmap.Save(GetOutputFilename(setting, unicode), setting.arb());
             if (exportWorker.CancellationPending) break;
           }
         }
@@ -450,6 +458,12 @@ public sealed class GlyphExportForm : FormBase
   protected override void Dispose(bool disposing)
   {
     if (disposing && components != null) components.Dispose();
+    if (disposing)
+    {
+      foreColorImage?.Dispose();
+      backColorImage?.Dispose();
+      previewPictureBox.Image?.Dispose();
+    }
     base.Dispose(disposing);
   }
 

@@ -125,7 +125,7 @@ internal partial class TileItemPainter : ItemRendererBase
 
         graphics.DrawImage(tile, bounds);
         bounds.Inflate(-3, -3);
-        graphics.Clip = new Region(bounds);
+        graphics.SetClip(bounds);
 
         // Draw description at bottom
         string description = dataItem.GetDescription();

@@ -102,4 +102,51 @@ public class GlyphExportTests
             main.Close();
         }
     }
+
+    [Fact]
+    public void RangeThroughTheSurrogatesPreviewsAndExports()
+    {
+        string output = NewFolder();
+        using (LookupForm main = Program.CreateMainWindow(NewFolder()))
+        {
+            GlyphExportForm form = Open(main);
+            Find<RadioButton>(form, "czp").Checked = true;
+            Find<NumericUpDown>(form, "czs").Value = 0xD800;
+            Find<NumericUpDown>(form, "czt").Value = 0xD7FF;
+            Find<NumericUpDown>(form, "czy").Value = 2;
+            Assert.NotNull(Find<PictureBox>(form, "daf").Image);
+            Export(form, output);
+            Assert.Equal(2, Directory.GetFiles(output).Length);
+            main.Close();
+        }
+    }
+
+    [Fact]
+    public void FailedSaveStopsTheExportOnce()
+    {
+        string output = NewFolder();
+        Directory.CreateDirectory(Path.Combine(output, "0061.png"));
+        using (LookupForm main = Program.CreateMainWindow(NewFolder()))
+        {
+            GlyphExportForm form = Open(main);
+            int boxes = 0;
+            var closer = new System.Windows.Forms.Timer { Interval = 200 };
+            closer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(open => open.GetType().Name.Contains("MessageBox")).ToArray())
+                {
+                    boxes++;
+                    box.Close();
+                }
+            };
+            closer.Start();
+            Find<TextBox>(form, "dab").Text = "a永";
+            Find<ComboBox>(form, "cza").SelectedIndex = -1;
+            Export(form, output);
+            closer.Stop();
+            Assert.Equal(1, boxes);
+            Assert.Equal(1, Find<ProgressBar>(form, "czz").Value);
+            main.Close();
+        }
+    }
 }
