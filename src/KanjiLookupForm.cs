@@ -532,7 +532,7 @@ public sealed partial class KanjiLookupForm : FormBase
 					{
 						members.Add(userPair.Key);
 					}
-					else
+					else if (members == null)
 					{
 						Dictionary<int, List<int>> memberMap = this.groupMembers;
 						int groupKey = group;
@@ -813,7 +813,7 @@ public sealed partial class KanjiLookupForm : FormBase
 		{
 			checkBox.CheckState = CheckState.Indeterminate;
 		}
-		if (this.GetContext().GetSettingsStore().GetAutoSearch())
+		if (this.checkBox3.Checked)
 		{
 			this.Search(true);
 		}
@@ -834,7 +834,7 @@ public sealed partial class KanjiLookupForm : FormBase
 			ListViewItem listViewItem = (ListViewItem)obj;
 			listViewItem.Checked = checkBox.Checked;
 		}
-		if (this.GetContext().GetSettingsStore().GetAutoSearch())
+		if (this.checkBox3.Checked)
 		{
 			this.Search(true);
 		}

@@ -124,7 +124,16 @@ public sealed class XmlBrowserForm : FormBase
 			{
 				XmlDocument xmlDocument = new XmlDocument();
 				xmlDocument.XmlResolver = null;
-				xmlDocument.Load(fileName = openFileDialog.FileName);
+				try
+				{
+					xmlDocument.Load(openFileDialog.FileName);
+				}
+				catch (Exception ex)
+				{
+					MessageBoxHelper.ShowError(ex.Message);
+					return;
+				}
+				fileName = openFileDialog.FileName;
 				rootElement = xmlDocument.DocumentElement;
 				ReloadDocument();
 			}
@@ -141,18 +150,25 @@ public sealed class XmlBrowserForm : FormBase
 			FileName = fileName
 		})
 		{
-			if (saveFileDialog.ShowDialog() == DialogResult.OK)
+			if (rootElement != null && saveFileDialog.ShowDialog() == DialogResult.OK)
 			{
-				string fileName = saveFileDialog.FileName;
+				fileName = saveFileDialog.FileName;
 				XmlWriterSettings settings = new XmlWriterSettings
 				{
 					Indent = true,
 					IndentChars = StringTable.GetString(1483920420),
 					CheckCharacters = false
 				};
-				using (XmlWriter w = XmlWriter.Create(fileName, settings))
+				try
 				{
-					rootElement.OwnerDocument.Save(w);
+					using (XmlWriter w = XmlWriter.Create(fileName, settings))
+					{
+						rootElement.OwnerDocument.Save(w);
+					}
+				}
+				catch (Exception ex)
+				{
+					MessageBoxHelper.ShowError(ex.Message);
 				}
 			}
 		}

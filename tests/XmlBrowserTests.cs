@@ -80,6 +80,44 @@ public class XmlBrowserTests
     }
 
     [Fact]
+    public void SaveNeedsADocumentAndABrokenFileIsReported()
+    {
+        string first = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+        string broken = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+        File.WriteAllText(broken, "<project title=\"x\">");
+        using (XmlBrowserForm form = new XmlBrowserForm())
+        {
+            form.Show();
+            Application.DoEvents();
+            int boxes = 0;
+            Timer closer = new Timer { Interval = 100 };
+            closer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(open => open.GetType().Name.Contains("MessageBox")).ToArray())
+                {
+                    boxes++;
+                    box.Close();
+                }
+            };
+            closer.Start();
+            // 还没有文档时保存不问文件名，这个回答留给“新建”
+            Answer(first);
+            form.ExecuteCommand(StringTable.Get(1483928182), null);
+            Assert.False(File.Exists(first));
+            form.ExecuteCommand(StringTable.Get(1483920629), null);
+            string name = Field<string>(form, "fileName");
+            XmlElement root = Field<XmlElement>(form, "rootElement");
+            Answer(broken);
+            form.ExecuteCommand(StringTable.Get(1483920632), null);
+            closer.Dispose();
+            Assert.Equal(1, boxes);
+            Assert.Equal(name, Field<string>(form, "fileName"));
+            Assert.Same(root, Field<XmlElement>(form, "rootElement"));
+        }
+        File.Delete(broken);
+    }
+
+    [Fact]
     public void EachValueKindKeepsItsRule()
     {
         XmlDocument document = new XmlDocument();
