@@ -79,6 +79,18 @@ public class ConverterTests
     }
 
     [Fact]
+    public void FindRetriesAfterAPartialMatchPastSupplementaryCharacters()
+    {
+        NewContext().Load();
+        using (var editor = new Scintilla { Text = "\U000E0100头头发" })
+        {
+            MethodInfo findNext = typeof(DualEditorForm).GetMethod("FindNext", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.True((bool)findNext.Invoke(null, new object[] { CharCodes.ToCodePoints("头发"), editor, true }));
+            Assert.Equal("头发", editor.Selection.Text);
+        }
+    }
+
+    [Fact]
     public void KeepsProtectedTextAppliesCustomMapsFindsVariantsAndKeepsMarksInFiles()
     {
         BlockContext context = NewContext();

@@ -79,7 +79,7 @@ public class LibraryTests
         settings.FindStyle(Dict.UnihanBlock.ExtB).SetColor(Color.Red);
         settings.SetStyle(PositionMode.Below);
         settings.SetNormalSize(20);
-        settings.SetPageLimit(150);
+        settings.SetPageLimit(10);
         settings.SetBackColor(Color.Blue);
         context.Save();
         BlockContext restarted = new BlockContext(folder);
@@ -89,7 +89,7 @@ public class LibraryTests
         Assert.Equal(Color.Red.ToArgb(), settings.FindStyle(Dict.UnihanBlock.ExtB).Color().ToArgb());
         Assert.Equal(PositionMode.Below, settings.Style());
         Assert.Equal(20, settings.NormalSize());
-        Assert.Equal(150, settings.PageLimit());
+        Assert.Equal(10, settings.PageLimit());
         Assert.Equal(Color.Blue.ToArgb(), settings.BackColor().ToArgb());
         Directory.Delete(folder, true);
     }

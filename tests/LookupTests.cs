@@ -107,6 +107,7 @@ public class LookupTests
             Assert.DoesNotContain("语", traditional);
             Assert.Contains("语", all);
             Field<CheckBox>(form, "checkBox8").Checked = false;
+            Assert.Equal(traditional, Results(form));
             Assert.Empty(Search(form, "言"));
             Assert.Equal("0", Field<TextBox>(form, "textBox1").Text);
         });

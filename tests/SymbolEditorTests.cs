@@ -84,7 +84,7 @@ public class SymbolEditorTests
             var group = (Group)tree.SelectedObject;
             tree.Expand(group);
             tree.SelectedObject = group.TagItems[0];
-            Answer("以後", "后来", "之后");
+            Answer("以後", "后来", "之后", "后来");
             Click(form, "tspSubItem", "tslbPastItem");
             Assert.Equal(3, Field<CharacterListView>(form, "LVSubItems").GetItemCount());
             Click(form, "tspMain", "tslbSave");

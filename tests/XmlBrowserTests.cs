@@ -66,6 +66,7 @@ public class XmlBrowserTests
             form.ExecuteCommand("add", (IDocumentNode)list.Objects[1]);
             Answer(saved);
             form.ExecuteCommand(StringTable.Get(1483928182), null);
+            Assert.Equal(saved, Field<string>(form, "fileName"));
 
             Answer(saved);
             form.ExecuteCommand(StringTable.Get(1483920632), null);
