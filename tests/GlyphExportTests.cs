@@ -130,16 +130,7 @@ public class GlyphExportTests
         {
             GlyphExportForm form = Open(main);
             int boxes = 0;
-            var closer = new System.Windows.Forms.Timer { Interval = 200 };
-            closer.Tick += (sender, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(open => open.GetType().Name.Contains("MessageBox")).ToArray())
-                {
-                    boxes++;
-                    box.Close();
-                }
-            };
-            closer.Start();
+            var closer = CloseMessageBoxes(() => boxes++);
             Find<TextBox>(form, "dab").Text = "a永";
             Find<ComboBox>(form, "cza").SelectedIndex = -1;
             Export(form, output);

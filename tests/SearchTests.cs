@@ -96,16 +96,7 @@ public class SearchTests
         using (LookupForm main = ShowMain())
         {
             int boxes = 0;
-            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
-            closer.Tick += (sender, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(open => open.GetType().Name.Contains("MessageBox")).ToArray())
-                {
-                    boxes++;
-                    box.Close();
-                }
-            };
-            closer.Start();
+            var closer = CloseMessageBoxes(() => boxes++);
             ArchiveReader archive = ResourceLoader.GetArchive();
             ResourceLoader.UseArchive(ResourceLoader.OpenPackage("parts.zip"));
             try

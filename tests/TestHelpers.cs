@@ -18,6 +18,22 @@ internal static class TestHelpers
 
     public static string Codes(CharacterListView list) => string.Concat(list.GetItems().Select(entry => char.ConvertFromUtf32(((DataItem)entry.GetRowObject()).GetCodePoint())));
 
+    // 每隔一会儿关掉弹出的消息框，每关一个调一次 closed；用完 Stop 或 Dispose。
+    public static Timer CloseMessageBoxes(System.Action closed)
+    {
+        Timer closer = new Timer { Interval = 100 };
+        closer.Tick += (sender, e) =>
+        {
+            foreach (Form box in Application.OpenForms.Cast<Form>().Where(open => open.GetType().Name.Contains("MessageBox")).ToArray())
+            {
+                closed();
+                box.Close();
+            }
+        };
+        closer.Start();
+        return closer;
+    }
+
     public static string NewFolder()
     {
         string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());

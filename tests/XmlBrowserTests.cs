@@ -91,16 +91,7 @@ public class XmlBrowserTests
             form.Show();
             Application.DoEvents();
             int boxes = 0;
-            Timer closer = new Timer { Interval = 100 };
-            closer.Tick += (sender, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(open => open.GetType().Name.Contains("MessageBox")).ToArray())
-                {
-                    boxes++;
-                    box.Close();
-                }
-            };
-            closer.Start();
+            var closer = CloseMessageBoxes(() => boxes++);
             // 还没有文档时保存不问文件名，这个回答留给“新建”
             Answer(first);
             form.ExecuteCommand(StringTable.Get(1483928182), null);
