@@ -158,9 +158,9 @@ public sealed class DualEditorForm : FormBase
 		ControlBinder.SetIcon(this, ImageResources.GetImage7());
 		base.MinimumSize = base.Size;
 		settings = this.GetHost().GetEditorSettings();
-		variantKeysButton.Checked = settings.AutoSave2();
+		variantKeysButton.Checked = settings.VariantKeys();
 		variantKeysButton.CheckedChanged += VariantKeysButton_CheckedChanged;
-		copyResultCheckBox.Checked = settings.WordWrap2();
+		copyResultCheckBox.Checked = settings.CopyResult();
 		copyResultCheckBox.CheckedChanged += CopyResultCheckBox_CheckedChanged;
 		EditorHelper.ConfigureEditor(sourceEditor);
 		sourceEditor.GotFocus += SourceEditor_GotFocus;
@@ -170,7 +170,7 @@ public sealed class DualEditorForm : FormBase
 		resultEditor.GotFocus += ResultEditor_GotFocus;
 		resultEditor.DragEnter += ResultEditor_DragEnter;
 		resultEditor.HotspotReleaseClick += this.ResultEditor_HotspotReleaseClick;
-		syncScrollCheckBox.Checked = settings.AllowDrop2();
+		syncScrollCheckBox.Checked = settings.SyncScroll();
 		syncScrollCheckBox.CheckedChanged += SyncScrollCheckBox_CheckedChanged;
 		syncTimer.Interval = 50;
 		syncTimer.Tick += SyncTimer_Tick;
@@ -194,48 +194,48 @@ public sealed class DualEditorForm : FormBase
 		this.SetupIndicator(12, Color.DeepPink, hotspot: true);
 		this.SetupIndicator(13, Color.DarkBlue, hotspot: true);
 		this.SetupIndicator(14, Color.DarkGreen, hotspot: false);
-		compatibilityCheckBox.Checked = settings.HighlightSyntax2();
+		compatibilityCheckBox.Checked = settings.Compatibility();
 		compatibilityCheckBox.CheckedChanged += CompatibilityCheckBox_CheckedChanged;
-		clearBeforePasteCheckBox.Checked = settings.AutoIndent2();
+		clearBeforePasteCheckBox.Checked = settings.ClearBeforePaste();
 		clearBeforePasteCheckBox.CheckedChanged += ClearBeforePasteCheckBox_CheckedChanged;
-		firstCharsTextBox.Text = settings.FontName2();
+		firstCharsTextBox.Text = settings.HighlightTraditional();
 		firstCharsTextBox.TextChanged += FirstCharsTextBox_TextChanged;
-		secondCharsTextBox.Text = settings.ThemeName2();
+		secondCharsTextBox.Text = settings.HighlightSimplified();
 		secondCharsTextBox.TextChanged += SecondCharsTextBox_TextChanged;
 		customMapsButton.Click += CustomMapsButton_Click;
 		protectCheckBox.CheckedChanged += ProtectCheckBox_CheckedChanged;
-		protectCheckBox.Checked = settings.UseTabs2();
+		protectCheckBox.Checked = settings.Protect();
 		customMapsCheckBox.CheckedChanged += CustomMapsCheckBox_CheckedChanged;
-		customMapsCheckBox.Checked = settings.ShowLineNumbers2();
-		markConvertedCheckBox.Checked = settings.ReadOnly2();
+		customMapsCheckBox.Checked = settings.CustomMaps();
+		markConvertedCheckBox.Checked = settings.MarkConverted();
 		markConvertedCheckBox.CheckedChanged += MarkConvertedCheckBox_CheckedChanged;
 		highlightCharsCheckBox.CheckedChanged += HighlightCharsCheckBox_CheckedChanged;
-		highlightCharsCheckBox.Checked = settings.ShowSpaces2();
-		markAmbiguousCheckBox.Checked = settings.ShowFoldMargin2();
+		highlightCharsCheckBox.Checked = settings.Highlight();
+		markAmbiguousCheckBox.Checked = settings.MarkAmbiguous();
 		markAmbiguousCheckBox.CheckedChanged += MarkAmbiguousCheckBox_CheckedChanged;
-		compatibilityCheckBox.Checked = settings.HighlightSyntax2();
+		compatibilityCheckBox.Checked = settings.Compatibility();
 		compatibilityCheckBox.CheckedChanged += CompatibilityCheckBox_Changed;
-		protectStartTextBox.Text = ((settings.FirstDelimiter2() != 0) ? settings.FirstDelimiter2().ToString() : string.Empty);
+		protectStartTextBox.Text = ((settings.ProtectStart() != 0) ? settings.ProtectStart().ToString() : string.Empty);
 		protectStartTextBox.TextChanged += ProtectStartTextBox_TextChanged;
-		protectEndTextBox.Text = ((settings.SecondDelimiter2() != 0) ? settings.SecondDelimiter2().ToString() : string.Empty);
+		protectEndTextBox.Text = ((settings.ProtectEnd() != 0) ? settings.ProtectEnd().ToString() : string.Empty);
 		protectEndTextBox.TextChanged += ProtectEndTextBox_TextChanged;
 		replaceComboBox.Font = new Font(replaceComboBox.Font.FontFamily, 18f);
 		replaceComboBox.DropDown += ReplaceComboBox_DropDown;
 		findComboBox.Font = new Font(findComboBox.Font.FontFamily, 18f);
 		findComboBox.GotFocus += FindComboBox_GotFocus;
 		findComboBox.LostFocus += FindComboBox_LostFocus;
-		ControlBinder.SetSelectedIndex(directionComboBox, settings.TabWidth2());
+		ControlBinder.SetSelectedIndex(directionComboBox, settings.Direction());
 		directionComboBox.SelectedIndexChanged += DirectionComboBox_SelectedIndexChanged;
-		lineNumbersCheckBox.Checked = settings.ShowIndentGuides2();
+		lineNumbersCheckBox.Checked = settings.LineNumbers();
 		lineNumbersCheckBox.CheckedChanged += LineNumbersCheckBox_CheckedChanged;
-		extendedCharsCheckBox.Checked = settings.ShowCaretLine2();
+		extendedCharsCheckBox.Checked = settings.ExtendedChars();
 		extendedCharsCheckBox.CheckedChanged += ExtendedCharsCheckBox_CheckedChanged;
 		base.Invalidated += this.Form_Invalidated;
 	}
 
 	private void SyncFirstLine(Scintilla source, Scintilla target)
 	{
-		if (settings.AllowDrop2())
+		if (settings.SyncScroll())
 		{
 			target.Lines.FirstVisibleIndex = source.Lines.FirstVisibleIndex;
 		}
@@ -253,7 +253,7 @@ public sealed class DualEditorForm : FormBase
 
 	private void OnEditorScrolled(object sender, EventArgs e)
 	{
-		if (converting || resizing || !settings.AllowDrop2())
+		if (converting || resizing || !settings.SyncScroll())
 		{
 			return;
 		}
@@ -276,7 +276,7 @@ public sealed class DualEditorForm : FormBase
 	{
 		leftMap.Clear();
 		rightMap.Clear();
-		if (!settings.ShowLineNumbers2())
+		if (!settings.CustomMaps())
 		{
 			return;
 		}
@@ -321,14 +321,14 @@ public sealed class DualEditorForm : FormBase
 		int count = codePoints.Length;
 		int lastMatchEnd = 0;
 		CharacterProperties properties = ResourceLoader.GetProperties();
-		int direction = settings.TabWidth2();
+		int direction = settings.Direction();
 		if (direction == 0)
 		{
 			direction = ((ResourceLoader.DetectMode(TextUtil.SafeSubstring(sourceEditor.Text, 0, 2000)) == ByteMode.Traditional) ? 1 : 2);
 		}
 		CharacterMap customMap = ((direction == 1) ? leftMap : rightMap);
-		CodePointList<int> highlighted = new CodePointList<int>((direction == 1) ? CharCodes.ToCodePoints(settings.FontName2()) : CharCodes.ToCodePoints(settings.ThemeName2()));
-		int protectStart = ((!settings.UseTabs2()) ? (-1) : settings.FirstDelimiter2());
+		CodePointList<int> highlighted = new CodePointList<int>((direction == 1) ? CharCodes.ToCodePoints(settings.HighlightTraditional()) : CharCodes.ToCodePoints(settings.HighlightSimplified()));
+		int protectStart = ((!settings.Protect()) ? (-1) : settings.ProtectStart());
 		for (int index = 0; index < count; index++)
 		{
 			int codePoint = codePoints[index];
@@ -339,7 +339,7 @@ public sealed class DualEditorForm : FormBase
 					resultEditor.AppendText(pending.ToString());
 					pending.Length = 0;
 					int start = index;
-					int end = Array.IndexOf(codePoints, settings.SecondDelimiter2(), start + 1);
+					int end = Array.IndexOf(codePoints, settings.ProtectEnd(), start + 1);
 					if (end == -1)
 					{
 						end = count - 1;
@@ -351,7 +351,7 @@ public sealed class DualEditorForm : FormBase
 					index = end - 1;
 					continue;
 				}
-				bool isHighlighted = settings.ShowSpaces2() && highlighted.Contains(codePoint);
+				bool isHighlighted = settings.Highlight() && highlighted.Contains(codePoint);
 				if (customMap.Contains(codePoint))
 				{
 					CharacterMap.MapEntry entry = customMap.Match(codePoint, codePoints, index, lastMatchEnd);
@@ -361,7 +361,7 @@ public sealed class DualEditorForm : FormBase
 						int style;
 						if (!isHighlighted && extra == 0 && !(entry.IsPhrase & (entry.Text.Length > 1 || (entry.Source != null && entry.Source.ToText().Length > 1))))
 						{
-							style = settings.ShowFoldMargin2() ? 12 : (settings.ReadOnly2() ? 13 : 0);
+							style = settings.MarkAmbiguous() ? 12 : (settings.MarkConverted() ? 13 : 0);
 						}
 						else
 						{
@@ -373,7 +373,7 @@ public sealed class DualEditorForm : FormBase
 						continue;
 					}
 				}
-				if (settings.HighlightSyntax2() && UnihanBlocks.IsCompatibilityIdeograph(codePoint))
+				if (settings.Compatibility() && UnihanBlocks.IsCompatibilityIdeograph(codePoint))
 				{
 					codePoint = properties.GetCanonical(codePoint);
 				}
@@ -382,21 +382,21 @@ public sealed class DualEditorForm : FormBase
 				{
 					if (variants.Length != 0)
 					{
-						if (settings.ShowCaretLine2() || UnihanBlocks.UnifiedCjk.Covers(variants[0]))
+						if (settings.ExtendedChars() || UnihanBlocks.UnifiedCjk.Covers(variants[0]))
 						{
-							this.AppendStyled(resultEditor, pending, char.ConvertFromUtf32(variants[0]), isHighlighted ? 11 : (settings.ShowFoldMargin2() ? 12 : (settings.ReadOnly2() ? 13 : 0)));
+							this.AppendStyled(resultEditor, pending, char.ConvertFromUtf32(variants[0]), isHighlighted ? 11 : (settings.MarkAmbiguous() ? 12 : (settings.MarkConverted() ? 13 : 0)));
 							continue;
 						}
 					}
 					else
 					{
-						this.AppendStyled(resultEditor, pending, char.ConvertFromUtf32(codePoint), isHighlighted ? 11 : (settings.ReadOnly2() ? 13 : 0));
+						this.AppendStyled(resultEditor, pending, char.ConvertFromUtf32(codePoint), isHighlighted ? 11 : (settings.MarkConverted() ? 13 : 0));
 						continue;
 					}
 				}
-				else if (variants.Length == 1 && (settings.ShowCaretLine2() || UnihanBlocks.UnifiedCjk.Covers(variants[0])))
+				else if (variants.Length == 1 && (settings.ExtendedChars() || UnihanBlocks.UnifiedCjk.Covers(variants[0])))
 				{
-					if (!settings.ReadOnly2() && !isHighlighted)
+					if (!settings.MarkConverted() && !isHighlighted)
 					{
 						pending.Append(CharCodes.ToText(variants[0]));
 						continue;
@@ -850,7 +850,7 @@ public sealed class DualEditorForm : FormBase
 
 	private void ResultEditor_VariantKeyDown(object sender, KeyEventArgs e)
 	{
-		if (!settings.AutoSave2())
+		if (!settings.VariantKeys())
 		{
 			return;
 		}
@@ -1501,12 +1501,12 @@ public sealed class DualEditorForm : FormBase
 
 	private void VariantKeysButton_CheckedChanged(object sender, EventArgs e)
 	{
-		settings.AutoSave2(variantKeysButton.Checked);
+		settings.VariantKeys(variantKeysButton.Checked);
 	}
 
 	private void CopyResultCheckBox_CheckedChanged(object sender, EventArgs e)
 	{
-		settings.WordWrap2(copyResultCheckBox.Checked);
+		settings.CopyResult(copyResultCheckBox.Checked);
 	}
 
 	private void SourceEditor_GotFocus(object sender, EventArgs e)
@@ -1582,7 +1582,7 @@ public sealed class DualEditorForm : FormBase
 	private void SyncScrollCheckBox_CheckedChanged(object sender, EventArgs e)
 	{
 		bool enabled = syncScrollCheckBox.Checked;
-		settings.AllowDrop2(enabled);
+		settings.SyncScroll(enabled);
 		syncTimer.Enabled = enabled;
 	}
 
@@ -1661,22 +1661,22 @@ public sealed class DualEditorForm : FormBase
 
 	private void CompatibilityCheckBox_CheckedChanged(object sender, EventArgs e)
 	{
-		settings.HighlightSyntax2(compatibilityCheckBox.Checked);
+		settings.Compatibility(compatibilityCheckBox.Checked);
 	}
 
 	private void ClearBeforePasteCheckBox_CheckedChanged(object sender, EventArgs e)
 	{
-		settings.AutoIndent2(clearBeforePasteCheckBox.Checked);
+		settings.ClearBeforePaste(clearBeforePasteCheckBox.Checked);
 	}
 
 	private void FirstCharsTextBox_TextChanged(object sender, EventArgs e)
 	{
-		settings.FontName2(firstCharsTextBox.Text);
+		settings.HighlightTraditional(firstCharsTextBox.Text);
 	}
 
 	private void SecondCharsTextBox_TextChanged(object sender, EventArgs e)
 	{
-		settings.ThemeName2(secondCharsTextBox.Text);
+		settings.HighlightSimplified(secondCharsTextBox.Text);
 	}
 
 	private void CustomMapsButton_Click(object sender, EventArgs e)
@@ -1686,49 +1686,49 @@ public sealed class DualEditorForm : FormBase
 
 	private void ProtectCheckBox_CheckedChanged(object sender, EventArgs e)
 	{
-		settings.UseTabs2(protectCheckBox.Checked);
-		protectStartTextBox.Enabled = (protectEndTextBox.Enabled = settings.UseTabs2());
+		settings.Protect(protectCheckBox.Checked);
+		protectStartTextBox.Enabled = (protectEndTextBox.Enabled = settings.Protect());
 	}
 
 	private void CustomMapsCheckBox_CheckedChanged(object sender, EventArgs e)
 	{
 		bool enabled = customMapsCheckBox.Checked;
-		settings.ShowLineNumbers2(enabled);
+		settings.CustomMaps(enabled);
 		customMapsButton.Enabled = enabled;
 		this.LoadCustomMaps();
 	}
 
 	private void MarkConvertedCheckBox_CheckedChanged(object sender, EventArgs e)
 	{
-		settings.ReadOnly2(markConvertedCheckBox.Checked);
+		settings.MarkConverted(markConvertedCheckBox.Checked);
 	}
 
 	private void HighlightCharsCheckBox_CheckedChanged(object sender, EventArgs e)
 	{
-		settings.ShowSpaces2(highlightCharsCheckBox.Checked);
-		firstCharsTextBox.Enabled = (secondCharsTextBox.Enabled = settings.ShowSpaces2());
+		settings.Highlight(highlightCharsCheckBox.Checked);
+		firstCharsTextBox.Enabled = (secondCharsTextBox.Enabled = settings.Highlight());
 	}
 
 	private void MarkAmbiguousCheckBox_CheckedChanged(object sender, EventArgs e)
 	{
-		settings.ShowFoldMargin2(markAmbiguousCheckBox.Checked);
+		settings.MarkAmbiguous(markAmbiguousCheckBox.Checked);
 	}
 
 	private void CompatibilityCheckBox_Changed(object sender, EventArgs e)
 	{
-		settings.HighlightSyntax2(compatibilityCheckBox.Checked);
+		settings.Compatibility(compatibilityCheckBox.Checked);
 	}
 
 	private void ProtectStartTextBox_TextChanged(object sender, EventArgs e)
 	{
 		string text = protectStartTextBox.Text;
-		settings.FirstDelimiter2((text.Length > 0) ? text[0] : '\0');
+		settings.ProtectStart((text.Length > 0) ? text[0] : '\0');
 	}
 
 	private void ProtectEndTextBox_TextChanged(object sender, EventArgs e)
 	{
 		string text = protectEndTextBox.Text;
-		settings.SecondDelimiter2((text.Length > 0) ? text[0] : '\0');
+		settings.ProtectEnd((text.Length > 0) ? text[0] : '\0');
 	}
 
 	private void ReplaceComboBox_DropDown(object sender, EventArgs e)
@@ -1739,7 +1739,7 @@ public sealed class DualEditorForm : FormBase
 			return;
 		}
 		int[] codePoints = CharCodes.ToCodePoints(findComboBox.Text);
-		IWordSource source = (settings.ShowCaretLine2() ? extendedWordSource : UnihanBlocks.UnifiedCjk);
+		IWordSource source = (settings.ExtendedChars() ? extendedWordSource : UnihanBlocks.UnifiedCjk);
 		int combinations = ResourceLoader.CountCombinations(source, codePoints);
 		if (combinations < 32)
 		{
@@ -1761,19 +1761,19 @@ public sealed class DualEditorForm : FormBase
 
 	private void DirectionComboBox_SelectedIndexChanged(object sender, EventArgs e)
 	{
-		settings.TabWidth2(directionComboBox.SelectedIndex);
+		settings.Direction(directionComboBox.SelectedIndex);
 	}
 
 	private void LineNumbersCheckBox_CheckedChanged(object sender, EventArgs e)
 	{
-		settings.ShowIndentGuides2(lineNumbersCheckBox.Checked);
-		EditorCommands.SetNumberMarginWidth(sourceEditor, settings.ShowIndentGuides2() ? 40 : 0);
-		EditorCommands.SetNumberMarginWidth(resultEditor, settings.ShowIndentGuides2() ? 40 : 0);
+		settings.LineNumbers(lineNumbersCheckBox.Checked);
+		EditorCommands.SetNumberMarginWidth(sourceEditor, settings.LineNumbers() ? 40 : 0);
+		EditorCommands.SetNumberMarginWidth(resultEditor, settings.LineNumbers() ? 40 : 0);
 	}
 
 	private void ExtendedCharsCheckBox_CheckedChanged(object sender, EventArgs e)
 	{
-		settings.ShowCaretLine2(extendedCharsCheckBox.Checked);
+		settings.ExtendedChars(extendedCharsCheckBox.Checked);
 	}
 
 	private void Form_Invalidated(object sender, InvalidateEventArgs e)

@@ -6,184 +6,184 @@ sealed class EditorSettings : CDataObject, IXmlSerializable
 {
 	public EditorSettings()
 	{
-		this.AutoIndent2(true);
-		this.ShowLineNumbers2(true);
-		this.ShowSpaces2(true);
-		this.ShowFoldMargin2(true);
-		this.HighlightSyntax2(true);
-		this.ShowIndentGuides2(true);
-		this.AllowDrop2(true);
-		this.ShowCaretLine2(true);
-		this.FontName2(StringTable.GetString(1483903815));
-		this.ThemeName2(StringTable.GetString(1483903784));
+		this.ClearBeforePaste(true);
+		this.CustomMaps(true);
+		this.Highlight(true);
+		this.MarkAmbiguous(true);
+		this.Compatibility(true);
+		this.LineNumbers(true);
+		this.SyncScroll(true);
+		this.ExtendedChars(true);
+		this.HighlightTraditional(StringTable.GetString(1483903815));
+		this.HighlightSimplified(StringTable.GetString(1483903784));
 	}
 
-	public bool ShowFoldMargin2()
+	public bool MarkAmbiguous()
 	{
 		return this.bIsCloseToTray;
 	}
 
-	public void ShowFoldMargin2(bool a)
+	public void MarkAmbiguous(bool a)
 	{
 		this.bIsCloseToTray = a;
 	}
 
-	public bool ReadOnly2()
+	public bool MarkConverted()
 	{
 		return this.bLayoutFloat;
 	}
 
-	public void ReadOnly2(bool a)
+	public void MarkConverted(bool a)
 	{
 		this.bLayoutFloat = a;
 	}
 
-	public int TabWidth2()
+	public int Direction()
 	{
 		return this.nOutlinePanelWidth;
 	}
 
-	public void TabWidth2(int a)
+	public void Direction(int a)
 	{
 		this.nOutlinePanelWidth = a;
 	}
 
-	public bool AutoIndent2()
+	public bool ClearBeforePaste()
 	{
 		return this.bIsStatusbarVisible;
 	}
 
-	public void AutoIndent2(bool a)
+	public void ClearBeforePaste(bool a)
 	{
 		this.bIsStatusbarVisible = a;
 	}
 
-	public bool WordWrap2()
+	public bool CopyResult()
 	{
 		return this.bIsLinenumberVisible;
 	}
 
-	public void WordWrap2(bool a)
+	public void CopyResult(bool a)
 	{
 		this.bIsLinenumberVisible = a;
 	}
 
-	public bool ShowLineNumbers2()
+	public bool CustomMaps()
 	{
 		return this.bIsOutlinePanelVisible;
 	}
 
-	public void ShowLineNumbers2(bool a)
+	public void CustomMaps(bool a)
 	{
 		this.bIsOutlinePanelVisible = a;
 	}
 
-	public bool ShowCaretLine2()
+	public bool ExtendedChars()
 	{
 		return this.bIsWordWrap;
 	}
 
-	public void ShowCaretLine2(bool a)
+	public void ExtendedChars(bool a)
 	{
 		this.bIsWordWrap = a;
 	}
 
-	public bool ShowSpaces2()
+	public bool Highlight()
 	{
 		return this.bMinimizeToTray;
 	}
 
-	public void ShowSpaces2(bool a)
+	public void Highlight(bool a)
 	{
 		this.bMinimizeToTray = a;
 	}
 
-	public bool HighlightSyntax2()
+	public bool Compatibility()
 	{
 		return this.bIsSaveFormWindowPlacement;
 	}
 
-	public void HighlightSyntax2(bool a)
+	public void Compatibility(bool a)
 	{
 		this.bIsSaveFormWindowPlacement = a;
 	}
 
-	public bool AllowDrop2()
+	public bool SyncScroll()
 	{
 		return this.bIsPortableAppData;
 	}
 
-	public void AllowDrop2(bool a)
+	public void SyncScroll(bool a)
 	{
 		this.bIsPortableAppData = a;
 	}
 
-	public string FontName2()
+	public string HighlightTraditional()
 	{
 		return this.strMainFormFileName;
 	}
 
-	public void FontName2(string a)
+	public void HighlightTraditional(string a)
 	{
 		this.strMainFormFileName = a;
 	}
 
-	public string ThemeName2()
+	public string HighlightSimplified()
 	{
 		return this.strPassword;
 	}
 
-	public void ThemeName2(string a)
+	public void HighlightSimplified(string a)
 	{
 		this.strPassword = a;
 	}
 
-	public bool UseTabs2()
+	public bool Protect()
 	{
 		return this.bIsUseCrypto;
 	}
 
-	public void UseTabs2(bool a)
+	public void Protect(bool a)
 	{
 		this.bIsUseCrypto = a;
 	}
 
-	public char FirstDelimiter2()
+	public char ProtectStart()
 	{
 		return this.bypCryptoKey;
 	}
 
-	public void FirstDelimiter2(char a)
+	public void ProtectStart(char a)
 	{
 		this.bypCryptoKey = a;
 	}
 
-	public char SecondDelimiter2()
+	public char ProtectEnd()
 	{
 		return this.bypSignalString;
 	}
 
-	public void SecondDelimiter2(char a)
+	public void ProtectEnd(char a)
 	{
 		this.bypSignalString = a;
 	}
 
-	public bool AutoSave2()
+	public bool VariantKeys()
 	{
 		return this.bIsHyperlinkCurrentFolderFirst;
 	}
 
-	public void AutoSave2(bool a)
+	public void VariantKeys(bool a)
 	{
 		this.bIsHyperlinkCurrentFolderFirst = a;
 	}
 
-	public bool ShowIndentGuides2()
+	public bool LineNumbers()
 	{
 		return this.bIsShowCleckToCopyTip;
 	}
 
-	public void ShowIndentGuides2(bool a)
+	public void LineNumbers(bool a)
 	{
 		this.bIsShowCleckToCopyTip = a;
 	}
@@ -209,45 +209,45 @@ sealed class EditorSettings : CDataObject, IXmlSerializable
 		{
 			return;
 		}
-		this.TabWidth2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483903760), 0));
-		this.WordWrap2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904234), false));
-		this.AutoIndent2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904199), true));
-		this.ShowLineNumbers2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904222), true));
-		this.ReadOnly2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904180), false));
-		this.ShowSpaces2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904139), true));
-		this.ShowFoldMargin2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904097), true));
-		this.HighlightSyntax2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904071), true));
-		this.ShowIndentGuides2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904081), true));
-		this.AllowDrop2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904042), true));
-		this.ShowCaretLine2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904006), true));
-		this.FontName2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904022), StringTable.GetString(1483903815)));
-		this.ThemeName2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904495), StringTable.GetString(1483903784)));
-		this.UseTabs2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904452), false));
-		this.FirstDelimiter2((char) AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904475), 0));
-		this.SecondDelimiter2((char) AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904436), 0));
-		this.AutoSave2(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904387), false));
+		this.Direction(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483903760), 0));
+		this.CopyResult(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904234), false));
+		this.ClearBeforePaste(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904199), true));
+		this.CustomMaps(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904222), true));
+		this.MarkConverted(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904180), false));
+		this.Highlight(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904139), true));
+		this.MarkAmbiguous(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904097), true));
+		this.Compatibility(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904071), true));
+		this.LineNumbers(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904081), true));
+		this.SyncScroll(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904042), true));
+		this.ExtendedChars(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904006), true));
+		this.HighlightTraditional(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904022), StringTable.GetString(1483903815)));
+		this.HighlightSimplified(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904495), StringTable.GetString(1483903784)));
+		this.Protect(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904452), false));
+		this.ProtectStart((char) AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904475), 0));
+		this.ProtectEnd((char) AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904436), 0));
+		this.VariantKeys(AttributeReader.TryParseFunction(xmlElement, StringTable.GetString(1483904387), false));
 	}
 
 	void IXmlSerializable.WriteXml(XmlWriter w)
 	{
 		w.WriteStartElement(RootName());
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483903760), this.TabWidth2(), 0);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904234), this.WordWrap2(), false);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904199), this.AutoIndent2(), true);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904222), this.ShowLineNumbers2(), true);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904180), this.ReadOnly2(), false);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904139), this.ShowSpaces2(), true);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904097), this.ShowFoldMargin2(), true);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904071), this.HighlightSyntax2(), true);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904042), this.AllowDrop2(), true);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904081), this.ShowIndentGuides2(), true);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904006), this.ShowCaretLine2(), true);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904022), this.FontName2(), StringTable.GetString(1483903815));
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904495), this.ThemeName2(), StringTable.GetString(1483903784));
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904452), this.UseTabs2(), false);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904475), (int) this.FirstDelimiter2(), 0);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904436), (int) this.SecondDelimiter2(), 0);
-		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904387), this.AutoSave2(), false);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483903760), this.Direction(), 0);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904234), this.CopyResult(), false);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904199), this.ClearBeforePaste(), true);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904222), this.CustomMaps(), true);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904180), this.MarkConverted(), false);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904139), this.Highlight(), true);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904097), this.MarkAmbiguous(), true);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904071), this.Compatibility(), true);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904042), this.SyncScroll(), true);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904081), this.LineNumbers(), true);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904006), this.ExtendedChars(), true);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904022), this.HighlightTraditional(), StringTable.GetString(1483903815));
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904495), this.HighlightSimplified(), StringTable.GetString(1483903784));
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904452), this.Protect(), false);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904475), (int) this.ProtectStart(), 0);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904436), (int) this.ProtectEnd(), 0);
+		AttributeReader.TryWriteFunction(w, StringTable.GetString(1483904387), this.VariantKeys(), false);
 
 		w.WriteEndElement();
 	}

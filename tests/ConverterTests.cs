@@ -98,9 +98,9 @@ public class ConverterTests
         {
             Scintilla result = Field<Scintilla>(form, "resultEditor");
             EditorSettings settings = context.GetEditorSettings();
-            settings.UseTabs2(true);
-            settings.FirstDelimiter2('"');
-            settings.SecondDelimiter2('"');
+            settings.Protect(true);
+            settings.ProtectStart('"');
+            settings.ProtectEnd('"');
             form.SetLeftText("干部\"干部\"干燥", ByteMode.Simplified);
             Assert.Equal("幹部\"干部\"乾燥", result.Text);
             Assert.Equal(14, result.Styles.GetStyleAt(7));

@@ -100,14 +100,14 @@ public class DataLayerTests
         Assert.True(context.GetSession().IsReady());
         context.GetSettingsStore().GetUserSettings().SetUseUserIndex(true);
         context.GetSession().GetProfile().SetSortMode(2);
-        context.GetEditorSettings().TabWidth2(1);
+        context.GetEditorSettings().Direction(1);
         context.GetFontSettings().SetEnabled(true);
         context.Save();
         BlockContext restarted = new BlockContext(folder);
         restarted.Load();
         Assert.True(restarted.GetUserSettings().GetUseUserIndex());
         Assert.Equal(2, restarted.GetProfile().GetSortMode());
-        Assert.Equal(1, restarted.GetEditorSettings().TabWidth2());
+        Assert.Equal(1, restarted.GetEditorSettings().Direction());
         Assert.True(restarted.GetFontSettings().IsEnabled());
         Directory.Delete(folder, true);
     }
