@@ -20,172 +20,172 @@ sealed class EditorSettings : CDataObject, IXmlSerializable
 
 	public bool MarkAmbiguous()
 	{
-		return this.bIsCloseToTray;
+		return this.markAmbiguous;
 	}
 
 	public void MarkAmbiguous(bool a)
 	{
-		this.bIsCloseToTray = a;
+		this.markAmbiguous = a;
 	}
 
 	public bool MarkConverted()
 	{
-		return this.bLayoutFloat;
+		return this.markConverted;
 	}
 
 	public void MarkConverted(bool a)
 	{
-		this.bLayoutFloat = a;
+		this.markConverted = a;
 	}
 
 	public int Direction()
 	{
-		return this.nOutlinePanelWidth;
+		return this.direction;
 	}
 
 	public void Direction(int a)
 	{
-		this.nOutlinePanelWidth = a;
+		this.direction = a;
 	}
 
 	public bool ClearBeforePaste()
 	{
-		return this.bIsStatusbarVisible;
+		return this.clearBeforePaste;
 	}
 
 	public void ClearBeforePaste(bool a)
 	{
-		this.bIsStatusbarVisible = a;
+		this.clearBeforePaste = a;
 	}
 
 	public bool CopyResult()
 	{
-		return this.bIsLinenumberVisible;
+		return this.copyResult;
 	}
 
 	public void CopyResult(bool a)
 	{
-		this.bIsLinenumberVisible = a;
+		this.copyResult = a;
 	}
 
 	public bool CustomMaps()
 	{
-		return this.bIsOutlinePanelVisible;
+		return this.customMaps;
 	}
 
 	public void CustomMaps(bool a)
 	{
-		this.bIsOutlinePanelVisible = a;
+		this.customMaps = a;
 	}
 
 	public bool ExtendedChars()
 	{
-		return this.bIsWordWrap;
+		return this.extendedChars;
 	}
 
 	public void ExtendedChars(bool a)
 	{
-		this.bIsWordWrap = a;
+		this.extendedChars = a;
 	}
 
 	public bool Highlight()
 	{
-		return this.bMinimizeToTray;
+		return this.highlight;
 	}
 
 	public void Highlight(bool a)
 	{
-		this.bMinimizeToTray = a;
+		this.highlight = a;
 	}
 
 	public bool Compatibility()
 	{
-		return this.bIsSaveFormWindowPlacement;
+		return this.compatibility;
 	}
 
 	public void Compatibility(bool a)
 	{
-		this.bIsSaveFormWindowPlacement = a;
+		this.compatibility = a;
 	}
 
 	public bool SyncScroll()
 	{
-		return this.bIsPortableAppData;
+		return this.syncScroll;
 	}
 
 	public void SyncScroll(bool a)
 	{
-		this.bIsPortableAppData = a;
+		this.syncScroll = a;
 	}
 
 	public string HighlightTraditional()
 	{
-		return this.strMainFormFileName;
+		return this.highlightTraditional;
 	}
 
 	public void HighlightTraditional(string a)
 	{
-		this.strMainFormFileName = a;
+		this.highlightTraditional = a;
 	}
 
 	public string HighlightSimplified()
 	{
-		return this.strPassword;
+		return this.highlightSimplified;
 	}
 
 	public void HighlightSimplified(string a)
 	{
-		this.strPassword = a;
+		this.highlightSimplified = a;
 	}
 
 	public bool Protect()
 	{
-		return this.bIsUseCrypto;
+		return this.protect;
 	}
 
 	public void Protect(bool a)
 	{
-		this.bIsUseCrypto = a;
+		this.protect = a;
 	}
 
 	public char ProtectStart()
 	{
-		return this.bypCryptoKey;
+		return this.protectStart;
 	}
 
 	public void ProtectStart(char a)
 	{
-		this.bypCryptoKey = a;
+		this.protectStart = a;
 	}
 
 	public char ProtectEnd()
 	{
-		return this.bypSignalString;
+		return this.protectEnd;
 	}
 
 	public void ProtectEnd(char a)
 	{
-		this.bypSignalString = a;
+		this.protectEnd = a;
 	}
 
 	public bool VariantKeys()
 	{
-		return this.bIsHyperlinkCurrentFolderFirst;
+		return this.variantKeys;
 	}
 
 	public void VariantKeys(bool a)
 	{
-		this.bIsHyperlinkCurrentFolderFirst = a;
+		this.variantKeys = a;
 	}
 
 	public bool LineNumbers()
 	{
-		return this.bIsShowCleckToCopyTip;
+		return this.lineNumbers;
 	}
 
 	public void LineNumbers(bool a)
 	{
-		this.bIsShowCleckToCopyTip = a;
+		this.lineNumbers = a;
 	}
 
 	public string RootName()
@@ -252,37 +252,37 @@ sealed class EditorSettings : CDataObject, IXmlSerializable
 		w.WriteEndElement();
 	}
 
-	private int nOutlinePanelWidth;
+	private int direction;
 
-	private bool bIsWordWrap;
+	private bool extendedChars;
 
-	private bool bMinimizeToTray;
+	private bool highlight;
 
-	private bool bIsCloseToTray;
+	private bool markAmbiguous;
 
-	private bool bIsSaveFormWindowPlacement;
+	private bool compatibility;
 
-	private bool bIsPortableAppData;
+	private bool syncScroll;
 
-	private bool bIsShowCleckToCopyTip;
+	private bool lineNumbers;
 
-	private bool bIsStatusbarVisible;
+	private bool clearBeforePaste;
 
-	private bool bIsLinenumberVisible;
+	private bool copyResult;
 
-	private bool bIsOutlinePanelVisible;
+	private bool customMaps;
 
-	private bool bIsHyperlinkCurrentFolderFirst;
+	private bool variantKeys;
 
-	private string strMainFormFileName;
+	private string highlightTraditional;
 
-	private bool bIsUseCrypto;
+	private bool protect;
 
-	private string strPassword;
+	private string highlightSimplified;
 
-	private char bypCryptoKey;
+	private char protectStart;
 
-	private char bypSignalString;
+	private char protectEnd;
 
-	private bool bLayoutFloat;
+	private bool markConverted;
 }
