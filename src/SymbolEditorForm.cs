@@ -152,8 +152,8 @@ public sealed partial class SymbolEditorForm : FormBase {
 
         switch (e.ClickedItem.Name) {
             case ad: AddTagItem(); break;
-            case ts: TTagsMoveTop(); break;
-            case ms: MTagsMoveTop(); break;
+            case ts: MoveUp(); break;
+            case ms: MoveToTop(); break;
             case yf:
             using (var ofd = new OpenFileDialog()) {
                 ofd.Title = "打开词语转换表";
@@ -249,7 +249,7 @@ public sealed partial class SymbolEditorForm : FormBase {
     /// <summary>
     /// Move the selected group or rule up by one row.
     /// </summary>
-    private void TTagsMoveTop() {
+    private void MoveUp() {
         CharacterMap.SymbolGroup tagitem = GetCurrentGroup();
         if (tagitem == null) {
             return;
@@ -257,9 +257,9 @@ public sealed partial class SymbolEditorForm : FormBase {
 
         _noTrigerIndexChanged = true;
         if (_cursubitem != null) {
-            this.MoveTop<CharacterMap.SymbolEntry>(LVTagItems, tagitem.TagItems, _cursubitem);
+            this.MoveItemUp<CharacterMap.SymbolEntry>(LVTagItems, tagitem.TagItems, _cursubitem);
         } else {
-            this.MoveTop<CharacterMap.SymbolGroup>(LVTagItems, _ttags, tagitem);
+            this.MoveItemUp<CharacterMap.SymbolGroup>(LVTagItems, _ttags, tagitem);
         }
 
         dirtyForm(true);
@@ -270,7 +270,7 @@ public sealed partial class SymbolEditorForm : FormBase {
     /// <summary>
     /// Move the selected group or rule to the top of the list.
     /// </summary>
-    private void MTagsMoveTop() {
+    private void MoveToTop() {
         CharacterMap.SymbolGroup tagitem = GetCurrentGroup();
         if (tagitem == null) {
             return;
@@ -278,9 +278,9 @@ public sealed partial class SymbolEditorForm : FormBase {
 
         _noTrigerIndexChanged = true;
         if (_cursubitem != null) {
-            this.MoveBottom<CharacterMap.SymbolEntry>(LVTagItems, tagitem.TagItems, _cursubitem);
+            this.MoveItemToTop<CharacterMap.SymbolEntry>(LVTagItems, tagitem.TagItems, _cursubitem);
         } else {
-            this.MoveBottom<CharacterMap.SymbolGroup>(LVTagItems, _ttags, tagitem);
+            this.MoveItemToTop<CharacterMap.SymbolGroup>(LVTagItems, _ttags, tagitem);
         }
 
         dirtyForm(true);
@@ -288,7 +288,7 @@ public sealed partial class SymbolEditorForm : FormBase {
         _noTrigerIndexChanged = false;
     }
 
-    private void MoveTop<T>(CharacterListView sender, List<T> list, T item) {
+    private void MoveItemUp<T>(CharacterListView sender, List<T> list, T item) {
         int tindex = list.IndexOf(item);
         if (tindex < 1) {
             return;
@@ -307,7 +307,7 @@ public sealed partial class SymbolEditorForm : FormBase {
         sender.FocusedItem = sender.SelectedItem;
     }
 
-    private void MoveBottom<T>(CharacterListView sender, List<T> list, T item) {
+    private void MoveItemToTop<T>(CharacterListView sender, List<T> list, T item) {
         int tindex = list.IndexOf(item);
         if (tindex < 1) {
             return;
