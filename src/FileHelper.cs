@@ -25,5 +25,5 @@ internal static class FileHelper
     /// <summary>
     /// 把文件夹与文件名合成路径。
     /// </summary>
-    public static string iwc(string folder, string name) => Path.Combine(folder, name);
+    public static string Combine(string folder, string name) => Path.Combine(folder, name);
 }

@@ -406,7 +406,7 @@ public sealed class GlyphExportForm : FormBase
   }
 
   private static string GetOutputFilename(ExportSettings renderSetting, int unicode)
-    => FileHelper.iwc(renderSetting.aqv(),
+    => FileHelper.Combine(renderSetting.aqv(),
         unicode.ToString(renderSetting.aqx()
                            ? @"x4"
                            : @"d5") +
