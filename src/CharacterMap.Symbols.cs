@@ -28,10 +28,6 @@ public sealed partial class CharacterMap
 
         public SymbolGroup(int tag) => Tag = tag;
 
-        public List<SymbolEntry> _Characters() => TagItems;
-
-        public int _CharUnchecked() => Tag;
-
         /// <summary>
         /// 读入词语转换表。
         /// </summary>
@@ -156,10 +152,6 @@ public sealed partial class CharacterMap
         public List<SymbolCode> Codes { get; } = new List<SymbolCode>();
 
         public string Formula { get; set; }
-
-        public void _DecodeStandardPointCode(int code) => Tag = code;
-
-        public int _CharUnchecked() => Tag;
     }
 
     /// <summary>

@@ -166,9 +166,9 @@ public sealed class EntryDialog : Form
       return null;
 
     CharacterMap.SymbolGroup tryHan = new CharacterMap.SymbolGroup(CharCodes.StandardPointDecode(textBoxCharacter.Text));
-    List<CharacterMap.SymbolEntry> characters = tryHan._Characters();
+    List<CharacterMap.SymbolEntry> characters = tryHan.TagItems;
     CharacterMap.SymbolEntry character = new CharacterMap.SymbolEntry();
-    character._DecodeStandardPointCode(CharCodes.StandardPointDecode(textBoxDictionary.Text));
+    character.Tag = CharCodes.StandardPointDecode(textBoxDictionary.Text);
 
     characters.Add(character);
     return tryHan;
@@ -199,7 +199,7 @@ public sealed class EntryDialog : Form
     {
       MessageBoxHelper.Warning("请输入字符及其对应的标准字。");
     }
-    else if (tryHan._CharUnchecked() == 0 || tryHan._Characters()[0]._CharUnchecked() == 0)
+    else if (tryHan.Tag == 0 || tryHan.TagItems[0].Tag == 0)
     {
       MessageBoxHelper.Warning("输入的字符无效。");
     }
