@@ -933,7 +933,7 @@ public sealed class DualEditorForm : FormBase
 	{
 		int currentPos = resultEditor.CurrentPos;
 		byte styleAt = resultEditor.Styles.GetStyleAt(currentPos);
-		Range range = EditorHelper.SelectLineAt(resultEditor, currentPos);
+		Range range = EditorHelper.SelectCharAt(resultEditor, currentPos);
 		EditorHelper.SetRangeText(range, e.ClickedItem.Text);
 		EditorHelper.ApplyIndicatorStyle(range, styleAt);
 	}

@@ -37,7 +37,7 @@ static class EditorHelper
 	}
 
 	[Marked]
-	public static Range SelectLineAt(Scintilla scintilla, int start)
+	public static Range SelectCharAt(Scintilla scintilla, int start)
 	{
 		int column = scintilla.GetColumn(start);
 		int end = scintilla.FindColumn(scintilla.Lines.FromPosition(start).Number, column + 1);
