@@ -16,9 +16,9 @@ internal static class BrowserFeatures {
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [Guid("3050F32D-98B5-11CF-BB82-00AA00BDCE0B")]
     [ComVisible(true)]
-    internal interface IDocumentHost {
+    internal interface IHTMLEventObj {
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IElementHandle GetSourceElement();
+        BrowserFeatures.IHTMLElement GetSourceElement();
         bool GetAltKey();
         bool GetCtrlKey();
         bool GetShiftKey();
@@ -27,9 +27,9 @@ internal static class BrowserFeatures {
         void SetCancelBubble(bool value);
         bool GetCancelBubble();
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IElementHandle GetFromElement();
+        BrowserFeatures.IHTMLElement GetFromElement();
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IElementHandle GetToElement();
+        BrowserFeatures.IHTMLElement GetToElement();
         void SetKeyCode([In] int value);
         int GetKeyCode();
         int GetButton();
@@ -51,7 +51,7 @@ internal static class BrowserFeatures {
     [SuppressUnmanagedCodeSecurity]
     [ComVisible(true)]
     [Guid("332C4426-26CB-11D0-B483-00C04FD90119")]
-    internal interface IVariantEnumerator {
+    internal interface IHTMLFramesCollection2 {
         object Item(ref object index);
 
         int GetLength();
@@ -61,7 +61,7 @@ internal static class BrowserFeatures {
     [Guid("163BB1E0-6E00-11CF-837A-48DC04C10000")]
     [SuppressUnmanagedCodeSecurity]
     [ComVisible(true)]
-    internal interface IStringProperties {
+    internal interface IHTMLLocation {
         void SetHref([In] string value);
 
         string GetHref();
@@ -105,7 +105,7 @@ internal static class BrowserFeatures {
     [ComVisible(true)]
     [SuppressUnmanagedCodeSecurity]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    public interface IIntegerProperties {
+    public interface IHTMLScreen {
         int GetColorDepth();
 
         void SetBufferDepth(int value);
@@ -132,13 +132,13 @@ internal static class BrowserFeatures {
     [SuppressUnmanagedCodeSecurity]
     [ComVisible(true)]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    public interface IFrameNavigation {
+    public interface IHTMLPopup {
         void Show(int x, int y, int width, int height, ref object element);
 
         void Hide();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IDispatchProvider GetDocument();
+        BrowserFeatures.IHTMLDocument GetDocument();
 
         bool GetIsOpen();
     }
@@ -147,7 +147,7 @@ internal static class BrowserFeatures {
     [Guid("3050F25E-98B5-11CF-BB82-00AA00BDCE0B")]
     [SuppressUnmanagedCodeSecurity]
     [ComVisible(true)]
-    internal interface IPropertyBag {
+    internal interface IHTMLStyle {
         void SetFontFamily(string value);
 
         string GetFontFamily();
@@ -509,14 +509,14 @@ internal static class BrowserFeatures {
     [SuppressUnmanagedCodeSecurity]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [ComVisible(true)]
-    public interface IDocumentObject {
+    public interface IHTMLWindow2 {
         [return: MarshalAs(UnmanagedType.IDispatch)]
         object Item([In] ref object index);
 
         int GetLength();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IVariantEnumerator GetFrames();
+        BrowserFeatures.IHTMLFramesCollection2 GetFrames();
 
         void SetDefaultStatus([In] string value);
 
@@ -540,10 +540,10 @@ internal static class BrowserFeatures {
         object GetImage();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IStringProperties GetLocation();
+        BrowserFeatures.IHTMLLocation GetLocation();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.ITextRange GetHistory();
+        BrowserFeatures.IOmHistory GetHistory();
 
         void Close();
 
@@ -553,17 +553,17 @@ internal static class BrowserFeatures {
         object GetOpener();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IDocumentInfo GetNavigator();
+        BrowserFeatures.IOmNavigator GetNavigator();
 
         void SetName([In] string value);
 
         string GetName();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IDocumentObject GetParent();
+        BrowserFeatures.IHTMLWindow2 GetParent();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IDocumentObject Open([In] string url, [In] string name, [In] string features, [In] bool replace);
+        BrowserFeatures.IHTMLWindow2 Open([In] string url, [In] string name, [In] string features, [In] bool replace);
 
         object GetSelf();
 
@@ -610,10 +610,10 @@ internal static class BrowserFeatures {
         object GetOnScroll();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IWebDocumentModel GetDocument();
+        BrowserFeatures.IHTMLDocument2 GetDocument();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IDocumentHost GetEvent();
+        BrowserFeatures.IHTMLEventObj GetEvent();
 
         object GetNewEnum();
 
@@ -622,7 +622,7 @@ internal static class BrowserFeatures {
         void ShowHelp([In] string helpUrl, [In] object helpArgument, [In] string features);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IIntegerProperties GetScreen();
+        BrowserFeatures.IHTMLScreen GetScreen();
 
         object GetOption();
 
@@ -669,7 +669,7 @@ internal static class BrowserFeatures {
     [Guid("3050f4ae-98b5-11cf-bb82-00aa00bdce0b")]
     [ComVisible(true)]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    public interface IScriptInvoker {
+    public interface IHTMLWindow3 {
         int GetScreenLeft();
 
         int GetScreenTop();
@@ -703,7 +703,7 @@ internal static class BrowserFeatures {
     [ComVisible(true)]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [SuppressUnmanagedCodeSecurity]
-    public interface IDispatchAccessor {
+    public interface IHTMLWindow4 {
         [return: MarshalAs(UnmanagedType.IDispatch)]
         object CreatePopup([In] ref object arguments);
 
@@ -716,7 +716,7 @@ internal static class BrowserFeatures {
     [Guid("626FC520-A41E-11cf-A731-00A0C9082637")]
     [ComVisible(true)]
     [SuppressUnmanagedCodeSecurity]
-    internal interface IDispatchProvider {
+    internal interface IHTMLDocument {
         [return: MarshalAs(UnmanagedType.IDispatch)]
         object GetScript();
     }
@@ -726,16 +726,16 @@ internal static class BrowserFeatures {
     [ComVisible(true)]
     [SuppressUnmanagedCodeSecurity]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    internal interface IElementContainer {
+    internal interface IHTMLDocument3 {
         void ReleaseCapture();
 
         void Recalc([In] bool force);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IRangeNavigator CreateTextNode([In] string text);
+        BrowserFeatures.IHTMLDOMNode CreateTextNode([In] string text);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IElementHandle GetDocumentElement();
+        BrowserFeatures.IHTMLElement GetDocumentElement();
 
         string GetUniqueId();
 
@@ -807,60 +807,60 @@ internal static class BrowserFeatures {
         object GetOnBeforeEditFocus();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IHtmlSelection GetElementsByName([In] string name);
+        BrowserFeatures.IHTMLElementCollection GetElementsByName([In] string name);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IElementHandle GetElementById([In] string id);
+        BrowserFeatures.IHTMLElement GetElementById([In] string id);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IHtmlSelection GetElementsByTagName([In] string tagName);
+        BrowserFeatures.IHTMLElementCollection GetElementsByTagName([In] string tagName);
     }
 
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [Guid("332C4425-26CB-11D0-B483-00C04FD90119")]
     [SuppressUnmanagedCodeSecurity]
     [ComVisible(true)]
-    internal interface IWebDocumentModel {
+    internal interface IHTMLDocument2 {
         [return: MarshalAs(UnmanagedType.IDispatch)]
         object GetScript();
 
-        BrowserFeatures.IHtmlSelection GetAll();
+        BrowserFeatures.IHTMLElementCollection GetAll();
 
-        BrowserFeatures.IElementHandle GetBody();
+        BrowserFeatures.IHTMLElement GetBody();
 
-        BrowserFeatures.IElementHandle GetActiveElement();
+        BrowserFeatures.IHTMLElement GetActiveElement();
 
-        BrowserFeatures.IHtmlSelection GetImages();
+        BrowserFeatures.IHTMLElementCollection GetImages();
 
-        BrowserFeatures.IHtmlSelection GetApplets();
+        BrowserFeatures.IHTMLElementCollection GetApplets();
 
-        BrowserFeatures.IHtmlSelection GetLinks();
+        BrowserFeatures.IHTMLElementCollection GetLinks();
 
-        BrowserFeatures.IHtmlSelection GetForms();
+        BrowserFeatures.IHTMLElementCollection GetForms();
 
-        BrowserFeatures.IHtmlSelection GetAnchors();
+        BrowserFeatures.IHTMLElementCollection GetAnchors();
 
         void SetTitle(string value);
 
         string GetTitle();
 
-        BrowserFeatures.IHtmlSelection GetScripts();
+        BrowserFeatures.IHTMLElementCollection GetScripts();
 
         void SetDesignMode(string value);
 
         string GetDesignMode();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IHistoryNavigator GetSelection();
+        BrowserFeatures.IHTMLSelectionObject GetSelection();
 
         string GetReadyState();
 
         [return: MarshalAs(UnmanagedType.Interface)]
         object GetFrames();
 
-        BrowserFeatures.IHtmlSelection GetEmbeds();
+        BrowserFeatures.IHTMLElementCollection GetEmbeds();
 
-        BrowserFeatures.IHtmlSelection GetPlugins();
+        BrowserFeatures.IHTMLElementCollection GetPlugins();
 
         void SetActiveLinkColor(object value);
 
@@ -885,7 +885,7 @@ internal static class BrowserFeatures {
         string GetReferrer();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IStringProperties GetLocation();
+        BrowserFeatures.IHTMLLocation GetLocation();
 
         string GetLastModified();
 
@@ -962,7 +962,7 @@ internal static class BrowserFeatures {
 
         bool ExecCommandShowHelp(string commandId);
 
-        BrowserFeatures.IElementHandle CreateElement(string tagName);
+        BrowserFeatures.IHTMLElement CreateElement(string tagName);
 
         void SetOnHelp(object value);
 
@@ -1032,10 +1032,10 @@ internal static class BrowserFeatures {
 
         object GetOnSelectStart();
 
-        BrowserFeatures.IElementHandle ElementFromPoint(int x, int y);
+        BrowserFeatures.IHTMLElement ElementFromPoint(int x, int y);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IDocumentObject GetParentWindow();
+        BrowserFeatures.IHTMLWindow2 GetParentWindow();
 
         [return: MarshalAs(UnmanagedType.Interface)]
         object GetStyleSheets();
@@ -1059,7 +1059,7 @@ internal static class BrowserFeatures {
     [ComVisible(true)]
     [Guid("3050F69A-98B5-11CF-BB82-00AA00BDCE0B")]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    internal interface IInvokeTarget {
+    internal interface IHTMLDocument4 {
         void Focus();
 
         bool HasFocus();
@@ -1094,32 +1094,32 @@ internal static class BrowserFeatures {
     [ComVisible(true)]
     [Guid("3050f5da-98b5-11cf-bb82-00aa00bdce0b")]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    public interface IRangeNavigator {
+    public interface IHTMLDOMNode {
         int GetNodeType();
 
-        BrowserFeatures.IRangeNavigator GetParentNode();
+        BrowserFeatures.IHTMLDOMNode GetParentNode();
 
         bool HasChildNodes();
 
-        BrowserFeatures.IItemCollection GetChildNodes();
+        BrowserFeatures.IHTMLDOMChildrenCollection GetChildNodes();
 
         object GetAttributes();
 
-        BrowserFeatures.IRangeNavigator InsertBefore(BrowserFeatures.IRangeNavigator newChild, object refChild);
+        BrowserFeatures.IHTMLDOMNode InsertBefore(BrowserFeatures.IHTMLDOMNode newChild, object refChild);
 
-        BrowserFeatures.IRangeNavigator RemoveChild(BrowserFeatures.IRangeNavigator oldChild);
+        BrowserFeatures.IHTMLDOMNode RemoveChild(BrowserFeatures.IHTMLDOMNode oldChild);
 
-        BrowserFeatures.IRangeNavigator ReplaceChild(BrowserFeatures.IRangeNavigator newChild, BrowserFeatures.IRangeNavigator oldChild);
+        BrowserFeatures.IHTMLDOMNode ReplaceChild(BrowserFeatures.IHTMLDOMNode newChild, BrowserFeatures.IHTMLDOMNode oldChild);
 
-        BrowserFeatures.IRangeNavigator CloneNode(bool deep);
+        BrowserFeatures.IHTMLDOMNode CloneNode(bool deep);
 
-        BrowserFeatures.IRangeNavigator RemoveNode(bool deep);
+        BrowserFeatures.IHTMLDOMNode RemoveNode(bool deep);
 
-        BrowserFeatures.IRangeNavigator SwapNode(BrowserFeatures.IRangeNavigator otherNode);
+        BrowserFeatures.IHTMLDOMNode SwapNode(BrowserFeatures.IHTMLDOMNode otherNode);
 
-        BrowserFeatures.IRangeNavigator ReplaceNode(BrowserFeatures.IRangeNavigator replacement);
+        BrowserFeatures.IHTMLDOMNode ReplaceNode(BrowserFeatures.IHTMLDOMNode replacement);
 
-        BrowserFeatures.IRangeNavigator AppendChild(BrowserFeatures.IRangeNavigator newChild);
+        BrowserFeatures.IHTMLDOMNode AppendChild(BrowserFeatures.IHTMLDOMNode newChild);
 
         string GetNodeName();
 
@@ -1127,13 +1127,13 @@ internal static class BrowserFeatures {
 
         object GetNodeValue();
 
-        BrowserFeatures.IRangeNavigator GetFirstChild();
+        BrowserFeatures.IHTMLDOMNode GetFirstChild();
 
-        BrowserFeatures.IRangeNavigator GetLastChild();
+        BrowserFeatures.IHTMLDOMNode GetLastChild();
 
-        BrowserFeatures.IRangeNavigator GetPreviousSibling();
+        BrowserFeatures.IHTMLDOMNode GetPreviousSibling();
 
-        BrowserFeatures.IRangeNavigator GetNextSibling();
+        BrowserFeatures.IHTMLDOMNode GetNextSibling();
     }
 
 
@@ -1141,7 +1141,7 @@ internal static class BrowserFeatures {
     [Guid("3050F1FF-98B5-11CF-BB82-00AA00BDCE0B")]
     [ComVisible(true)]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    internal interface IElementHandle {
+    internal interface IHTMLElement {
         void SetAttribute(string name, object value, int flags);
 
         object GetAttribute(string name, int flags);
@@ -1158,9 +1158,9 @@ internal static class BrowserFeatures {
 
         string GetTagName();
 
-        BrowserFeatures.IElementHandle GetParentElement();
+        BrowserFeatures.IHTMLElement GetParentElement();
 
-        BrowserFeatures.IPropertyBag GetStyle();
+        BrowserFeatures.IHTMLStyle GetStyle();
 
         void SetOnHelp(object value);
 
@@ -1207,7 +1207,7 @@ internal static class BrowserFeatures {
         object GetOnMouseUp();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IWebDocumentModel GetDocument();
+        BrowserFeatures.IHTMLDocument2 GetDocument();
 
         void SetTitle(string value);
 
@@ -1223,7 +1223,7 @@ internal static class BrowserFeatures {
 
         void ScrollIntoView(object alignToTop);
 
-        bool Contains(BrowserFeatures.IElementHandle child);
+        bool Contains(BrowserFeatures.IHTMLElement child);
 
         int GetSourceIndex();
 
@@ -1242,7 +1242,7 @@ internal static class BrowserFeatures {
         int GetOffsetHeight();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IElementHandle GetOffsetParent();
+        BrowserFeatures.IHTMLElement GetOffsetParent();
 
         void SetInnerHtml(string value);
 
@@ -1264,7 +1264,7 @@ internal static class BrowserFeatures {
 
         void InsertAdjacentText(string where, string text);
 
-        BrowserFeatures.IElementHandle GetParentTextEdit();
+        BrowserFeatures.IHTMLElement GetParentTextEdit();
 
         bool GetIsTextEdit();
 
@@ -1316,7 +1316,7 @@ internal static class BrowserFeatures {
         object GetOnFilterChange();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IItemCollection GetChildren();
+        BrowserFeatures.IHTMLDOMChildrenCollection GetChildren();
 
         [return: MarshalAs(UnmanagedType.IDispatch)]
         object GetAll();
@@ -1327,7 +1327,7 @@ internal static class BrowserFeatures {
     [ComVisible(true)]
     [SuppressUnmanagedCodeSecurity]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    internal interface IHtmlWindow {
+    internal interface IHTMLElement2 {
         string GetScopeName();
 
         void SetCapture(bool containerCapture);
@@ -1495,11 +1495,11 @@ internal static class BrowserFeatures {
         object GetOnContextMenu();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IElementHandle InsertAdjacentElement(string where,
-            [In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IElementHandle element);
+        BrowserFeatures.IHTMLElement InsertAdjacentElement(string where,
+            [In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IHTMLElement element);
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IElementHandle ApplyElement([In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IElementHandle element,
+        BrowserFeatures.IHTMLElement ApplyElement([In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IHTMLElement element,
             string where);
 
         string GetAdjacentText(string where);
@@ -1527,7 +1527,7 @@ internal static class BrowserFeatures {
         int GetReadyStateValue();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IHtmlSelection GetElementsByTagName(string tagName);
+        BrowserFeatures.IHTMLElementCollection GetElementsByTagName(string tagName);
     }
 
 
@@ -1535,7 +1535,7 @@ internal static class BrowserFeatures {
     [Guid("3050f673-98b5-11cf-bb82-00aa00bdce0b")]
     [ComVisible(true)]
     [SuppressUnmanagedCodeSecurity]
-    internal interface IEventSink {
+    internal interface IHTMLElement3 {
         void MergeAttributes(object source, object options);
 
         bool GetIsMultiLine();
@@ -1628,7 +1628,7 @@ internal static class BrowserFeatures {
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [Guid("3050F21F-98B5-11CF-BB82-00AA00BDCE0B")]
     [ComVisible(true)]
-    internal interface IHtmlSelection {
+    internal interface IHTMLElementCollection {
         string ToStringValue();
 
         void SetLength(int value);
@@ -1650,7 +1650,7 @@ internal static class BrowserFeatures {
     [Guid("3050F5AB-98B5-11CF-BB82-00AA00BDCE0B")]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [SuppressUnmanagedCodeSecurity]
-    internal interface IItemCollection {
+    internal interface IHTMLDOMChildrenCollection {
         int GetLength();
 
         [return: MarshalAs(UnmanagedType.Interface)]
@@ -1665,7 +1665,7 @@ internal static class BrowserFeatures {
     [SuppressUnmanagedCodeSecurity]
     [ComVisible(true)]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
-    internal interface ITextRange {
+    internal interface IOmHistory {
         short GetLength();
 
         void Back();
@@ -1680,7 +1680,7 @@ internal static class BrowserFeatures {
     [Guid("FECEAAA5-8405-11CF-8BA1-00AA00476DA6")]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [SuppressUnmanagedCodeSecurity]
-    internal interface IDocumentInfo {
+    internal interface IOmNavigator {
         string GetAppCodeName();
 
         string GetAppName();
@@ -1725,7 +1725,7 @@ internal static class BrowserFeatures {
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [Guid("3050F25A-98B5-11CF-BB82-00AA00BDCE0B")]
     [ComVisible(true)]
-    internal interface IHistoryNavigator {
+    internal interface IHTMLSelectionObject {
         [return: MarshalAs(UnmanagedType.IDispatch)]
         object CreateRange();
 
@@ -1741,7 +1741,7 @@ internal static class BrowserFeatures {
     [SuppressUnmanagedCodeSecurity]
     [InterfaceType(ComInterfaceType.InterfaceIsDual)]
     [Guid("3050F220-98B5-11CF-BB82-00AA00BDCE0B")]
-    internal interface IUrlTarget {
+    internal interface IHTMLTxtRange {
         string GetHtmlText();
 
         void SetText(string value);
@@ -1749,14 +1749,14 @@ internal static class BrowserFeatures {
         string GetText();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IElementHandle GetParentElement();
+        BrowserFeatures.IHTMLElement GetParentElement();
 
         [return: MarshalAs(UnmanagedType.Interface)]
-        BrowserFeatures.IUrlTarget Duplicate();
+        BrowserFeatures.IHTMLTxtRange Duplicate();
 
-        bool InRange([In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IUrlTarget range);
+        bool InRange([In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IHTMLTxtRange range);
 
-        bool IsEqual([In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IUrlTarget range);
+        bool IsEqual([In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IHTMLTxtRange range);
 
         void ScrollIntoView([In] [Optional] bool start);
 
@@ -1774,13 +1774,13 @@ internal static class BrowserFeatures {
 
         void PasteHtml([In] string html);
 
-        void MoveToElementText([In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IElementHandle element);
+        void MoveToElementText([In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IHTMLElement element);
 
         void SetEndPoint([In] string how,
-            [In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IUrlTarget sourceRange);
+            [In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IHTMLTxtRange sourceRange);
 
         int CompareEndPoints([In] string how,
-            [In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IUrlTarget sourceRange);
+            [In] [MarshalAs(UnmanagedType.Interface)] BrowserFeatures.IHTMLTxtRange sourceRange);
 
         bool FindText([In] string text, [In] [Optional] int count, [In] [Optional] int flags);
 

@@ -36,8 +36,8 @@ internal static class HtmlPageBuilder {
         HtmlElement body = document.Body;
         body.InnerText = string.Empty;
         body.ScrollTop = 0;
-        var element = body.DomElement as BrowserFeatures.IElementHandle;
-        BrowserFeatures.IPropertyBag style = element.GetStyle();
+        var element = body.DomElement as BrowserFeatures.IHTMLElement;
+        BrowserFeatures.IHTMLStyle style = element.GetStyle();
         
         if(settings != null) {
             string fontName = settings.FontName();
@@ -58,7 +58,7 @@ internal static class HtmlPageBuilder {
     
     [Marked]
     internal static void ScrollWindow(HtmlDocument document, int offset) {
-        var window = document.Window.DomWindow as BrowserFeatures.IDocumentObject;
+        var window = document.Window.DomWindow as BrowserFeatures.IHTMLWindow2;
         window.ScrollTo(0, offset);
     }
     
