@@ -39,13 +39,13 @@ internal sealed class CodePointData
                     terms.Add(CharCodes.ToText(code));
         foreach (EntryInfo package in packages)
         {
-            if (!package.kfm()) continue;
-            ProjectDefinition definition = package.kfn().GetDefinition();
+            if (!package.IsEnabled()) continue;
+            ProjectDefinition definition = package.Reader().GetDefinition();
             IList<ColumnInfo> columns = definition.Options.Columns;
             byte key = 0;
             for (int i = 0; i < columns.Count; i++)
                 if (columns[i].IsKey) { key = (byte)i; break; }
-            List<List<Token>> records = package.kfn().GetRecords();
+            List<List<Token>> records = package.Reader().GetRecords();
             List<Token> tokens = new List<Token>();
             foreach (string term in terms)
             {

@@ -43,33 +43,31 @@ public sealed class EntryInfo
     }
 
     /// <summary>
-    /// 词典包的读取器（第一次用到时打开）。Entry 是它的别名。
+    /// 词典包的读取器（第一次用到时打开）。
     /// </summary>
-    public ArchiveReader kfn()
+    public ArchiveReader Reader()
     {
         if (reader == null)
             reader = ArchiveReader.OpenArchive(path);
         return reader;
     }
 
-    public ArchiveReader Entry() => kfn();
-
     /// <summary>
     /// 查询时是否使用这个词典包。
     /// </summary>
-    public bool kfm() => enabled;
+    public bool IsEnabled() => enabled;
 
-    public void kfm(bool value) => enabled = value;
+    public void SetEnabled(bool value) => enabled = value;
 
     /// <summary>
     /// 词典包的筛选器。
     /// </summary>
-    internal List<ItemFilter<bool>> kfo()
+    internal List<ItemFilter<bool>> Filters()
     {
         if (filters == null)
         {
             filters = new List<ItemFilter<bool>>();
-            foreach (ChmInfoTypeInclusionCollection resource in kfn().GetDefinition().Resources)
+            foreach (ChmInfoTypeInclusionCollection resource in Reader().GetDefinition().Resources)
                 if (resource is ChmFilteredInclusion filter)
                     filters.Add(filter);
         }

@@ -77,7 +77,7 @@ internal static class HtmlPageBuilder {
     [Marked]
     internal static void RenderEntryDetail(HtmlDocument document, EntryInfo info) {
         ResetDocument(document, null);
-        EntryDetails details = info.Entry().GetDetails();
+        EntryDetails details = info.Reader().GetDetails();
         HtmlElement body = document.Body;
         ElementFactory.AddElement(body, StringTable.Get(1483926429), StringTable.Get(1483911452), details.Id());
         HtmlElement paragraph = ElementFactory.AddElement(document.Body, StringTable.Get(1483926439));

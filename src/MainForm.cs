@@ -44,15 +44,15 @@ public sealed partial class MainForm : Form
     
     public MainForm() => InitializeComponent();
 
-    public EntryInfo Options() => entryInfo;
+    public EntryInfo Package() => entryInfo;
 
-    public void Options(EntryInfo value) => entryInfo = value;
+    public void Package(EntryInfo value) => entryInfo = value;
 
     private void MainForm_Load(object sender, EventArgs e)
     {
         PageContext context = new PageContext();
         context.Host = this;
-        ArchiveReader reader = Options().kfn();
+        ArchiveReader reader = Package().Reader();
         context.Record = reader.ias();
         titleLabel.Text = context.Record.gzs();
         titleLabel.Font = new Font(SystemFonts.CaptionFont.FontFamily, 18f);
@@ -68,9 +68,9 @@ public sealed partial class MainForm : Form
         versionTextBox.Text = context.Record.hab();
         sourceTextBox.Text = context.Record.gzz();
         pathTextBox.Text = reader.iap();
-        optionCheckBox.Checked = Options().kfm();
+        optionCheckBox.Checked = Package().IsEnabled();
         optionCheckBox.CheckedChanged += new EventHandler(OptionCheckBox_CheckedChanged);
-        byte[] iconData = Options().kfn().ias().gzy();
+        byte[] iconData = Package().Reader().ias().gzy();
         if (CollectionHelper.fwa<byte>(iconData))
         {
             iconPictureBox.Image = new Bitmap(new MemoryStream(iconData));
@@ -100,7 +100,7 @@ public sealed partial class MainForm : Form
         if (!reader.ian((Feature)2))
             tabControl.TabPages.Remove(filtersTab);
         else
-            filtersListView.__n075b49df18f340ac4d865e3f(Options().kfo());
+            filtersListView.__n075b49df18f340ac4d865e3f(Package().Filters());
         if (reader.ian((Feature)88))
             Text = Text.Replace(StringTable.ere(1483926761), StringTable.ere(1483926780));
     }
@@ -124,7 +124,7 @@ public sealed partial class MainForm : Form
 
     private void PreviewFileComboBox_SelectedIndexChanged(object sender, EventArgs e)
     {
-        EntryDetails details = Options().kfn().ias();
+        EntryDetails details = Package().Reader().ias();
         previewBrowser.Navigate(StringTable.ere(1483926739) + details.gzs() + StringTable.ere(1483925857) + details.haa()[previewFileComboBox.SelectedIndex]);
     }
 
@@ -497,7 +497,7 @@ public sealed partial class MainForm : Form
         ResumeLayout(false);
     }
 
-    private void OptionCheckBox_CheckedChanged(object sender, EventArgs e) => Options().kfm(optionCheckBox.Checked);
+    private void OptionCheckBox_CheckedChanged(object sender, EventArgs e) => Package().SetEnabled(optionCheckBox.Checked);
     private void MainForm_FormClosed(object sender, FormClosedEventArgs e) => iconPictureBox.Image.Dispose();
 
     private sealed partial class PageContext

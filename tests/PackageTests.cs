@@ -23,10 +23,10 @@ public class PackageTests
             ToolStripMenuItem packages = (ToolStripMenuItem)main.MainMenuStrip.Items["packagesMenu"];
             Assert.Equal("说文解字（节选）", packages.DropDownItems.Cast<ToolStripItem>().Single().Text);
         }
-        EntryInfo info = EntryInfo.FindAll(ArchiveReader.DataDirectory).Single(p => p.kfn().iap().EndsWith("shuowen.qhp"));
+        EntryInfo info = EntryInfo.FindAll(ArchiveReader.DataDirectory).Single(p => p.Reader().iap().EndsWith("shuowen.qhp"));
         using (MainForm form = new MainForm())
         {
-            form.Options(info);
+            form.Package(info);
             form.Show();
             Application.DoEvents();
             Assert.Equal("字典属性", form.Text);
@@ -41,11 +41,11 @@ public class PackageTests
 
             CharacterListView columns = Find<CharacterListView>(form, "charactersListView");
             Assert.Equal(new[] { "字", "拼音", "部", "解说", "序号" }, columns.Objects.Cast<ColumnInfo>().Select(c => c.ejl()));
-            Assert.False(info.kfn().ias().hae()[4].ejk());
+            Assert.False(info.Reader().ias().hae()[4].ejk());
             Click(columns.ContextMenuStrip, "checkAllItem");
-            Assert.True(info.kfn().ias().hae().All(c => c.IsVisible));
+            Assert.True(info.Reader().ias().hae().All(c => c.IsVisible));
             Click(columns.ContextMenuStrip, "uncheckAllItem");
-            Assert.True(info.kfn().ias().hae().All(c => !c.ejn()));
+            Assert.True(info.Reader().ias().hae().All(c => !c.ejn()));
 
             CharacterListView filters = Find<CharacterListView>(form, "filtersListView");
             ItemFilter<bool>[] shown = filters.Objects.Cast<ItemFilter<bool>>().ToArray();
@@ -53,7 +53,7 @@ public class PackageTests
             Assert.True(shown[0].Evaluate('魚') && !shown[0].Evaluate('王'));
 
             Find<CheckBox>(form, "optionCheckBox").Checked = false;
-            Assert.False(info.kfm());
+            Assert.False(info.IsEnabled());
             form.Close();
         }
     }
@@ -106,10 +106,10 @@ public class PackageTests
         using (ZipArchive zip = new ZipArchive(File.Create(package), ZipArchiveMode.Create))
         using (StreamWriter writer = new StreamWriter(zip.CreateEntry("broken.qhc").Open()))
             writer.Write("<Dictionary");
-        Assert.Throws<ProjectException>(() => new EntryInfo(package).kfn().ias());
+        Assert.Throws<ProjectException>(() => new EntryInfo(package).Reader().ias());
         string empty = Path.Combine(folder, "empty.qhp");
         using (ZipArchive zip = new ZipArchive(File.Create(empty), ZipArchiveMode.Create)) zip.CreateEntry("x");
-        Assert.Throws<XsltException>(() => new EntryInfo(empty).kfn().ias());
+        Assert.Throws<XsltException>(() => new EntryInfo(empty).Reader().ias());
         Directory.Delete(folder, true);
     }
 }
