@@ -7,8 +7,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// 词典包的说明：名称、全称、作者、版本、描述、来源、图标、预览文件、列与行模板。
-/// 由 ProjectDefinition 从词典包的定义读出。属性窗口（MainForm）用 gzs…hae，
-/// 页面（HtmlPageBuilder）用 Id、Title 等名字，它们是同一些字段。
+/// 由 ProjectDefinition 从词典包的定义读出。
 /// </summary>
 public sealed class EntryDetails
 {
@@ -28,13 +27,13 @@ public sealed class EntryDetails
     /// <param name="name">词典包的名称（定义的 file 属性，或文件名）。</param>
     /// <param name="title">全称。</param>
     /// <param name="icon">图标在词典包中的条目名。</param>
-    /// <param name="value">作者。</param>
-    public EntryDetails(string name, string title, string icon, string value)
+    /// <param name="author">作者。</param>
+    public EntryDetails(string name, string title, string icon, string author)
     {
         id = name;
         this.title = title;
         iconName = icon;
-        author = value;
+        this.author = author;
     }
 
     /// <summary>来源：安装的文件（installedfiles），或定义文件的路径。</summary>
@@ -70,9 +69,9 @@ public sealed class EntryDetails
 
     public string Title() => title;
 
-    public string Url() => author;
+    public string Author() => author;
 
-    public string Status() => SourcePath;
+    public string Source() => SourcePath;
 
     public string Version() => MetaKeyword;
 
@@ -82,36 +81,22 @@ public sealed class EntryDetails
 
     public IList<RowTemplate> Templates() => includeItemList;
 
-    public string gzs() => Id();
-
-    public string gzt() => Title();
-
-    public string gzu() => Url();
-
     /// <summary>
-    /// 描述的第一行；其余各行由 haf 给出。
+    /// 描述的第一行；其余各行由 NotesOtherLines 给出。
     /// </summary>
-    public string gzv() => SplitNotes()[0];
+    public string NotesFirstLine() => SplitNotes()[0];
 
     /// <summary>
     /// 描述第一行之后的各行。
     /// </summary>
-    public IEnumerable<string> haf()
+    public IEnumerable<string> NotesOtherLines()
     {
         string[] lines = SplitNotes();
         for (int i = 1; i < lines.Length; i++)
             yield return lines[i];
     }
 
-    public string hab() => Version();
-
-    public string gzz() => Status();
-
-    public byte[] gzy() => iconData;
-
-    public IList<string> haa() => itemList;
-
-    public IList<ColumnInfo> hae() => columns;
+    public byte[] IconData() => iconData;
 
     private string[] SplitNotes() =>
         (MetaDescription ?? string.Empty).Replace("\r\n", "\n").Split(lineBreaks);

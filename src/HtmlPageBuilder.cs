@@ -83,8 +83,8 @@ internal static class HtmlPageBuilder {
         HtmlElement paragraph = ElementFactory.AddElement(document.Body, StringTable.Get(1483926439));
         ElementFactory.AddTextElement(paragraph, StringTable.Get(1483926447), StringTable.Get(1483926414)).SetAttribute(StringTable.Get(1483926455), StringTable.Get(1483926458) + details.Id());
         if(!string.IsNullOrEmpty(details.Title())) ElementFactory.AddTextElement(body, StringTable.Get(1483926429), StringTable.Get(1483926371) + details.Title());
-        if(!string.IsNullOrEmpty(details.Status())) ElementFactory.AddTextElement(body, StringTable.Get(1483926429), StringTable.Get(1483926386) + details.Status());
-        if(!string.IsNullOrEmpty(details.Url())) ElementFactory.AddTextElement(body, StringTable.Get(1483926429), StringTable.Get(1483926341) + details.Url());
+        if(!string.IsNullOrEmpty(details.Source())) ElementFactory.AddTextElement(body, StringTable.Get(1483926429), StringTable.Get(1483926386) + details.Source());
+        if(!string.IsNullOrEmpty(details.Author())) ElementFactory.AddTextElement(body, StringTable.Get(1483926429), StringTable.Get(1483926341) + details.Author());
         if(!string.IsNullOrEmpty(details.Version())) ElementFactory.AddTextElement(body, StringTable.Get(1483926429), StringTable.Get(1483926358) + details.Version());
         if(!string.IsNullOrEmpty(details.Notes())) {
             ElementFactory.AddTextElement(body, StringTable.Get(1483926429), StringTable.Get(1483926311));
@@ -123,7 +123,7 @@ internal static class HtmlPageBuilder {
             HtmlElement idBox = ElementFactory.AddElement(body, StringTable.Get(1483926429), StringTable.Get(1483911452));
             HtmlElement image = ElementFactory.AddTextElement(idBox, StringTable.Get(1483926447), details.Id());
             image.SetAttribute(StringTable.Get(1483926455), StringTable.Get(1483925828) + StringTable.Get(1483925913) + details.Id());
-            ElementFactory.AddElement(body, StringTable.Get(1483926429), StringTable.Get(1483911814), string.Join(StringTable.Get(1483920342), new string[]{details.Title(), details.Status()}).Trim());
+            ElementFactory.AddElement(body, StringTable.Get(1483926429), StringTable.Get(1483911814), string.Join(StringTable.Get(1483920342), new string[]{details.Title(), details.Source()}).Trim());
             HtmlElement pages = ElementFactory.AddElement(body, StringTable.Get(1483926429), StringTable.Get(1483911831));
             int[] counters = new int[details.Columns.Count];
             RowTemplate template = null;

@@ -53,32 +53,32 @@ public sealed partial class MainForm : Form
         PageContext context = new PageContext();
         context.Host = this;
         ArchiveReader reader = Package().Reader();
-        context.Record = reader.ias();
-        titleLabel.Text = context.Record.gzs();
+        context.Details = reader.ias();
+        titleLabel.Text = context.Details.Id();
         titleLabel.Font = new Font(SystemFonts.CaptionFont.FontFamily, 18f);
-        fullNameTextBox.Text = context.Record.gzt();
-        descriptionTextBox.Text = context.Record.gzv();
-        foreach (string line in context.Record.haf())
+        fullNameTextBox.Text = context.Details.Title();
+        descriptionTextBox.Text = context.Details.NotesFirstLine();
+        foreach (string line in context.Details.NotesOtherLines())
         {
             descriptionTextBox.AppendText(Environment.NewLine);
             descriptionTextBox.AppendText(line);
         }
 
-        authorTextBox.Text = context.Record.gzu();
-        versionTextBox.Text = context.Record.hab();
-        sourceTextBox.Text = context.Record.gzz();
+        authorTextBox.Text = context.Details.Author();
+        versionTextBox.Text = context.Details.Version();
+        sourceTextBox.Text = context.Details.Source();
         pathTextBox.Text = reader.iap();
         optionCheckBox.Checked = Package().IsEnabled();
         optionCheckBox.CheckedChanged += new EventHandler(OptionCheckBox_CheckedChanged);
-        byte[] iconData = Package().Reader().ias().gzy();
+        byte[] iconData = Package().Reader().ias().IconData();
         if (CollectionHelper.fwa<byte>(iconData))
         {
             iconPictureBox.Image = new Bitmap(new MemoryStream(iconData));
             FormClosed += new FormClosedEventHandler(MainForm_FormClosed);
         }
 
-        if (context.Record.haa().Count > 0)
-            foreach (string file in context.Record.haa())
+        if (context.Details.Files().Count > 0)
+            foreach (string file in context.Details.Files())
                 previewFileComboBox.Items.Add(Path.GetFileNameWithoutExtension(file));
         else
             tabControl.TabPages.Remove(previewTab);
@@ -93,9 +93,9 @@ public sealed partial class MainForm : Form
         ItemBinder<ItemFilter<bool>> filterBinder = new ItemBinder<ItemFilter<bool>>(filterNameColumn);
         filterBinder.dzl((filter) => filter.hbi());
         nameColumn.edm(new ListItemHandler(context.cml));
-        charactersListView.__n075b49df18f340ac4d865e3f(context.Record.hae());
+        charactersListView.__n075b49df18f340ac4d865e3f(context.Details.Columns);
         charactersListView.__n7f232ae38b56b04bf0b7752a(nameColumn);
-        if (context.Record.hae().Count == 0)
+        if (context.Details.Columns.Count == 0)
             tabControl.TabPages.Remove(charactersTab);
         if (!reader.ian((Feature)2))
             tabControl.TabPages.Remove(filtersTab);
@@ -125,7 +125,7 @@ public sealed partial class MainForm : Form
     private void PreviewFileComboBox_SelectedIndexChanged(object sender, EventArgs e)
     {
         EntryDetails details = Package().Reader().ias();
-        previewBrowser.Navigate(StringTable.ere(1483926739) + details.gzs() + StringTable.ere(1483925857) + details.haa()[previewFileComboBox.SelectedIndex]);
+        previewBrowser.Navigate(StringTable.ere(1483926739) + details.Id() + StringTable.ere(1483925857) + details.Files()[previewFileComboBox.SelectedIndex]);
     }
 
     private void ListContextMenu_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -502,7 +502,7 @@ public sealed partial class MainForm : Form
 
     private sealed partial class PageContext
     {
-        public EntryDetails Record;
+        public EntryDetails Details;
         public MainForm Host;
     }
 }

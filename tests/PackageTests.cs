@@ -41,11 +41,11 @@ public class PackageTests
 
             CharacterListView columns = Find<CharacterListView>(form, "charactersListView");
             Assert.Equal(new[] { "字", "拼音", "部", "解说", "序号" }, columns.Objects.Cast<ColumnInfo>().Select(c => c.ejl()));
-            Assert.False(info.Reader().ias().hae()[4].ejk());
+            Assert.False(info.Reader().ias().Columns[4].ejk());
             Click(columns.ContextMenuStrip, "checkAllItem");
-            Assert.True(info.Reader().ias().hae().All(c => c.IsVisible));
+            Assert.True(info.Reader().ias().Columns.All(c => c.IsVisible));
             Click(columns.ContextMenuStrip, "uncheckAllItem");
-            Assert.True(info.Reader().ias().hae().All(c => !c.ejn()));
+            Assert.True(info.Reader().ias().Columns.All(c => !c.ejn()));
 
             CharacterListView filters = Find<CharacterListView>(form, "filtersListView");
             ItemFilter<bool>[] shown = filters.Objects.Cast<ItemFilter<bool>>().ToArray();
