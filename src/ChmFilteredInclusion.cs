@@ -20,7 +20,7 @@ internal sealed class ChmFilteredInclusion : ChmInfoTypeInclusionCollection, Ite
     }
 
     /// <summary>筛选器的名称：文件名（不含扩展名）。</summary>
-    public string hbi() => Path.GetFileNameWithoutExtension(File);
+    public string GetName() => Path.GetFileNameWithoutExtension(File);
 
     public bool Evaluate(int codePoint) => (System.Array.IndexOf(codes, codePoint) >= 0) != exclude;
 }

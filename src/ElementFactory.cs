@@ -14,7 +14,7 @@ internal static class ElementFactory
     /// </summary>
     /// <param name="document">文档。</param>
     /// <param name="path">样式表文件的路径。</param>
-    public static void geh(HtmlDocument document, string path)
+    public static void AddStyleSheet(HtmlDocument document, string path)
     {
         HtmlElement link = document.CreateElement("link");
         link.SetAttribute("rel", "stylesheet");

@@ -7,7 +7,7 @@ internal interface ItemFilter<T>
     /// <summary>
     /// 筛选条件的名称。
     /// </summary>
-    string hbi();
+    string GetName();
 
     /// <summary>
     /// 判断一个码位。

@@ -5,6 +5,6 @@ public sealed partial class MainForm
         /// <summary>
         /// 列表分组的标题：分组键是列是否显示。
         /// </summary>
-        public string cml(object key) => key is bool visible && !visible ? "隐藏的列" : "显示的列";
+        public string GetGroupTitle(object key) => key is bool visible && !visible ? "隐藏的列" : "显示的列";
     }
 }

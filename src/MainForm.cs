@@ -91,8 +91,8 @@ public sealed partial class MainForm : Form
         enabledBinder.dzl((column) => column.ejn());
         enabledBinder.dzn((column, value) => column.ejk((bool)value));
         ItemBinder<ItemFilter<bool>> filterBinder = new ItemBinder<ItemFilter<bool>>(filterNameColumn);
-        filterBinder.dzl((filter) => filter.hbi());
-        nameColumn.edm(new ListItemHandler(context.cml));
+        filterBinder.dzl((filter) => filter.GetName());
+        nameColumn.edm(new ListItemHandler(context.GetGroupTitle));
         charactersListView.__n075b49df18f340ac4d865e3f(context.Details.Columns);
         charactersListView.__n7f232ae38b56b04bf0b7752a(nameColumn);
         if (context.Details.Columns.Count == 0)
@@ -120,7 +120,7 @@ public sealed partial class MainForm : Form
         }
     }
 
-    private void PreviewBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e) => ElementFactory.geh(previewBrowser.Document, ArchiveReader.iag + StringTable.ere(1483926723));
+    private void PreviewBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e) => ElementFactory.AddStyleSheet(previewBrowser.Document, ArchiveReader.iag + StringTable.ere(1483926723));
 
     private void PreviewFileComboBox_SelectedIndexChanged(object sender, EventArgs e)
     {

@@ -49,7 +49,7 @@ public class PackageTests
 
             CharacterListView filters = Find<CharacterListView>(form, "filtersListView");
             ItemFilter<bool>[] shown = filters.Objects.Cast<ItemFilter<bool>>().ToArray();
-            Assert.Equal(new[] { "象形字", "五行" }, shown.Select(f => f.hbi()));
+            Assert.Equal(new[] { "象形字", "五行" }, shown.Select(f => f.GetName()));
             Assert.True(shown[0].Evaluate('魚') && !shown[0].Evaluate('王'));
 
             Find<CheckBox>(form, "optionCheckBox").Checked = false;
