@@ -58,7 +58,7 @@ public sealed partial class CharacterBrowserForm
         /// </summary>
         public bool Matches(object item)
         {
-            Record[] records = blockData.Records();
+            Record[] records = blockData.Radicals();
             if (records == null)
                 return false;
             int radical = ((CodePointInfo)item).GetCodePoint();

@@ -90,7 +90,7 @@ public sealed partial class CharacterBrowserForm : FormBase
     private sealed partial class SearchResultState
     {
         public SearchQueryState queryState;
-        public CodePointInfo2 blockData;
+        public CharacterInfo blockData;
     }
 
     #endregion

@@ -58,9 +58,9 @@ internal sealed class CodePointInfo : DataItem
     public string GetText()
     {
         StringBuilder text = new StringBuilder(radical.ToString());
-        CodePointInfo2 info = ResourceLoader.LoadCodePointData(radical.Value());
-        if (info != null && info.Aliases() != null)
-            foreach (NameEntry alias in info.Aliases())
+        CharacterInfo info = ResourceLoader.LoadCodePointData(radical.Value());
+        if (info != null && info.MandarinReadings() != null)
+            foreach (NameEntry alias in info.MandarinReadings())
                 text.Append('｜').Append(alias.Name()).Append('｜').Append(alias.GetSpelling());
         return text.ToString();
     }

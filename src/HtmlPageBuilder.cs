@@ -206,7 +206,7 @@ internal static class HtmlPageBuilder {
         }
     }
     
-    internal static string DescribeCodePoint(int codePoint, CodePointInfo2 info) {
+    internal static string DescribeCodePoint(int codePoint, CharacterInfo info) {
         int[] up = ResourceLoader.GetCharacterProperties().GetUpLinks(codePoint);
         int[] down = ResourceLoader.GetCharacterProperties().GetDownLinks(codePoint);
         var builder = new StringBuilder();
@@ -229,17 +229,17 @@ internal static class HtmlPageBuilder {
                 builder.Append(string.Concat(parts));
             }
         }
-        if(CollectionHelper.HasItems(info.Aliases())) {
+        if(CollectionHelper.HasItems(info.MandarinReadings())) {
             builder.Append(StringTable.Get(1483912307));
-            foreach(NameEntry alias in info.Aliases()) {
+            foreach(NameEntry alias in info.MandarinReadings()) {
                 builder.Append(StringTable.Get(1483920342));
                 string[] parts = new string[]{StringTable.Get(1483912260), alias.ToString(), StringTable.Get(1483912338), alias.Name(), StringTable.Get(1483912347)};
                 builder.Append(string.Concat(parts));
             }
         }
-        if(CollectionHelper.HasItems(info.Sources())) {
+        if(CollectionHelper.HasItems(info.CantoneseReadings())) {
             builder.Append(StringTable.Get(1483912287));
-            foreach(AliasEntry source in info.Sources()) {
+            foreach(AliasEntry source in info.CantoneseReadings()) {
                 builder.Append(StringTable.Get(1483920342));
                 string[] parts = new string[]{StringTable.Get(1483912224), source.ToString(), StringTable.Get(1483912338), source.ToString(), StringTable.Get(1483912347)};
                 builder.Append(string.Concat(parts));
@@ -250,7 +250,7 @@ internal static class HtmlPageBuilder {
     }
     
     [Marked]
-    internal static void RenderCharacterCell(HtmlDocument document, int codePoint, CodePointInfo2 info, FontSettings settings) {
+    internal static void RenderCharacterCell(HtmlDocument document, int codePoint, CharacterInfo info, FontSettings settings) {
         HtmlElement body = document.Body;
         string character = char.ConvertFromUtf32(codePoint);
         HtmlElement cell = ElementFactory.AddElement(body, StringTable.Get(1483926429), StringTable.Get(1483916183), character);
@@ -263,10 +263,10 @@ internal static class HtmlPageBuilder {
         if(character != converted) AddField(details, StringTable.Get(1483912662), converted);
         if(info == null) return;
         if(ResourceLoader.GetCodeValue(codePoint) > 0) AddField(details, StringTable.Get(1483912669), ResourceLoader.GetCodeValue(codePoint) + StringTable.Get(1483912608));
-        if(info.Primary().Value() != 0xffff) AddField(details, StringTable.Get(1483929073), info.Primary().ToString());
-        if(info.Records() != null)  AddField(details, StringTable.Get(1483912617), string.Join(StringTable.Get(1483912636), Array.ConvertAll(info.Records(), FormatRecord)));
-        if(info.Aliases() != null)  AddField(details, StringTable.Get(1483918497), string.Join(StringTable.Get(1483912636), Array.ConvertAll(info.Aliases(), FormatAlias)), true);
-        if(info.Sources() != null)  AddField(details, StringTable.Get(1483918083), string.Join(StringTable.Get(1483912636), Array.ConvertAll(info.Sources(), FormatSource)), true);
+        if(info.PrimaryRadical().Value() != 0xffff) AddField(details, StringTable.Get(1483929073), info.PrimaryRadical().ToString());
+        if(info.Radicals() != null)  AddField(details, StringTable.Get(1483912617), string.Join(StringTable.Get(1483912636), Array.ConvertAll(info.Radicals(), FormatRecord)));
+        if(info.MandarinReadings() != null)  AddField(details, StringTable.Get(1483918497), string.Join(StringTable.Get(1483912636), Array.ConvertAll(info.MandarinReadings(), FormatAlias)), true);
+        if(info.CantoneseReadings() != null)  AddField(details, StringTable.Get(1483918083), string.Join(StringTable.Get(1483912636), Array.ConvertAll(info.CantoneseReadings(), FormatSource)), true);
         CharacterProperties properties = ResourceLoader.GetCharacterProperties();
         if(properties.HasLinks(codePoint)) AddField(details, StringTable.Get(1483931548), FormatCodePoints(properties.GetUpLinks(codePoint)), true);
         if(properties.HasDownLinks(codePoint)) AddField(details, StringTable.Get(1483931580), FormatCodePoints(properties.GetDownLinks(codePoint)), true);

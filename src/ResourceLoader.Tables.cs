@@ -15,7 +15,7 @@ internal static partial class ResourceLoader
     private static ArchiveReader archive;
     private static CharacterProperties properties;
     private static Record[] records;
-    private static Dictionary<int, CodePointInfo2> codePointData;
+    private static Dictionary<int, CharacterInfo> codePointData;
 
     static ResourceLoader()
     {
@@ -161,34 +161,34 @@ internal static partial class ResourceLoader
     /// <summary>
     /// 一个字的部首与读音；数据中没有这个字时为 null。
     /// </summary>
-    public static CodePointInfo2 LoadCodePointData(int code)
+    public static CharacterInfo LoadCodePointData(int code)
     {
         if (codePointData == null)
             codePointData = BuildCodePointData();
-        CodePointInfo2 info;
+        CharacterInfo info;
         return codePointData.TryGetValue(code, out info) ? info : null;
     }
 
-    private static Dictionary<int, CodePointInfo2> BuildCodePointData()
+    private static Dictionary<int, CharacterInfo> BuildCodePointData()
     {
-        var data = new Dictionary<int, CodePointInfo2>();
-        Func<int, CodePointInfo2> get = code =>
+        var data = new Dictionary<int, CharacterInfo>();
+        Func<int, CharacterInfo> get = code =>
         {
-            CodePointInfo2 info;
-            if (!data.TryGetValue(code, out info)) data[code] = info = new CodePointInfo2();
+            CharacterInfo info;
+            if (!data.TryGetValue(code, out info)) data[code] = info = new CharacterInfo();
             return info;
         };
         Tile2[] tiles = LoadBlocks();
         for (int i = 0; i < tiles.Length; i++)
             for (int row = 0; row < tiles[i].GetRowCount(); row++)
                 foreach (int code in tiles[i].GetCodes(row) ?? CharCodes.fye)
-                    get(code).AddRecord(GetRecords()[i]);
+                    get(code).AddRadical(GetRecords()[i]);
         foreach (KeyValuePair<int, int[]> pair in LoadPairMap(LookupSource.Mandarin.GetSyllableFile()))
             foreach (int code in pair.Value)
-                get(code).AddAlias((NameEntry)LookupSource.Mandarin.ToBpmf(pair.Key));
+                get(code).AddMandarinReading((NameEntry)LookupSource.Mandarin.ToBpmf(pair.Key));
         foreach (KeyValuePair<int, int[]> pair in LoadPairMap(LookupSource.Cantonese.GetSyllableFile()))
             foreach (int code in pair.Value)
-                get(code).AddSource(LookupSource.Cantonese.ToBpmf(pair.Key));
+                get(code).AddCantoneseReading(LookupSource.Cantonese.ToBpmf(pair.Key));
         return data;
     }
 

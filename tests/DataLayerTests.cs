@@ -23,7 +23,7 @@ public class DataLayerTests
         Assert.Equal(4, water.GetSortKey());
         Assert.Contains(C("河"), tiles[water.GetBlockIndex()].GetCodes(5));
         Assert.Null(tiles[water.GetBlockIndex()].GetCodes(200));
-        Assert.Equal("水", ResourceLoader.LoadCodePointData(C("河")).Primary().ToString());
+        Assert.Equal("水", ResourceLoader.LoadCodePointData(C("河")).PrimaryRadical().ToString());
     }
 
     [Fact]
@@ -50,10 +50,10 @@ public class DataLayerTests
     [Fact]
     public void ReadingsAndStrokes()
     {
-        CodePointInfo2 info = ResourceLoader.LoadCodePointData(C("中"));
-        Assert.Contains("zhong1", info.Aliases().Select(a => a.ToString()));
-        Assert.Contains("zhōng", info.Aliases().Select(a => a.Name()));
-        Assert.Contains("zung1", info.Sources().Select(a => a.ToString()));
+        CharacterInfo info = ResourceLoader.LoadCodePointData(C("中"));
+        Assert.Contains("zhong1", info.MandarinReadings().Select(a => a.ToString()));
+        Assert.Contains("zhōng", info.MandarinReadings().Select(a => a.Name()));
+        Assert.Contains("zung1", info.CantoneseReadings().Select(a => a.ToString()));
         Assert.Equal(4, ResourceLoader.GetStrokeCount(C("中")));
         Assert.Null(ResourceLoader.LoadCodePointData('A'));
         Dictionary<int, int[]> map = ResourceLoader.LoadPairMap(LookupSource.Mandarin.GetSyllableFile());
