@@ -827,7 +827,7 @@ public sealed partial class CharacterBrowserForm : FormBase
     /// <param name="e">事件参数。</param>
     private void OnResultActivate(object sender, EventArgs e)
     {
-        ((object)this.GetMainView() as CharacterNavigator).NavigateTo(((DataItem)resultListView.GetItemAt(resultListView.FocusedItem.Index)).CodePoint, false);
+        ((object)this.GetMainView() as CharacterViewer).ShowCharacter(((DataItem)resultListView.GetItemAt(resultListView.FocusedItem.Index)).CodePoint, false);
     }
     /// <summary>
     /// 创建筛选条件。
