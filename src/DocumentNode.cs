@@ -186,11 +186,3 @@ internal static class RegionLookup
         return defaultValue;
     }
 }
-
-/// <summary>
-/// HTML 转义（同 HtmlEscaper）。
-/// </summary>
-internal static class TextEscaper2
-{
-    public static string Escape(string text) => HtmlEscaper.Escape(text);
-}

@@ -346,7 +346,7 @@ internal sealed class DocumentTextHelper {
 				foreach (var run in text.Runs) {
 					if (selected == null || run.IsSelected) {
 						string runText = GetRunText(run, selected != null);
-						sb.Append(TextEscaper2.Escape(runText));
+						sb.Append(HtmlEscaper.Escape(runText));
 					}
 				}
 			}

@@ -131,7 +131,7 @@ internal static class HtmlPageBuilder {
             int lastColumn = -1;
             HtmlElement lastValue = null, group = null;
             foreach(Token token in entry.Tokens()) {
-                if(token.Column() == 254) {
+                if(token.Column() == Token.SearchTerm) {
                     ElementFactory.AddElement(pages, StringTable.Get(1483926429), StringTable.Get(1483911832), StringTable.Get(1483911786) + token.Value() + StringTable.Get(1483911745));
                     template = null;
                     rowCount = 0;
