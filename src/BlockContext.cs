@@ -116,5 +116,5 @@ public sealed class BlockContext
     /// <summary>
     /// 字形导出的设置。
     /// </summary>
-    public ExportSettings bao() => exportSettings;
+    public ExportSettings GetExportSettings() => exportSettings;
 }

@@ -78,7 +78,7 @@ public sealed class GlyphExportForm : FormBase
   {
     ControlBinder.cym(this, ImageResources.GetImage15());
 
-    var setting = akx().bao();
+    var setting = akx().GetExportSettings();
 
     charsRadioButton.Checked = true;
     charsRadioButton.CheckedChanged += OnFontCharsInputModeChanged;
@@ -230,7 +230,7 @@ public sealed class GlyphExportForm : FormBase
       if (gn == 0) return;
       unicodes = ary;
     }
-    var setting = akx().bao();
+    var setting = akx().GetExportSettings();
     setting.aqn(unicodes);
     setting.aqv(imageFormatComboBox.SelectedIndex == 0 ? StringTable.ere(1483917193) : imageFormatComboBox.SelectedIndex == 1 ? StringTable.ere(1483917215) : StringTable.ere(1483917157));
     setting.aqo(outputFolderTextBox.Text);
