@@ -96,8 +96,7 @@ internal static class HtmlPageBuilder {
             HtmlElement files = ElementFactory.AddElement(body, StringTable.Get(1483926329));
             foreach(string file in details.Files()) {
                 HtmlElement image = ElementFactory.AddTextElement(ElementFactory.AddElement(files, StringTable.Get(1483926286)), StringTable.Get(1483926447), HtmlEscaper.Escape(file));
-                string attribute = StringTable.Get(1483926455);
-                image.SetAttribute(attribute, StringTable.Get(1483925828) + StringTable.Get(1483925913) + details.Id() + StringTable.Get(1483925857) + file);
+                image.SetAttribute(StringTable.Get(1483926455), StringTable.Get(1483925828) + StringTable.Get(1483925913) + details.Id() + StringTable.Get(1483925857) + file);
             }
         }
     }
@@ -313,8 +312,8 @@ internal static class HtmlPageBuilder {
         return record.ToString();
     }
     
-    private static string FormatAlias(AliasEntry alias) {
-        return StringTable.Get(1483912503) + alias.ToString() + StringTable.Get(1483912338) + ((NameEntry)alias).Name() + StringTable.Get(1483912347);
+    private static string FormatAlias(NameEntry alias) {
+        return StringTable.Get(1483912503) + alias.ToString() + StringTable.Get(1483912338) + alias.Name() + StringTable.Get(1483912347);
     }
     
     private static string FormatSource(AliasEntry source) {

@@ -97,11 +97,11 @@ public sealed partial class MainForm : Form
         charactersListView.__n7f232ae38b56b04bf0b7752a(nameColumn);
         if (context.Details.Columns.Count == 0)
             tabControl.TabPages.Remove(charactersTab);
-        if (!reader.ian((Feature)2))
+        if (!reader.ian(Feature.Filters))
             tabControl.TabPages.Remove(filtersTab);
         else
             filtersListView.__n075b49df18f340ac4d865e3f(Package().Filters());
-        if (reader.ian((Feature)88))
+        if (reader.ian(Feature.Index))
             Text = Text.Replace(StringTable.ere(1483926761), StringTable.ere(1483926780));
     }
 
