@@ -441,7 +441,7 @@ partial class CharacterSearchForm : FormBase {
 			voice = voice.Substring(0, voice.Length - 1);
 		else
 			lastChar = '-';
-		AliasEntry v = reader.ToVoice(voice);
+		AliasEntry v = reader.ParseReading(voice);
 		if (v.GetSyllable() == -1 || v.GetConsonant().Length == 0 || v.GetVowel().Length == 0)
 			return;
 		series = true;
@@ -588,10 +588,10 @@ partial class CharacterSearchForm : FormBase {
 		}
 		List<SearchResult> fw = new List<SearchResult>();
 		foreach (int key in this.mappings.Keys) {
-			if (s.Matches(reader.ToBpmf(key))) {
+			if (s.Matches(reader.ReadingAt(key))) {
 				foreach (int hz in this.mappings[key]) {
 					if (!ResourceLoader.IsExcluded(hz, (ByteMode)s.GetMode()) && Array.IndexOf(s.GetBlocks(), UnihanBlocks.GetBlock(hz)) != -1) {
-						fw.Add(new SearchResult(hz, reader.ToBpmf(key)));
+						fw.Add(new SearchResult(hz, reader.ReadingAt(key)));
 					}
 				}
 			}

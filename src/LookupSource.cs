@@ -64,12 +64,12 @@ internal sealed class LookupSource
     /// <summary>
     /// 解析一个读音。
     /// </summary>
-    public AliasEntry ToVoice(string text) => parse(text);
+    public AliasEntry ParseReading(string text) => parse(text);
 
     /// <summary>
-    /// 读音表中第 key 个读音。
+    /// 读音表中第 index 个读音。
     /// </summary>
-    public AliasEntry ToBpmf(int key)
+    public AliasEntry ReadingAt(int index)
     {
         if (syllables == null)
         {
@@ -81,7 +81,7 @@ internal sealed class LookupSource
                     syllables[i] = parse(reader.ReadString());
             }
         }
-        return syllables[key];
+        return syllables[index];
     }
 
     /// <summary>

@@ -185,10 +185,10 @@ internal static partial class ResourceLoader
                     get(code).AddRadical(GetRecords()[i]);
         foreach (KeyValuePair<int, int[]> pair in LoadPairMap(LookupSource.Mandarin.GetSyllableFile()))
             foreach (int code in pair.Value)
-                get(code).AddMandarinReading((NameEntry)LookupSource.Mandarin.ToBpmf(pair.Key));
+                get(code).AddMandarinReading((NameEntry)LookupSource.Mandarin.ReadingAt(pair.Key));
         foreach (KeyValuePair<int, int[]> pair in LoadPairMap(LookupSource.Cantonese.GetSyllableFile()))
             foreach (int code in pair.Value)
-                get(code).AddCantoneseReading(LookupSource.Cantonese.ToBpmf(pair.Key));
+                get(code).AddCantoneseReading(LookupSource.Cantonese.ReadingAt(pair.Key));
         return data;
     }
 

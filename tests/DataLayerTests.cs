@@ -57,9 +57,9 @@ public class DataLayerTests
         Assert.Equal(4, ResourceLoader.GetStrokeCount(C("中")));
         Assert.Null(ResourceLoader.LoadCodePointData('A'));
         Dictionary<int, int[]> map = ResourceLoader.LoadPairMap(LookupSource.Mandarin.GetSyllableFile());
-        int key = map.Keys.First(k => LookupSource.Mandarin.ToBpmf(k).ToString() == "xing2");
+        int key = map.Keys.First(k => LookupSource.Mandarin.ReadingAt(k).ToString() == "xing2");
         Assert.Contains(C("行"), map[key]);
-        AliasEntry typed = LookupSource.Mandarin.ToVoice("zhong");
+        AliasEntry typed = LookupSource.Mandarin.ParseReading("zhong");
         Assert.Equal("zh", typed.GetConsonant());
         Assert.Equal("ong", typed.GetVowel());
         Assert.Equal("阴平", LookupSource.Cantonese.GetToneName("ak", 0));
