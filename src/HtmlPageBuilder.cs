@@ -210,38 +210,33 @@ internal static class HtmlPageBuilder {
         int[] down = ResourceLoader.GetCharacterProperties().GetDownLinks(codePoint);
         var builder = new StringBuilder();
         builder.Append(StringTable.Get(1483912121));
-        object[] heading = new object[]{StringTable.Get(1483912416), codePoint, StringTable.Get(1483912445), char.ConvertFromUtf32(codePoint), StringTable.Get(1483912368)};
-        builder.Append(string.Concat(heading));
+        builder.Append(string.Concat(StringTable.Get(1483912416), codePoint, StringTable.Get(1483912445), char.ConvertFromUtf32(codePoint), StringTable.Get(1483912368)));
         if(CollectionHelper.HasItems(up)) {
             builder.Append(StringTable.Get(1483912321));
             foreach(int link in up) {
                 builder.Append(StringTable.Get(1483920342));
-                object[] parts = new object[]{StringTable.Get(1483912416), link, StringTable.Get(1483912338), char.ConvertFromUtf32(link), StringTable.Get(1483912347)};
-                builder.Append(string.Concat(parts));
+                builder.Append(string.Concat(StringTable.Get(1483912416), link, StringTable.Get(1483912338), char.ConvertFromUtf32(link), StringTable.Get(1483912347)));
             }
         }
         if(CollectionHelper.HasItems(down)) {
             builder.Append(StringTable.Get(1483912302));
             foreach(int link in down) {
                 builder.Append(StringTable.Get(1483920342));
-                object[] parts = new object[]{StringTable.Get(1483912416), link, StringTable.Get(1483912338), char.ConvertFromUtf32(link), StringTable.Get(1483912347)};
-                builder.Append(string.Concat(parts));
+                builder.Append(string.Concat(StringTable.Get(1483912416), link, StringTable.Get(1483912338), char.ConvertFromUtf32(link), StringTable.Get(1483912347)));
             }
         }
         if(CollectionHelper.HasItems(info.MandarinReadings())) {
             builder.Append(StringTable.Get(1483912307));
             foreach(NameEntry alias in info.MandarinReadings()) {
                 builder.Append(StringTable.Get(1483920342));
-                string[] parts = new string[]{StringTable.Get(1483912260), alias.ToString(), StringTable.Get(1483912338), alias.Name(), StringTable.Get(1483912347)};
-                builder.Append(string.Concat(parts));
+                builder.Append(string.Concat(StringTable.Get(1483912260), alias.ToString(), StringTable.Get(1483912338), alias.Name(), StringTable.Get(1483912347)));
             }
         }
         if(CollectionHelper.HasItems(info.CantoneseReadings())) {
             builder.Append(StringTable.Get(1483912287));
             foreach(AliasEntry source in info.CantoneseReadings()) {
                 builder.Append(StringTable.Get(1483920342));
-                string[] parts = new string[]{StringTable.Get(1483912224), source.ToString(), StringTable.Get(1483912338), source.ToString(), StringTable.Get(1483912347)};
-                builder.Append(string.Concat(parts));
+                builder.Append(string.Concat(StringTable.Get(1483912224), source.ToString(), StringTable.Get(1483912338), source.ToString(), StringTable.Get(1483912347)));
             }
         }
         builder.Append(StringTable.Get(1483912249));
