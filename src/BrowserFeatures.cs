@@ -7,7 +7,7 @@ internal static class BrowserFeatures {
     [return: MarshalAs(UnmanagedType.Error)]
     private static extern int CoInternetSetFeatureEnabled(int feature, [MarshalAs(UnmanagedType.U4)] int flags, bool enable);
 
-    public static void EnableProcessFeature() {
+    public static void DisableNavigationSounds() {
         CoInternetSetFeatureEnabled(21, 2, true);
     }
 

@@ -11,9 +11,9 @@ sealed class ZoomPanel : DisplayControl
 		return this.zoom;
 	}
 
-	public void Zoom(float a)
+	public void Zoom(float value)
 	{
-		this.zoom = a > 0.01f ? a : 0.01f;
+		this.zoom = value > 0.01f ? value : 0.01f;
 	}
 
 	protected override void OnPaint(PaintEventArgs e)
