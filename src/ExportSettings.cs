@@ -11,7 +11,6 @@ using System.Xml.Serialization;
 
 /// <summary>
 /// 字形导出的设置：字符、字体、颜色、透明、抗锯齿、图片尺寸与位移、输出文件夹与格式，以 XML 保存。
-/// 名字是重载的：每个取值方法与同名或相邻的设置方法见各自的注释。
 /// </summary>
 public sealed class ExportSettings : IXmlSerializable
 {
@@ -31,80 +30,80 @@ public sealed class ExportSettings : IXmlSerializable
     private int fontSize;
     private byte contrast = 4;
 
-    /// <summary>要导出的字符编码。设置：aqn(IEnumerable&lt;int&gt;)。</summary>
-    public IEnumerable<int> aqn() => codes;
+    /// <summary>要导出的字符编码。</summary>
+    public IEnumerable<int> GetCodes() => codes;
 
-    public void aqn(IEnumerable<int> value) => codes = value;
+    public void SetCodes(IEnumerable<int> value) => codes = value;
 
-    /// <summary>字体名。设置：aqn(string)。</summary>
-    public string aqo() => fontName;
+    /// <summary>字体名。</summary>
+    public string GetFontName() => fontName;
 
-    public void aqn(string value) => fontName = value;
+    public void SetFontName(string value) => fontName = value;
 
-    /// <summary>文字颜色。设置：aqn(Color)。</summary>
-    public Color aqp() => foreColor;
+    /// <summary>文字颜色。</summary>
+    public Color GetForeColor() => foreColor;
 
-    public void aqn(Color value) => foreColor = value;
+    public void SetForeColor(Color value) => foreColor = value;
 
-    /// <summary>背景色。设置：aqo(Color)。</summary>
-    public Color aqq() => backColor;
+    /// <summary>背景色。</summary>
+    public Color GetBackColor() => backColor;
 
-    public void aqo(Color value) => backColor = value;
+    public void SetBackColor(Color value) => backColor = value;
 
-    /// <summary>背景是否透明。设置：aqn(bool)。</summary>
-    public bool aqr() => transparent;
+    /// <summary>背景是否透明。</summary>
+    public bool IsTransparent() => transparent;
 
-    public void aqn(bool value) => transparent = value;
+    public void SetTransparent(bool value) => transparent = value;
 
-    /// <summary>是否抗锯齿。设置：aqo(bool)。</summary>
-    public bool aqs() => antialias;
+    /// <summary>是否抗锯齿。</summary>
+    public bool IsAntialias() => antialias;
 
-    public void aqo(bool value) => antialias = value;
+    public void SetAntialias(bool value) => antialias = value;
 
-    /// <summary>图片尺寸。设置：aqn(Size)。</summary>
-    public Size aqt() => imageSize;
+    /// <summary>图片尺寸。</summary>
+    public Size GetImageSize() => imageSize;
 
-    public void aqn(Size value) => imageSize = value;
+    public void SetImageSize(Size value) => imageSize = value;
 
-    /// <summary>文字位移。设置：aqn(Point)。</summary>
-    public Point aqu() => offset;
+    /// <summary>文字位移。</summary>
+    public Point GetOffset() => offset;
 
-    public void aqn(Point value) => offset = value;
+    public void SetOffset(Point value) => offset = value;
 
-    /// <summary>输出文件夹。设置：aqo(string)。</summary>
-    public string aqv() => folder;
+    /// <summary>输出文件夹。</summary>
+    public string GetFolder() => folder;
 
-    public void aqo(string value) => folder = value;
+    public void SetFolder(string value) => folder = value;
 
-    /// <summary>是否选了字体列表的第一项。设置：aqv(bool)。</summary>
-    public bool aqw() => firstFont;
+    /// <summary>是否选了字体列表的第一项。</summary>
+    public bool IsFirstFont() => firstFont;
 
-    public void aqv(bool value) => firstFont = value;
+    public void SetFirstFont(bool value) => firstFont = value;
 
-    /// <summary>文件名是否用十六进制编码。设置：aqy(bool)。</summary>
-    public bool aqx() => hex;
+    /// <summary>文件名是否用十六进制编码。</summary>
+    public bool IsHex() => hex;
 
-    public void aqy(bool value) => hex = value;
+    public void SetHex(bool value) => hex = value;
 
-    /// <summary>图片的扩展名（bmp、jpg、png）。设置：aqv(string)。</summary>
-    public string aqy() => extension;
+    /// <summary>图片的扩展名（bmp、jpg、png）。</summary>
+    public string GetExtension() => extension;
 
-    public void aqv(string value) => extension = value;
+    public void SetExtension(string value) => extension = value;
 
-    /// <summary>字号（像素），0 为按图片高度自动。设置：aqn(int)。</summary>
-    public int aqz() => fontSize;
+    /// <summary>字号（像素），0 为按图片高度自动。</summary>
+    public int GetFontSize() => fontSize;
 
-    public void aqn(int value) => fontSize = value;
+    public void SetFontSize(int value) => fontSize = value;
 
-    /// <summary>抗锯齿文字的对比度（0–12）。设置：aqn(byte)。</summary>
-    public byte ara() => contrast;
+    /// <summary>抗锯齿文字的对比度（0–12）。</summary>
+    public byte GetContrast() => contrast;
 
-    public void aqn(byte value) => contrast = value;
+    public void SetContrast(byte value) => contrast = value;
 
     /// <summary>
     /// 扩展名对应的图片格式。
     /// </summary>
-    public ImageFormat arb()
+    public ImageFormat GetImageFormat()
     {
         if (extension == StringTable.ere(1483917193))
             return ImageFormat.Bmp;
@@ -114,7 +113,7 @@ public sealed class ExportSettings : IXmlSerializable
     /// <summary>
     /// 导出图片的像素格式：透明背景要有 alpha 通道。
     /// </summary>
-    public PixelFormat arc() => transparent ? PixelFormat.Format32bppArgb : PixelFormat.Format24bppRgb;
+    public PixelFormat GetPixelFormat() => transparent ? PixelFormat.Format32bppArgb : PixelFormat.Format24bppRgb;
 
     XmlSchema IXmlSerializable.GetSchema() => null;
 

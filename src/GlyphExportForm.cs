@@ -84,24 +84,24 @@ public sealed class GlyphExportForm : FormBase
     charsRadioButton.CheckedChanged += OnFontCharsInputModeChanged;
 
     foreColorImage = new Bitmap(14, 14);
-    DrawForeColorIcon(foreColorImage, setting.aqp());
+    DrawForeColorIcon(foreColorImage, setting.GetForeColor());
     foreColorButton.Image = foreColorImage;
 
     backColorImage = new Bitmap(14, 14);
-    DrawForeColorIcon(backColorImage, setting.aqq());
+    DrawForeColorIcon(backColorImage, setting.GetBackColor());
     backColorButton.Image = backColorImage;
 
     charsTextBox.TextChanged += OnDialTextChanged;
 
-    MessageBoxHelper.dww(fontComboBox, setting.aqo(), false);
+    MessageBoxHelper.dww(fontComboBox, setting.GetFontName(), false);
 
     rangeStartUpDown.Minimum = rangeEndUpDown.Minimum = 32;
     rangeStartUpDown.Maximum = rangeEndUpDown.Maximum = 0x10ffff;
 
     hexCheckBox.CheckedChanged += OnFontCharsHexmodeChanged;
-    hexCheckBox.Checked = setting.aqx();
+    hexCheckBox.Checked = setting.IsHex();
 
-    ControlBinder.cym(fontSizeComboBox, ValueConverter.FormatInt(setting.aqz()));
+    ControlBinder.cym(fontSizeComboBox, ValueConverter.FormatInt(setting.GetFontSize()));
 
     imageFormatComboBox.SelectedIndexChanged += OnOutputImageFormatChanged;
     splitOutputCheckBox.CheckedChanged += OnExportedSplitImageChanged;
@@ -110,26 +110,26 @@ public sealed class GlyphExportForm : FormBase
     backColorButton.Click += OnBackColorPick;
 
     antialiasCheckBox.CheckedChanged += OnFontImageAntialiasChanged;
-    imageFormatComboBox.SelectedIndex = setting.aqy() == StringTable.ere(1483917193)
+    imageFormatComboBox.SelectedIndex = setting.GetExtension() == StringTable.ere(1483917193)
       ? 0
-      : setting.aqy() == StringTable.ere(1483917215)
+      : setting.GetExtension() == StringTable.ere(1483917215)
         ? 1
-        : setting.aqy() == StringTable.ere(1483917157)
+        : setting.GetExtension() == StringTable.ere(1483917157)
           ? 2
           : 0;
 
     imageWidthUpDown.Minimum = imageHeightUpDown.Minimum = 10;
     imageWidthUpDown.Maximum = imageHeightUpDown.Maximum = 1000;
-    ControlBinder.cyn(imageWidthUpDown, setting.aqt().Width);
-    ControlBinder.cyn(imageHeightUpDown, setting.aqt().Height);
-    ControlBinder.cyn(offsetXUpDown, setting.aqu().X);
-    ControlBinder.cyn(offsetYUpDown, setting.aqu().Y);
-    ControlBinder.cyn(contrastUpDown, (int)setting.ara());
+    ControlBinder.cyn(imageWidthUpDown, setting.GetImageSize().Width);
+    ControlBinder.cyn(imageHeightUpDown, setting.GetImageSize().Height);
+    ControlBinder.cyn(offsetXUpDown, setting.GetOffset().X);
+    ControlBinder.cyn(offsetYUpDown, setting.GetOffset().Y);
+    ControlBinder.cyn(contrastUpDown, setting.GetContrast());
 
-    antialiasCheckBox.Checked = setting.aqs();
-    splitOutputCheckBox.Checked = setting.aqr();
+    antialiasCheckBox.Checked = setting.IsAntialias();
+    splitOutputCheckBox.Checked = setting.IsTransparent();
 
-    if (Directory.Exists(setting.aqv())) outputFolderTextBox.Text = setting.aqv();
+    if (Directory.Exists(setting.GetFolder())) outputFolderTextBox.Text = setting.GetFolder();
 
     imageWidthUpDown.ValueChanged += OnOutputImageSizeChanged;
     imageHeightUpDown.ValueChanged += OnOutputImageSizeChanged;
@@ -231,9 +231,9 @@ public sealed class GlyphExportForm : FormBase
       unicodes = ary;
     }
     var setting = akx().GetExportSettings();
-    setting.aqn(unicodes);
-    setting.aqv(imageFormatComboBox.SelectedIndex == 0 ? StringTable.ere(1483917193) : imageFormatComboBox.SelectedIndex == 1 ? StringTable.ere(1483917215) : StringTable.ere(1483917157));
-    setting.aqo(outputFolderTextBox.Text);
+    setting.SetCodes(unicodes);
+    setting.SetExtension(imageFormatComboBox.SelectedIndex == 0 ? StringTable.ere(1483917193) : imageFormatComboBox.SelectedIndex == 1 ? StringTable.ere(1483917215) : StringTable.ere(1483917157));
+    setting.SetFolder(outputFolderTextBox.Text);
     GetRenderSetting(setting);
     progressBar.Value = 0;
     progressBar.Maximum = gn;
@@ -247,10 +247,7 @@ public sealed class GlyphExportForm : FormBase
   private void OnExportProcess(object sender, DoWorkEventArgs e)
   {
     var setting = e.Argument as ExportSettings;
-    var width = setting.aqt().Width;
-    var temp = setting.aqt();
-
-    using (var bitmap = new Bitmap(width, temp.Height, setting.arc()))
+    using (var bitmap = new Bitmap(setting.GetImageSize().Width, setting.GetImageSize().Height, setting.GetPixelFormat()))
       DrawNewGround(setting, bitmap, false);
   }
 
@@ -279,15 +276,12 @@ public sealed class GlyphExportForm : FormBase
       ary = new[] { CharCodes.fyi(charsTextBox.Text)[(int)previewIndexUpDown.Value - 1] };
 
     var setting = new ExportSettings();
-    setting.aqn(ary);
+    setting.SetCodes(ary);
 
     GetRenderSetting(setting);
-    setting.aqv(StringTable.ere(1483917193));
+    setting.SetExtension(StringTable.ere(1483917193));
 
-    var width = setting.aqt().Width;
-    var temp = setting.aqt();
-
-    var bitmap = new Bitmap(width, temp.Height);
+    var bitmap = new Bitmap(setting.GetImageSize().Width, setting.GetImageSize().Height);
     try
     {
       DrawNewGround(setting, bitmap, true);
@@ -303,18 +297,18 @@ public sealed class GlyphExportForm : FormBase
 
   private void GetRenderSetting(ExportSettings renderSetting)
   {
-    renderSetting.aqv(fontComboBox.SelectedIndex == 0);
-    renderSetting.aqn(fontComboBox.Text);
-    renderSetting.aqn(foreColorImage.GetPixel(1, 1));
-    renderSetting.aqo(backColorImage.GetPixel(1, 1));
-    renderSetting.aqy(hexCheckBox.Checked);
-    renderSetting.aqn(splitOutputCheckBox.Checked);
-    renderSetting.aqn((byte)contrastUpDown.Value);
-    renderSetting.aqn(fontSizeComboBox.SelectedIndex == 0 ? 0 : ValueConverter.ParseIntOrDefault(fontSizeComboBox.Text, 0));
+    renderSetting.SetFirstFont(fontComboBox.SelectedIndex == 0);
+    renderSetting.SetFontName(fontComboBox.Text);
+    renderSetting.SetForeColor(foreColorImage.GetPixel(1, 1));
+    renderSetting.SetBackColor(backColorImage.GetPixel(1, 1));
+    renderSetting.SetHex(hexCheckBox.Checked);
+    renderSetting.SetTransparent(splitOutputCheckBox.Checked);
+    renderSetting.SetContrast((byte)contrastUpDown.Value);
+    renderSetting.SetFontSize(fontSizeComboBox.SelectedIndex == 0 ? 0 : ValueConverter.ParseIntOrDefault(fontSizeComboBox.Text, 0));
 
-    renderSetting.aqo(antialiasCheckBox.Checked);
-    renderSetting.aqn(new Size((int)imageWidthUpDown.Value, (int)imageHeightUpDown.Value));
-    renderSetting.aqn(new Point((int)offsetXUpDown.Value, (int)offsetYUpDown.Value));
+    renderSetting.SetAntialias(antialiasCheckBox.Checked);
+    renderSetting.SetImageSize(new Size((int)imageWidthUpDown.Value, (int)imageHeightUpDown.Value));
+    renderSetting.SetOffset(new Point((int)offsetXUpDown.Value, (int)offsetYUpDown.Value));
   }
 
 
@@ -324,8 +318,8 @@ public sealed class GlyphExportForm : FormBase
     Font fontTest = null;
     try
     {
-      fontTest = new Font(setting.aqo(), 20);
-      if (!setting.aqw() && string.Compare(fontTest.Name, setting.aqo(), StringComparison.OrdinalIgnoreCase) != 0)
+      fontTest = new Font(setting.GetFontName(), 20);
+      if (!setting.IsFirstFont() && string.Compare(fontTest.Name, setting.GetFontName(), StringComparison.OrdinalIgnoreCase) != 0)
       {
         DrawNewGroundWithGdiPlus(setting, bitmap, usePreview);
         return;
@@ -345,21 +339,21 @@ public sealed class GlyphExportForm : FormBase
 
   private void DrawNewGroundWithGdiPlus(ExportSettings setting, Bitmap bitmap, bool usePreview)
   {
-    var rectangle = new Rectangle(setting.aqu().X, setting.aqu().Y, bitmap.Width, bitmap.Height);
-    var fontPoint = setting.aqz() < 1 ? bitmap.Height : setting.aqz();
+    var rectangle = new Rectangle(setting.GetOffset().X, setting.GetOffset().Y, bitmap.Width, bitmap.Height);
+    var fontPoint = setting.GetFontSize() < 1 ? bitmap.Height : setting.GetFontSize();
     using (var graphics = Graphics.FromImage(bitmap))
-    using (var font = new FontHandle(setting.aqo(), fontPoint, setting.aqs()))
+    using (var font = new FontHandle(setting.GetFontName(), fontPoint, setting.IsAntialias()))
     {
-      string ch = CharCodes.ToText(CollectionHelper.fxc<int>(setting.aqn()));
+      string ch = CharCodes.ToText(CollectionHelper.fxc<int>(setting.GetCodes()));
 
-      foreach (var unicode in setting.aqn())
+      foreach (var unicode in setting.GetCodes())
       {
         graphics.Clear(Color.Transparent);
         ch = CharCodes.ToText(unicode);
         using (var context = new BufferedGraphicsContext())
         using (var grapc = context.Allocate(graphics, new Rectangle(Point.Empty, rectangle.Size)))
         {
-          grapc.Graphics.Clear(setting.aqq());
+          grapc.Graphics.Clear(setting.GetBackColor());
           var strSize = new Size();
 
           // 文字测量
@@ -370,17 +364,17 @@ public sealed class GlyphExportForm : FormBase
                      ? rectangle.Location
                      : new Point((rectangle.Width - strSize.Width) >> 1, (rectangle.Height - strSize.Height) >> 1);
 
-          pt.Offset(setting.aqu());
+          pt.Offset(setting.GetOffset());
           // 文字输出到画布
-          GdiTextDrawer.esk(grapc.Graphics, font, CharCodes.ToText(unicode), setting.aqp(), setting.aqq(), pt);
+          GdiTextDrawer.esk(grapc.Graphics, font, CharCodes.ToText(unicode), setting.GetForeColor(), setting.GetBackColor(), pt);
 
-          if (setting.aqr())
+          if (setting.IsTransparent())
           {
             var dc1 = graphics.GetHdc();
             var dc2 = grapc.Graphics.GetHdc();
             try
             {
-              NativeGdi.gfe(dc2, dc1, rectangle.Size, setting.aqq());
+              NativeGdi.gfe(dc2, dc1, rectangle.Size, setting.GetBackColor());
             }
             finally
             {
@@ -398,7 +392,7 @@ public sealed class GlyphExportForm : FormBase
         if (!usePreview)
         {
           exportWorker.ReportProgress(1);
-          if (!char.IsWhiteSpace(CharCodes.ToText(unicode), 0)) bitmap.Save(GetOutputFilename(setting, unicode), setting.arb());
+          if (!char.IsWhiteSpace(CharCodes.ToText(unicode), 0)) bitmap.Save(GetOutputFilename(setting, unicode), setting.GetImageFormat());
           if (exportWorker.CancellationPending) break;
         }
       }
@@ -406,21 +400,21 @@ public sealed class GlyphExportForm : FormBase
   }
 
   private static string GetOutputFilename(ExportSettings renderSetting, int unicode)
-    => FileHelper.Combine(renderSetting.aqv(),
-        unicode.ToString(renderSetting.aqx()
+    => FileHelper.Combine(renderSetting.GetFolder(),
+        unicode.ToString(renderSetting.IsHex()
                            ? @"x4"
                            : @"d5") +
-        "." + renderSetting.aqy());
+        "." + renderSetting.GetExtension());
 
   private void DrawNewGroundWithGdi(ExportSettings setting, Bitmap bitmap, bool usePreview)
   {
-    var rectangle = new Rectangle(setting.aqu().X, setting.aqu().Y, bitmap.Width, bitmap.Height);
+    var rectangle = new Rectangle(setting.GetOffset().X, setting.GetOffset().Y, bitmap.Width, bitmap.Height);
 
     using (var graphics = Graphics.FromImage(bitmap))
-    using (var brush = new SolidBrush(setting.aqp()))
-    using (var font = new Font(setting.aqo(), 100f, GraphicsUnit.Pixel))
+    using (var brush = new SolidBrush(setting.GetForeColor()))
+    using (var font = new Font(setting.GetFontName(), 100f, GraphicsUnit.Pixel))
     {
-      if (!setting.aqs())
+      if (!setting.IsAntialias())
       {
         graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixel;
       }
@@ -429,17 +423,17 @@ public sealed class GlyphExportForm : FormBase
       {
         graphics.SmoothingMode = SmoothingMode.HighQuality;
         graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
-        graphics.TextContrast = (int)setting.ara();
+        graphics.TextContrast = setting.GetContrast();
       }
 
-      string ch = CharCodes.ToText(CollectionHelper.fxc<int>(setting.aqn()));
+      string ch = CharCodes.ToText(CollectionHelper.fxc<int>(setting.GetCodes()));
       var size = graphics.MeasureString(ch, font);
-      var fontPoint = setting.aqz() < 1 ? 100f * setting.aqt().Height / size.Height : setting.aqz(); // 绘制区域大于文字区(图片高度默认与字体大小相同，绘制时要放大画笔) 因此要除以一下。
-      var textFormat = setting.aqw() ? cyv : cyu;
-      var backColor = setting.aqr() ? Color.Transparent : setting.aqq();
+      var fontPoint = setting.GetFontSize() < 1 ? 100f * setting.GetImageSize().Height / size.Height : setting.GetFontSize(); // 绘制区域大于文字区(图片高度默认与字体大小相同，绘制时要放大画笔) 因此要除以一下。
+      var textFormat = setting.IsFirstFont() ? cyv : cyu;
+      var backColor = setting.IsTransparent() ? Color.Transparent : setting.GetBackColor();
 
-      using (var fnt = new Font(setting.aqo(), fontPoint, GraphicsUnit.Pixel))
-        foreach (var unicode in setting.aqn())
+      using (var fnt = new Font(setting.GetFontName(), fontPoint, GraphicsUnit.Pixel))
+        foreach (var unicode in setting.GetCodes())
         {
           graphics.Clear(backColor);
           ch = CharCodes.ToText(unicode);
@@ -448,7 +442,7 @@ public sealed class GlyphExportForm : FormBase
           if (!usePreview)
           {
             exportWorker.ReportProgress(1);
-            if (!char.IsWhiteSpace(CharCodes.ToText(unicode), 0)) bitmap.Save(GetOutputFilename(setting, unicode), setting.arb());
+            if (!char.IsWhiteSpace(CharCodes.ToText(unicode), 0)) bitmap.Save(GetOutputFilename(setting, unicode), setting.GetImageFormat());
             if (exportWorker.CancellationPending) break;
           }
         }

@@ -57,9 +57,9 @@ public class GlyphExportTests
             }
         var context = new BlockContext(settings);
         context.Load();
-        Assert.Equal(output, context.GetExportSettings().aqv());
-        Assert.Equal(new Size(48, 40), context.GetExportSettings().aqt());
-        Assert.Equal("png", context.GetExportSettings().aqy());
+        Assert.Equal(output, context.GetExportSettings().GetFolder());
+        Assert.Equal(new Size(48, 40), context.GetExportSettings().GetImageSize());
+        Assert.Equal("png", context.GetExportSettings().GetExtension());
     }
 
     [Fact]

@@ -114,8 +114,8 @@ public class LibraryTests
         font.SetPageLimit(150);
         Assert.Equal(150, RoundTrip(font).PageLimit());
         ExportSettings export = new ExportSettings();
-        export.aqn("Noto Serif CJK SC");
-        Assert.Equal("Noto Serif CJK SC", RoundTrip(export).aqo());
+        export.SetFontName("Noto Serif CJK SC");
+        Assert.Equal("Noto Serif CJK SC", RoundTrip(export).GetFontName());
     }
 
     [Fact]
