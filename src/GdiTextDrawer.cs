@@ -20,7 +20,7 @@ internal static class GdiTextDrawer
     /// <param name="foreColor">文字颜色。</param>
     /// <param name="backColor">文字格的背景色。</param>
     /// <param name="point">文字格左上角。</param>
-    public static void esk(Graphics graphics, FontHandle font, string text, Color foreColor, Color backColor, Point point)
+    public static void TextOut(Graphics graphics, FontHandle font, string text, Color foreColor, Color backColor, Point point)
     {
         Rectangle bounds = Rectangle.Ceiling(graphics.VisibleClipBounds);
         var layer = new Bitmap(bounds.Right, bounds.Bottom);

@@ -248,7 +248,7 @@ public sealed class GlyphExportForm : FormBase
   {
     var setting = e.Argument as ExportSettings;
     using (var bitmap = new Bitmap(setting.GetImageSize().Width, setting.GetImageSize().Height, setting.GetPixelFormat()))
-      DrawNewGround(setting, bitmap, false);
+      DrawGlyphs(setting, bitmap, false);
   }
 
   private void OnProgressBarProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -284,7 +284,7 @@ public sealed class GlyphExportForm : FormBase
     var bitmap = new Bitmap(setting.GetImageSize().Width, setting.GetImageSize().Height);
     try
     {
-      DrawNewGround(setting, bitmap, true);
+      DrawGlyphs(setting, bitmap, true);
     }
     catch
     {
@@ -313,7 +313,7 @@ public sealed class GlyphExportForm : FormBase
 
 
 
-  private void DrawNewGround(ExportSettings setting, Bitmap bitmap, bool usePreview)
+  private void DrawGlyphs(ExportSettings setting, Bitmap bitmap, bool usePreview)
   {
     Font fontTest = null;
     try
@@ -321,23 +321,23 @@ public sealed class GlyphExportForm : FormBase
       fontTest = new Font(setting.GetFontName(), 20);
       if (!setting.IsFirstFont() && string.Compare(fontTest.Name, setting.GetFontName(), StringComparison.OrdinalIgnoreCase) != 0)
       {
-        DrawNewGroundWithGdiPlus(setting, bitmap, usePreview);
+        DrawGlyphsWithGdi(setting, bitmap, usePreview);
         return;
       }
     }
     catch (Exception) when (fontTest == null)
     {
-      DrawNewGroundWithGdiPlus(setting, bitmap, usePreview);
+      DrawGlyphsWithGdi(setting, bitmap, usePreview);
       return;
     }
     finally
     {
       fontTest?.Dispose();
     }
-    DrawNewGroundWithGdi(setting, bitmap, usePreview);
+    DrawGlyphsWithGdiPlus(setting, bitmap, usePreview);
   }
 
-  private void DrawNewGroundWithGdiPlus(ExportSettings setting, Bitmap bitmap, bool usePreview)
+  private void DrawGlyphsWithGdi(ExportSettings setting, Bitmap bitmap, bool usePreview)
   {
     var rectangle = new Rectangle(setting.GetOffset().X, setting.GetOffset().Y, bitmap.Width, bitmap.Height);
     var fontPoint = setting.GetFontSize() < 1 ? bitmap.Height : setting.GetFontSize();
@@ -357,7 +357,7 @@ public sealed class GlyphExportForm : FormBase
           var strSize = new Size();
 
           // 文字测量
-          NativeGdi.gfe(grapc.Graphics.GetHdc(), font, ch, ref strSize);
+          NativeGdi.GetTextExtentPoint32(grapc.Graphics.GetHdc(), font, ch, ref strSize);
           // 释放掉 dc, 清空 graphics 绘制队列
           grapc.Graphics.ReleaseHdc();
           var pt = strSize.IsEmpty
@@ -366,7 +366,7 @@ public sealed class GlyphExportForm : FormBase
 
           pt.Offset(setting.GetOffset());
           // 文字输出到画布
-          GdiTextDrawer.esk(grapc.Graphics, font, CharCodes.ToText(unicode), setting.GetForeColor(), setting.GetBackColor(), pt);
+          GdiTextDrawer.TextOut(grapc.Graphics, font, CharCodes.ToText(unicode), setting.GetForeColor(), setting.GetBackColor(), pt);
 
           if (setting.IsTransparent())
           {
@@ -374,7 +374,7 @@ public sealed class GlyphExportForm : FormBase
             var dc2 = grapc.Graphics.GetHdc();
             try
             {
-              NativeGdi.gfe(dc2, dc1, rectangle.Size, setting.GetBackColor());
+              NativeGdi.TransparentBlt(dc2, dc1, rectangle.Size, setting.GetBackColor());
             }
             finally
             {
@@ -406,7 +406,7 @@ public sealed class GlyphExportForm : FormBase
                            : @"d5") +
         "." + renderSetting.GetExtension());
 
-  private void DrawNewGroundWithGdi(ExportSettings setting, Bitmap bitmap, bool usePreview)
+  private void DrawGlyphsWithGdiPlus(ExportSettings setting, Bitmap bitmap, bool usePreview)
   {
     var rectangle = new Rectangle(setting.GetOffset().X, setting.GetOffset().Y, bitmap.Width, bitmap.Height);
 

@@ -22,7 +22,7 @@ internal static class NativeGdi
     /// <summary>
     /// 量出文字用这个字体输出时文字格的大小（GetTextExtentPoint32）。
     /// </summary>
-    public static void gfe(IntPtr hdc, FontHandle font, string text, ref Size size)
+    public static void GetTextExtentPoint32(IntPtr hdc, FontHandle font, string text, ref Size size)
     {
         using (Graphics graphics = Graphics.FromHdc(hdc))
             size = Size.Ceiling(graphics.MeasureString(text, font.GetFont(), PointF.Empty, StringFormat.GenericTypographic));
@@ -31,7 +31,7 @@ internal static class NativeGdi
     /// <summary>
     /// 把 source 上的画面复制到 target，颜色等于 key 的像素不复制（TransparentBlt）。
     /// </summary>
-    public static void gfe(IntPtr source, IntPtr target, Size size, Color key)
+    public static void TransparentBlt(IntPtr source, IntPtr target, Size size, Color key)
     {
         if (layer == null || layerHdc != source)
             return;
