@@ -424,12 +424,12 @@ public sealed class XmlBrowserForm : FormBase
 		settingsForms.Clear();
 		IXmlNodeWrapper[] roots = new IXmlNodeWrapper[6]
 		{
-			new RadioSignalBoard(rootElement),
-			new ColorSoundBoard(rootElement),
-			new RadioBit(rootElement),
-			new BrushBox(rootElement),
+			new ProjectNode(rootElement),
+			new ColorListNode(rootElement),
+			new ColumnListNode(rootElement),
+			new SourceListNode(rootElement),
 			new ElementListNode(rootElement),
-			new SectionListNode(rootElement)
+			new TemplateListNode(rootElement)
 		};
 		nodeListView.SetRoots(roots);
 		nodeListView.Enabled = true;

@@ -7,13 +7,13 @@ using System.Xml;
 /// <summary>
 /// “数据来源”分区：根元素下的 InfoType 元素，各有网址、语言、代码页与排除开关。
 /// </summary>
-internal sealed class BrushBox : ListSectionNode
+internal sealed class SourceListNode : ListSectionNode
 {
     /// <summary>
     /// 建立数据来源分区。
     /// </summary>
     /// <param name="root">文档的根元素。</param>
-    public BrushBox(XmlElement root)
+    public SourceListNode(XmlElement root)
         : base(root, null, "InfoType", "数据来源", "数据来源：字典包读取的目录或索引文件（InfoType）。", StringTable.GetString(1483920730))
     {
     }

@@ -7,13 +7,13 @@ using System.Xml;
 /// <summary>
 /// “列”分区：columns/column 元素，字典条目的各列（名称、标题、分组、类型、对齐、显示、颜色、来源列、宽度）。
 /// </summary>
-internal sealed class RadioBit : ListSectionNode
+internal sealed class ColumnListNode : ListSectionNode
 {
     /// <summary>
     /// 建立列分区。
     /// </summary>
     /// <param name="root">文档的根元素。</param>
-    public RadioBit(XmlElement root)
+    public ColumnListNode(XmlElement root)
         : base(root, "columns", "column", "列", "列：字典条目的各列。主列与来源列按值或序号（从 1 起）引用这里的列。", StringTable.GetString(1483920705))
     {
     }

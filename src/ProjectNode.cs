@@ -9,7 +9,7 @@ using System.Xml;
 /// “项目”分区：根元素自身的设置（标题、图标、代码页、导航栏开关与位置、工具栏位置、主列）。
 /// 本行的值是项目标题。
 /// </summary>
-internal sealed class RadioSignalBoard : IXmlNodeWrapper
+internal sealed class ProjectNode : IXmlNodeWrapper
 {
     private readonly XmlElement root;
     private readonly ConfigEntry[] entries;
@@ -18,7 +18,7 @@ internal sealed class RadioSignalBoard : IXmlNodeWrapper
     /// 建立根元素的设置分区。
     /// </summary>
     /// <param name="root">文档的根元素。</param>
-    public RadioSignalBoard(XmlElement root)
+    public ProjectNode(XmlElement root)
     {
         this.root = root;
         entries = new[]

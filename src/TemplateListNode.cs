@@ -7,13 +7,13 @@ using System.Xml;
 /// <summary>
 /// “模板”分区：chminclude/property 元素，各有键与文件。
 /// </summary>
-internal sealed class SectionListNode : ListSectionNode
+internal sealed class TemplateListNode : ListSectionNode
 {
     /// <summary>
     /// 建立模板分区。
     /// </summary>
     /// <param name="root">文档的根元素。</param>
-    public SectionListNode(XmlElement root)
+    public TemplateListNode(XmlElement root)
         : base(root, "chminclude", "property", "模板", "模板：条目页面使用的模板文件，每个有键与文件。", StringTable.GetString(1483920696))
     {
     }

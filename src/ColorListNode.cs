@@ -7,13 +7,13 @@ using System.Xml;
 /// <summary>
 /// “颜色表”分区：colors/color 元素，各有名称与网页颜色；列的颜色从这张表中选取。
 /// </summary>
-internal sealed class ColorSoundBoard : ListSectionNode
+internal sealed class ColorListNode : ListSectionNode
 {
     /// <summary>
     /// 建立颜色表分区。
     /// </summary>
     /// <param name="root">文档的根元素。</param>
-    public ColorSoundBoard(XmlElement root)
+    public ColorListNode(XmlElement root)
         : base(root, "colors", "color", "颜色表", "颜色表：列的颜色从这里选取。每种颜色有名称与网页颜色值（#RRGGBB 或颜色名）。", StringTable.GetString(1483920766))
     {
     }
