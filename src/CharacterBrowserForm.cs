@@ -73,7 +73,7 @@ public sealed partial class CharacterBrowserForm : FormBase
     {
         private int[] rowCounts;
 
-        public BlockIndexProvider(FontSettings settings, Tile2[] tiles) : base(settings)
+        public BlockIndexProvider(FontSettings settings, RadicalStrokeRows[] tiles) : base(settings)
         {
             this.rowCounts = new int[tiles.Length];
             for (int j = 0; j < tiles.Length; j++)
@@ -140,7 +140,7 @@ public sealed partial class CharacterBrowserForm : FormBase
     private bool updating;
     private ProfileService profile;
     private int selectedBlockIndex;
-    private Tile2[] tiles;
+    private RadicalStrokeRows[] tiles;
     private GlyphBinder glyphBinder;
 
     public CharacterBrowserForm()
@@ -801,7 +801,7 @@ public sealed partial class CharacterBrowserForm : FormBase
         OnRangeValueChanged(rangeStartBox, null);
         // 构造过滤条件。
         List<CodePointEntry> entries = new List<CodePointEntry>();
-        Tile2 tile = tiles[criteria.blockIndex];
+        RadicalStrokeRows tile = tiles[criteria.blockIndex];
         for (int row = criteria.rangeStart; row <= criteria.rangeEnd; row++)
         {
             int[] codes = tile.GetCodes(row);

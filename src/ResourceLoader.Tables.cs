@@ -178,7 +178,7 @@ internal static partial class ResourceLoader
             if (!data.TryGetValue(code, out info)) data[code] = info = new CharacterInfo();
             return info;
         };
-        Tile2[] tiles = LoadBlocks();
+        RadicalStrokeRows[] tiles = LoadBlocks();
         for (int i = 0; i < tiles.Length; i++)
             for (int row = 0; row < tiles[i].GetRowCount(); row++)
                 foreach (int code in tiles[i].GetCodes(row) ?? CharCodes.fye)

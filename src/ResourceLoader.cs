@@ -26,16 +26,16 @@ internal static partial class ResourceLoader
     /// <summary>
     /// 获取部类包列表。
     /// </summary>
-    public static Tile2[] LoadBlocks() {
+    public static RadicalStrokeRows[] LoadBlocks() {
         Log.TraceLine(StringTable.Get(1483877487));
         var p = GetArchive();
         using (var s = p.GetEntry(StringTable.Get(1483877440)).OpenStream())
         using (var reader = new DataReader(s))
         {
-            var ret = new Tile2[CodePointInfo.GetBlockCount()];
+            var ret = new RadicalStrokeRows[CodePointInfo.GetBlockCount()];
             for (int i = 0; i < ret.Length; i++)
             {
-                ret[i] = new Tile2();
+                ret[i] = new RadicalStrokeRows();
                 int count = reader.ReadInt(1);
                 for (int j = 0; j < count; j++)
                 {

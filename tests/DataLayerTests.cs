@@ -16,7 +16,7 @@ public class DataLayerTests
     [Fact]
     public void RadicalTableListsCharactersByResidualStrokes()
     {
-        Tile2[] tiles = ResourceLoader.LoadBlocks();
+        RadicalStrokeRows[] tiles = ResourceLoader.LoadBlocks();
         Assert.Equal(214, tiles.Length);
         CodePointInfo water = CodePointInfo.FromIndex(84);
         Assert.StartsWith("水｜shuǐ｜shui", water.GetText());

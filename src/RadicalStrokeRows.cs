@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// <summary>
 /// 一个部首下的字，按余下笔画数分行。
 /// </summary>
-internal sealed class Tile2
+internal sealed class RadicalStrokeRows
 {
     private readonly List<List<int>> rows = new List<List<int>>();
 
