@@ -16,8 +16,8 @@ partial class CharacterSearchForm : FormBase {
 	private Label label2;
 	private Label label3;
 	private Button button1;
-	private ListBox lsbnFrom;
-	private ListBox lsbnTo;
+	private ListBox vowelListBox;
+	private ListBox consonantListBox;
 	private ResultListView res;
 	private Label label4;
 	private TextBox txtCat;
@@ -27,9 +27,9 @@ partial class CharacterSearchForm : FormBase {
 	private ListView lsvSer;
 	private ColumnHeader columnHeader1;
 	private CheckBox chkSerAll;
-	private ListView lsvBlk;
+	private ListView toneListView;
 	private ColumnHeader columnHeader2;
-	private CheckBox chkBlkAll;
+	private CheckBox allTonesCheckBox;
 	private Button btnOK;
 	private CheckBox chkSyn;
 	private CheckBox chkXrf;
@@ -64,8 +64,8 @@ partial class CharacterSearchForm : FormBase {
 		label1 = new Label();
 		label2 = new Label();
 		label3 = new Label();
-		lsbnFrom = new ListBox();
-		lsbnTo = new ListBox();
+		vowelListBox = new ListBox();
+		consonantListBox = new ListBox();
 		res = new ResultListView();
 		columnHeader1 = new ColumnHeader();
 		label4 = new Label();
@@ -75,9 +75,9 @@ partial class CharacterSearchForm : FormBase {
 		txtTotal = new TextBox();
 		lsvSer = new ListView();
 		chkSerAll = new CheckBox();
-		lsvBlk = new ListView();
+		toneListView = new ListView();
 		columnHeader2 = new ColumnHeader();
-		chkBlkAll = new CheckBox();
+		allTonesCheckBox = new CheckBox();
 		chkXrf = new CheckBox();
 		chkSyn = new CheckBox();
 		tbcRes = new TabControl();
@@ -124,33 +124,33 @@ partial class CharacterSearchForm : FormBase {
 		label3.TabIndex = 6;
 		label3.Text = "音標:";
 		// 
-		// lsbnFrom
+		// vowelListBox
 		// 
-		lsbnFrom.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom)
+		vowelListBox.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom)
 					| AnchorStyles.Left)));
-		lsbnFrom.FormattingEnabled = true;
-		lsbnFrom.IntegralHeight = false;
-		lsbnFrom.ItemHeight = 12;
-		lsbnFrom.Location = new Point(104, 56);
-		lsbnFrom.Name = "lsbnTo";
-		lsbnFrom.SelectionMode = SelectionMode.MultiExtended;
-		lsbnFrom.Size = new Size(86, 98);
-		lsbnFrom.TabIndex = 5;
-		lsbnFrom.MouseDoubleClick += new MouseEventHandler(_ToggleLocator);
+		vowelListBox.FormattingEnabled = true;
+		vowelListBox.IntegralHeight = false;
+		vowelListBox.ItemHeight = 12;
+		vowelListBox.Location = new Point(104, 56);
+		vowelListBox.Name = "lsbnTo";
+		vowelListBox.SelectionMode = SelectionMode.MultiExtended;
+		vowelListBox.Size = new Size(86, 98);
+		vowelListBox.TabIndex = 5;
+		vowelListBox.MouseDoubleClick += new MouseEventHandler(_ToggleLocator);
 		// 
-		// lsbnTo
+		// consonantListBox
 		// 
-		lsbnTo.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom)
+		consonantListBox.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom)
 					| AnchorStyles.Left)));
-		lsbnTo.FormattingEnabled = true;
-		lsbnTo.IntegralHeight = false;
-		lsbnTo.ItemHeight = 12;
-		lsbnTo.Location = new Point(12, 56);
-		lsbnTo.Name = "lsbnFrom";
-		lsbnTo.SelectionMode = SelectionMode.MultiExtended;
-		lsbnTo.Size = new Size(86, 98);
-		lsbnTo.TabIndex = 3;
-		lsbnTo.MouseDoubleClick += new MouseEventHandler(_ToggleLocator);
+		consonantListBox.FormattingEnabled = true;
+		consonantListBox.IntegralHeight = false;
+		consonantListBox.ItemHeight = 12;
+		consonantListBox.Location = new Point(12, 56);
+		consonantListBox.Name = "lsbnFrom";
+		consonantListBox.SelectionMode = SelectionMode.MultiExtended;
+		consonantListBox.Size = new Size(86, 98);
+		consonantListBox.TabIndex = 3;
+		consonantListBox.MouseDoubleClick += new MouseEventHandler(_ToggleLocator);
 		// 
 		// res
 		// 
@@ -242,32 +242,32 @@ partial class CharacterSearchForm : FormBase {
 		chkSerAll.UseVisualStyleBackColor = true;
 		chkSerAll.CheckedChanged += new EventHandler(_CheckedChanged);
 		// 
-		// lsvBlk
+		// toneListView
 		// 
-		lsvBlk.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
-		lsvBlk.CheckBoxes = true;
-		lsvBlk.Columns.AddRange(new ColumnHeader[] {
+		toneListView.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+		toneListView.CheckBoxes = true;
+		toneListView.Columns.AddRange(new ColumnHeader[] {
 																			columnHeader2});
-		lsvBlk.Location = new Point(12, 176);
-		lsvBlk.Name = "lsvBlk";
-		lsvBlk.ShowGroups = false;
-		lsvBlk.Size = new Size(178, 73);
-		lsvBlk.TabIndex = 7;
-		lsvBlk.UseCompatibleStateImageBehavior = false;
-		lsvBlk.View = View.List;
-		lsvBlk.ItemChecked += new ItemCheckedEventHandler(_ListChecked);
+		toneListView.Location = new Point(12, 176);
+		toneListView.Name = "lsvBlk";
+		toneListView.ShowGroups = false;
+		toneListView.Size = new Size(178, 73);
+		toneListView.TabIndex = 7;
+		toneListView.UseCompatibleStateImageBehavior = false;
+		toneListView.View = View.List;
+		toneListView.ItemChecked += new ItemCheckedEventHandler(_ListChecked);
 		// 
-		// chkBlkAll
+		// allTonesCheckBox
 		// 
-		chkBlkAll.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
-		chkBlkAll.AutoSize = true;
-		chkBlkAll.Location = new Point(142, 157);
-		chkBlkAll.Name = "chkBlkAll";
-		chkBlkAll.Size = new Size(48, 16);
-		chkBlkAll.TabIndex = 8;
-		chkBlkAll.Text = "全選";
-		chkBlkAll.UseVisualStyleBackColor = true;
-		chkBlkAll.CheckedChanged += new EventHandler(_CheckedChanged);
+		allTonesCheckBox.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+		allTonesCheckBox.AutoSize = true;
+		allTonesCheckBox.Location = new Point(142, 157);
+		allTonesCheckBox.Name = "chkBlkAll";
+		allTonesCheckBox.Size = new Size(48, 16);
+		allTonesCheckBox.TabIndex = 8;
+		allTonesCheckBox.Text = "全選";
+		allTonesCheckBox.UseVisualStyleBackColor = true;
+		allTonesCheckBox.CheckedChanged += new EventHandler(_CheckedChanged);
 		// 
 		// chkXrf
 		// 
@@ -402,18 +402,18 @@ partial class CharacterSearchForm : FormBase {
 		Controls.Add(tbcRes);
 		Controls.Add(chkSyn);
 		Controls.Add(chkXrf);
-		Controls.Add(chkBlkAll);
+		Controls.Add(allTonesCheckBox);
 		Controls.Add(chkSerAll);
 		Controls.Add(btnOK);
-		Controls.Add(lsvBlk);
+		Controls.Add(toneListView);
 		Controls.Add(lsvSer);
 		Controls.Add(label5);
 		Controls.Add(txtCat);
 		Controls.Add(label6);
 		Controls.Add(label4);
 		Controls.Add(txtTotal);
-		Controls.Add(lsbnTo);
-		Controls.Add(lsbnFrom);
+		Controls.Add(consonantListBox);
+		Controls.Add(vowelListBox);
 		Controls.Add(label3);
 		Controls.Add(label2);
 		Controls.Add(button1);
@@ -445,20 +445,20 @@ partial class CharacterSearchForm : FormBase {
 		if (v.GetSyllable() == -1 || v.GetConsonant().Length == 0 || v.GetVowel().Length == 0)
 			return;
 		series = true;
-		lsbnTo.ClearSelected();
-		lsbnFrom.ClearSelected();
-		lsbnTo.SelectedItem = v.GetConsonant();
-		lsbnFrom.SelectedItem = v.GetVowel();
+		consonantListBox.ClearSelected();
+		vowelListBox.ClearSelected();
+		consonantListBox.SelectedItem = v.GetConsonant();
+		vowelListBox.SelectedItem = v.GetVowel();
 		if (lastChar == '-') { // 連選所有聲調
-			foreach (ListViewItem item in lsvBlk.Items)
+			foreach (ListViewItem item in toneListView.Items)
 				item.Checked = true;
-			chkBlkAll.CheckState = CheckState.Checked;
+			allTonesCheckBox.CheckState = CheckState.Checked;
 		}
 		else { // 特定一個聲調
 			int tone = (int)lastChar - '1';
-			foreach (ListViewItem item in lsvBlk.Items)
+			foreach (ListViewItem item in toneListView.Items)
 				item.Checked = item.Index == tone;
-			chkBlkAll.CheckState = CheckState.Indeterminate;
+			allTonesCheckBox.CheckState = CheckState.Indeterminate;
 		}
 		_QueryVoice();
 		series = false;
@@ -487,27 +487,27 @@ partial class CharacterSearchForm : FormBase {
 			MessageBoxHelper.ShowWarning(this);
 		}
 		// 初始化子音、母音標籤
-		lsbnTo.Items.Add(StringTable.GetString(1483923007));
-		lsbnTo.Items.AddRange(reader.GetConsonants());
-		lsbnFrom.Items.Add(StringTable.GetString(1483923007));
-		lsbnFrom.Items.AddRange(reader.GetVowels());
+		consonantListBox.Items.Add(StringTable.GetString(1483923007));
+		consonantListBox.Items.AddRange(reader.GetConsonants());
+		vowelListBox.Items.Add(StringTable.GetString(1483923007));
+		vowelListBox.Items.AddRange(reader.GetVowels());
 		// 顯示聲調標籤
 		foreach (string t in reader.GetTones()) {
 			ListViewItem item = new ListViewItem(t);
 			item.Checked = true;
-			lsvBlk.Items.Add(item);
+			toneListView.Items.Add(item);
 		}
-		chkBlkAll.Checked = true;
+		allTonesCheckBox.Checked = true;
 		// 預設選取項目
-		lsbnTo.SelectedIndex = lsbnFrom.SelectedIndex = 0;
+		consonantListBox.SelectedIndex = vowelListBox.SelectedIndex = 0;
 		_SetTones();
 		chkSerAll.Checked = true;
 		// 訂定核取框預設值
 		chkXrf.Checked = chkSyn.Checked = true;
 		// 初始化事件
-		lsbnFrom.SelectedIndexChanged += new EventHandler(_SetTones);
-		lsbnTo.SelectedIndexChanged += new EventHandler(_ChangeText);
-		lsbnFrom.SelectedIndexChanged += new EventHandler(_ChangeText);
+		vowelListBox.SelectedIndexChanged += new EventHandler(_SetTones);
+		consonantListBox.SelectedIndexChanged += new EventHandler(_ChangeText);
+		vowelListBox.SelectedIndexChanged += new EventHandler(_ChangeText);
 		chkXrf.CheckedChanged += new EventHandler(_ChangeText);
 		chkSyn.CheckedChanged += new EventHandler(_ChangeText);
 		txtCat.TextChanged += new EventHandler(_ChangeText);
@@ -557,7 +557,7 @@ partial class CharacterSearchForm : FormBase {
 		UnihanBlock[] xblk = new UnihanBlock[std.Count];
 		for (int i = 0; i < xblk.Length; i++)
 			xblk[i] = UnihanBlocks.ParseBlock(std[i].Text);
-		return new SearchCriteria(this._ToIndices(lsbnTo.SelectedIndices), this._ToIndices(lsbnFrom.SelectedIndices), _IndicesOf(), (byte)(chkXrf.Checked && chkSyn.Checked ? 0 : (chkXrf.Checked ? 1 : (chkSyn.Checked ? 2 : 0))), xblk);
+		return new SearchCriteria(this._ToIndices(consonantListBox.SelectedIndices), this._ToIndices(vowelListBox.SelectedIndices), _IndicesOf(), (byte)(chkXrf.Checked && chkSyn.Checked ? 0 : (chkXrf.Checked ? 1 : (chkSyn.Checked ? 2 : 0))), xblk);
 	}
 	private int[] _ToIndices(ListBox.SelectedIndexCollection oldIndices) {
 		int[] newIndices = new int[oldIndices.Count];
@@ -572,11 +572,11 @@ partial class CharacterSearchForm : FormBase {
 	}
 	private void _ChangeText() {
 		string bpmf;
-		if (lsbnTo.SelectedIndex < 1 || lsbnTo.SelectedIndex == lsbnTo.Items.Count - 1
-			|| lsbnFrom.SelectedIndex < 1 || lsbnFrom.SelectedIndex == lsbnFrom.Items.Count - 1)
+		if (consonantListBox.SelectedIndex < 1 || consonantListBox.SelectedIndex == consonantListBox.Items.Count - 1
+			|| vowelListBox.SelectedIndex < 1 || vowelListBox.SelectedIndex == vowelListBox.Items.Count - 1)
 			bpmf = string.Empty;
 		else
-			bpmf = lsbnTo.Text + lsbnFrom.Text;
+			bpmf = consonantListBox.Text + vowelListBox.Text;
 		txtCat.Text = bpmf;
 		txtTotal.Text = string.Empty;
 	}
@@ -643,8 +643,8 @@ partial class CharacterSearchForm : FormBase {
 		res.UpdateItems();
 	}
 	private void _SetTones() {
-		string v = lsbnFrom.Text;
-		ListView.ListViewItemCollection toneSel = lsvBlk.Items;
+		string v = vowelListBox.Text;
+		ListView.ListViewItemCollection toneSel = toneListView.Items;
 		string[] preserveToneName = reader.GetTones();
 		for (int i = 0; i < toneSel.Count; i++) {
 			string tone = v.Length == 0 ? null : reader.GetToneName(v, i);
@@ -662,7 +662,7 @@ partial class CharacterSearchForm : FormBase {
 			MessageBox.Show("音標輸入有誤。");
 	}
 	private int[] _IndicesOf() {
-		ListView.CheckedListViewItemCollection checkedTones = lsvBlk.CheckedItems;
+		ListView.CheckedListViewItemCollection checkedTones = toneListView.CheckedItems;
 		List<int> rval = new List<int>(checkedTones.Count);
 		for (int i = 0; i < checkedTones.Count; i++) {
 			if (checkedTones[i].Text != string.Empty)
@@ -680,7 +680,7 @@ partial class CharacterSearchForm : FormBase {
 			return;
 		series = true;
 		CheckBox allBox = sender as CheckBox;
-		ListView list = allBox == chkSerAll ? lsvSer : lsvBlk;
+		ListView list = allBox == chkSerAll ? lsvSer : toneListView;
 		foreach (ListViewItem item in list.Items)
 			item.Checked = allBox.Checked;
 		if (GetHost().GetOptions().IsInstantSearch())
@@ -692,7 +692,7 @@ partial class CharacterSearchForm : FormBase {
 			return;
 		series = true;
 		ListView list = sender as ListView;
-		CheckBox allBox = list == lsvSer ? chkSerAll : chkBlkAll;
+		CheckBox allBox = list == lsvSer ? chkSerAll : allTonesCheckBox;
 		int checkTotal = list.CheckedItems.Count;
 		if (checkTotal == list.Items.Count)
 			allBox.CheckState = CheckState.Checked;
