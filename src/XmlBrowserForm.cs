@@ -399,15 +399,9 @@ public sealed class XmlBrowserForm : FormBase
 		nameColumn.SetTextProvider(nameTextProviderCache ?? (nameTextProviderCache = GetDisplayText));
 		valueColumn.SetTextProvider(GetValueText);
 		valueColumn.SetValueSetter(SetValueText);
-		CheckedGroupView obj = nodeListView;
-		CheckedGroupView.GroupEventHandler obj2 = canExpandGetterCache ?? (canExpandGetterCache = CanExpand);
-		obj.SetCanExpandGetter(obj2);
-		CheckedGroupView obj3 = nodeListView;
-		CheckedGroupView.GroupSelectionHandler obj4 = childrenGetterCache ?? (childrenGetterCache = GetChildren);
-		obj3.SetChildrenGetter(obj4);
-		CheckedGroupView obj5 = nodeListView;
-		EntryFormatter obj6 = entryFormatterCache ?? (entryFormatterCache = FormatEntry);
-		obj5.SetItemFormatter(obj6);
+		nodeListView.SetCanExpandGetter(canExpandGetterCache ?? (canExpandGetterCache = CanExpand));
+		nodeListView.SetChildrenGetter(childrenGetterCache ?? (childrenGetterCache = GetChildren));
+		nodeListView.SetItemFormatter(entryFormatterCache ?? (entryFormatterCache = FormatEntry));
 	}
 
 	private void OnCommandItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -457,7 +451,6 @@ public sealed class XmlBrowserForm : FormBase
 				foreach (XmlElement xmlElement2 in rootElement.SelectNodes(StringTable.GetString(1483909335)))
 				{
 					string attribute2 = xmlElement2.GetAttribute(StringTable.GetString(1483921083));
-					ToolStripItemCollection obj4 = items;
 					string[] obj5 = new string[6]
 					{
 						ValueConverter.FormatInt(++num),
@@ -470,7 +463,7 @@ public sealed class XmlBrowserForm : FormBase
 					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(string.Concat(obj5));
 					toolStripMenuItem.Tag = attribute2;
 					toolStripMenuItem.Checked = (num == num3 || attribute2 == text);
-					obj4.Add(toolStripMenuItem);
+					items.Add(toolStripMenuItem);
 				}
 				break;
 			}
@@ -480,7 +473,6 @@ public sealed class XmlBrowserForm : FormBase
 				foreach (XmlElement xmlElement in rootElement.SelectNodes(StringTable.GetString(1483909335)))
 				{
 					string attribute = xmlElement.GetAttribute(StringTable.GetString(1483921083));
-					ToolStripItemCollection obj = items;
 					string[] obj2 = new string[6]
 					{
 						ValueConverter.FormatInt(++num),
@@ -493,7 +485,7 @@ public sealed class XmlBrowserForm : FormBase
 					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(string.Concat(obj2));
 					toolStripMenuItem.Tag = attribute;
 					toolStripMenuItem.Checked = (Array.IndexOf(array, attribute) != -1 || Array.IndexOf(array, ValueConverter.FormatInt(num)) != -1);
-					obj.Add(toolStripMenuItem);
+					items.Add(toolStripMenuItem);
 				}
 				break;
 			}
@@ -501,7 +493,6 @@ public sealed class XmlBrowserForm : FormBase
 				foreach (XmlElement xmlElement3 in rootElement.SelectNodes(StringTable.GetString(1483909304)))
 				{
 					string attribute3 = xmlElement3.GetAttribute(StringTable.GetString(1483921083));
-					ToolStripItemCollection obj6 = items;
 					string[] obj7 = new string[6]
 					{
 						ValueConverter.FormatInt(++num),
@@ -514,7 +505,7 @@ public sealed class XmlBrowserForm : FormBase
 					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(string.Concat(obj7));
 					toolStripMenuItem.Tag = attribute3;
 					toolStripMenuItem.Checked = (attribute3 == text);
-					obj6.Add(toolStripMenuItem);
+					items.Add(toolStripMenuItem);
 				}
 				break;
 			case EntryKind.Natural_Number:
