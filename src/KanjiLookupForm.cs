@@ -136,7 +136,7 @@ public sealed partial class KanjiLookupForm : FormBase
 		this.textBox1.ReadOnly = true;
 		this.textBox1.Size = new Size(59, 21);
 		this.textBox1.TabIndex = 9;
-		this.button1.Image = (Image)ImageResources.GetImage40();
+		this.button1.Image = ImageResources.GetImage40();
 		this.button1.Location = new Point(196, 4);
 		this.button1.Name = StringTable.GetString(1483915477);
 		this.button1.Size = new Size(75, 23);
@@ -145,7 +145,7 @@ public sealed partial class KanjiLookupForm : FormBase
 		this.button1.TextImageRelation = TextImageRelation.ImageBeforeText;
 		this.button1.UseVisualStyleBackColor = true;
 		this.button1.Click += new EventHandler(this.searchButton_Click);
-		this.button2.Image = (Image)ImageResources.GetImage10();
+		this.button2.Image = ImageResources.GetImage10();
 		this.button2.Location = new Point(277, 4);
 		this.button2.Name = StringTable.GetString(1483923011);
 		this.button2.Size = new Size(75, 23);
@@ -245,7 +245,7 @@ public sealed partial class KanjiLookupForm : FormBase
 		this.toolStripComboBox1.Name = StringTable.GetString(1483923199);
 		this.toolStripComboBox1.Size = new Size(121, 25);
 		this.toolStripButton1.DropDown = this.contextMenuStrip1;
-		this.toolStripButton1.Image = (Image)ImageResources.GetImage21();
+		this.toolStripButton1.Image = ImageResources.GetImage21();
 		this.toolStripButton1.ImageTransparentColor = Color.Magenta;
 		this.toolStripButton1.Name = StringTable.GetString(1483923145);
 		this.toolStripButton1.Size = new Size(84, 22);
@@ -286,7 +286,7 @@ public sealed partial class KanjiLookupForm : FormBase
 		sortItems2.AddRange(sortNames2);
 		this.toolStripComboBox2.Name = StringTable.GetString(1483902298);
 		this.toolStripComboBox2.Size = new Size(121, 25);
-		this.toolStripButton3.Image = (Image)ImageResources.GetImage25();
+		this.toolStripButton3.Image = ImageResources.GetImage25();
 		this.toolStripButton3.ImageTransparentColor = Color.Magenta;
 		this.toolStripButton3.Name = StringTable.GetString(1483902257);
 		this.toolStripButton3.Size = new Size(91, 22);
@@ -364,7 +364,7 @@ public sealed partial class KanjiLookupForm : FormBase
 		this.label4.Size = new Size(41, 12);
 		this.label4.TabIndex = 23;
 		this.label4.Text = StringTable.GetString(1483922912);
-		this.toolStripButton2.Image = (Image)ImageResources.GetImage16();
+		this.toolStripButton2.Image = ImageResources.GetImage16();
 		this.toolStripButton2.ImageTransparentColor = Color.Magenta;
 		this.toolStripButton2.Name = StringTable.GetString(1483923089);
 		this.toolStripButton2.Size = new Size(60, 22);
@@ -458,7 +458,7 @@ public sealed partial class KanjiLookupForm : FormBase
 		this.excludedChars = new Dictionary<int, byte>(chars.Length);
 		foreach (char key in chars)
 		{
-			this.excludedChars.Add((int)key, 0);
+			this.excludedChars.Add(key, 0);
 		}
 		this.checkBox8.Checked = true;
 		this.checkBox7.Checked = (this.checkBox6.Checked = true);
@@ -521,11 +521,7 @@ public sealed partial class KanjiLookupForm : FormBase
 					}
 					else
 					{
-						Dictionary<int, int[]> variantMap = this.variantGroups;
-						int key = userPair.Key;
-						int[] newGroups = new int[1];
-						newGroups[0] = group;
-						variantMap.Add(key, newGroups);
+						this.variantGroups.Add(userPair.Key, new int[] { group });
 					}
 					List<int> members;
 					if (this.groupMembers.TryGetValue(group, out members) && !members.Contains(userPair.Key))
@@ -534,11 +530,7 @@ public sealed partial class KanjiLookupForm : FormBase
 					}
 					else if (members == null)
 					{
-						Dictionary<int, List<int>> memberMap = this.groupMembers;
-						int groupKey = group;
-						List<int> newMembers = new List<int>();
-						newMembers.Add(userPair.Key);
-						memberMap.Add(groupKey, newMembers);
+						this.groupMembers.Add(group, new List<int> { userPair.Key });
 					}
 				}
 			}
@@ -829,9 +821,8 @@ public sealed partial class KanjiLookupForm : FormBase
 		this.flag = true;
 		CheckBox checkBox = sender as CheckBox;
 		ListView listView = this.listView3;
-		foreach (object obj in listView.Items)
+		foreach (ListViewItem listViewItem in listView.Items)
 		{
-			ListViewItem listViewItem = (ListViewItem)obj;
 			listViewItem.Checked = checkBox.Checked;
 		}
 		if (this.checkBox3.Checked)
