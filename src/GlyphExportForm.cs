@@ -19,7 +19,7 @@ public sealed class GlyphExportForm : FormBase
   private ComboBox imageFormatComboBox;
   private Button backColorButton;
   private Button foreColorButton;
-  private CheckBox splitOutputCheckBox;
+  private CheckBox transparentCheckBox;
   private Label outputFolderLabel;
   private TextBox outputFolderTextBox;
   private Button browseButton;
@@ -56,13 +56,13 @@ public sealed class GlyphExportForm : FormBase
   private ComboBox fontSizeComboBox;
   private Panel settingsPanel;
 
-  private readonly StringFormat cyu = new StringFormat
+  private readonly StringFormat noFallbackFormat = new StringFormat
                                       {
                                         Alignment = StringAlignment.Center,
                                         LineAlignment = StringAlignment.Center,
                                         FormatFlags = StringFormatFlags.DisplayFormatControl | StringFormatFlags.NoFontFallback | StringFormatFlags.NoWrap | StringFormatFlags.NoClip
                                       },
-                      cyv = new StringFormat
+                      fallbackFormat = new StringFormat
                             {
                                 Alignment = StringAlignment.Center,
                                 LineAlignment = StringAlignment.Center,
@@ -104,7 +104,7 @@ public sealed class GlyphExportForm : FormBase
     ControlBinder.cym(fontSizeComboBox, ValueConverter.FormatInt(setting.GetFontSize()));
 
     imageFormatComboBox.SelectedIndexChanged += OnOutputImageFormatChanged;
-    splitOutputCheckBox.CheckedChanged += OnExportedSplitImageChanged;
+    transparentCheckBox.CheckedChanged += OnTransparentChanged;
 
     foreColorButton.Click += OnForeColorPick;
     backColorButton.Click += OnBackColorPick;
@@ -127,7 +127,7 @@ public sealed class GlyphExportForm : FormBase
     ControlBinder.cyn(contrastUpDown, setting.GetContrast());
 
     antialiasCheckBox.Checked = setting.IsAntialias();
-    splitOutputCheckBox.Checked = setting.IsTransparent();
+    transparentCheckBox.Checked = setting.IsTransparent();
 
     if (Directory.Exists(setting.GetFolder())) outputFolderTextBox.Text = setting.GetFolder();
 
@@ -143,7 +143,7 @@ public sealed class GlyphExportForm : FormBase
     fontSizeComboBox.TextChanged += OnOutputImageSizeChanged;
     previewIndexUpDown.ValueChanged += OnOutputImageSizeChanged;
     antialiasCheckBox.CheckedChanged += OnOutputImageSizeChanged;
-    splitOutputCheckBox.CheckedChanged += OnOutputImageSizeChanged;
+    transparentCheckBox.CheckedChanged += OnOutputImageSizeChanged;
     fontComboBox.SelectedIndexChanged += OnOutputImageSizeChanged;
 
     browseButton.Click += OnExportFolderBrowse;
@@ -302,7 +302,7 @@ public sealed class GlyphExportForm : FormBase
     renderSetting.SetForeColor(foreColorImage.GetPixel(1, 1));
     renderSetting.SetBackColor(backColorImage.GetPixel(1, 1));
     renderSetting.SetHex(hexCheckBox.Checked);
-    renderSetting.SetTransparent(splitOutputCheckBox.Checked);
+    renderSetting.SetTransparent(transparentCheckBox.Checked);
     renderSetting.SetContrast((byte)contrastUpDown.Value);
     renderSetting.SetFontSize(fontSizeComboBox.SelectedIndex == 0 ? 0 : ValueConverter.ParseIntOrDefault(fontSizeComboBox.Text, 0));
 
@@ -429,7 +429,7 @@ public sealed class GlyphExportForm : FormBase
       string ch = CharCodes.ToText(CollectionHelper.fxc<int>(setting.GetCodes()));
       var size = graphics.MeasureString(ch, font);
       var fontPoint = setting.GetFontSize() < 1 ? 100f * setting.GetImageSize().Height / size.Height : setting.GetFontSize(); // 绘制区域大于文字区(图片高度默认与字体大小相同，绘制时要放大画笔) 因此要除以一下。
-      var textFormat = setting.IsFirstFont() ? cyv : cyu;
+      var textFormat = setting.IsFirstFont() ? fallbackFormat : noFallbackFormat;
       var backColor = setting.IsTransparent() ? Color.Transparent : setting.GetBackColor();
 
       using (var fnt = new Font(setting.GetFontName(), fontPoint, GraphicsUnit.Pixel))
@@ -469,7 +469,7 @@ public sealed class GlyphExportForm : FormBase
     imageFormatComboBox = new ComboBox();
     backColorButton = new Button();
     foreColorButton = new Button();
-    splitOutputCheckBox = new CheckBox();
+    transparentCheckBox = new CheckBox();
     outputFolderLabel = new Label();
     outputFolderTextBox = new TextBox();
     browseButton = new Button();
@@ -574,15 +574,15 @@ public sealed class GlyphExportForm : FormBase
     foreColorButton.TextImageRelation = TextImageRelation.ImageBeforeText;
     foreColorButton.UseVisualStyleBackColor = true;
     // 
-    // splitOutputCheckBox
+    // transparentCheckBox
     // 
-    splitOutputCheckBox.AutoSize = true;
-    splitOutputCheckBox.Location = new Point(218, 84);
-    splitOutputCheckBox.Name = "czf";
-    splitOutputCheckBox.Size = new Size(72, 16);
-    splitOutputCheckBox.TabIndex = 10;
-    splitOutputCheckBox.Text = "分别输出";
-    splitOutputCheckBox.UseVisualStyleBackColor = true;
+    transparentCheckBox.AutoSize = true;
+    transparentCheckBox.Location = new Point(218, 84);
+    transparentCheckBox.Name = "czf";
+    transparentCheckBox.Size = new Size(72, 16);
+    transparentCheckBox.TabIndex = 10;
+    transparentCheckBox.Text = "分别输出";
+    transparentCheckBox.UseVisualStyleBackColor = true;
     // 
     // outputFolderLabel
     // 
@@ -905,7 +905,7 @@ public sealed class GlyphExportForm : FormBase
     settingsPanel.Controls.Add(imageHeightLabel);
     settingsPanel.Controls.Add(foreColorButton);
     settingsPanel.Controls.Add(imageWidthLabel);
-    settingsPanel.Controls.Add(splitOutputCheckBox);
+    settingsPanel.Controls.Add(transparentCheckBox);
     settingsPanel.Controls.Add(antialiasCheckBox);
     settingsPanel.Controls.Add(outputFolderLabel);
     settingsPanel.Controls.Add(browseButton);
@@ -967,11 +967,11 @@ public sealed class GlyphExportForm : FormBase
 
   private void OnOutputImageFormatChanged(object sender, EventArgs e)
   {
-    splitOutputCheckBox.Enabled = imageFormatComboBox.SelectedIndex == 2;
-    if (!splitOutputCheckBox.Enabled) splitOutputCheckBox.Checked = false;
+    transparentCheckBox.Enabled = imageFormatComboBox.SelectedIndex == 2;
+    if (!transparentCheckBox.Enabled) transparentCheckBox.Checked = false;
   }
 
-  private void OnExportedSplitImageChanged(object sender, EventArgs e) => backColorButton.Enabled = !splitOutputCheckBox.Checked;
+  private void OnTransparentChanged(object sender, EventArgs e) => backColorButton.Enabled = !transparentCheckBox.Checked;
 
   private void OnForeColorPick(object sender, EventArgs e)
   {
