@@ -553,11 +553,11 @@ partial class CharacterSearchForm : FormBase {
 		}
 	}
 	private SearchCriteria _QueryCondition() {
-		ListView.CheckedListViewItemCollection std = lsvSer.CheckedItems;
-		UnihanBlock[] xblk = new UnihanBlock[std.Count];
-		for (int i = 0; i < xblk.Length; i++)
-			xblk[i] = UnihanBlocks.ParseBlock(std[i].Text);
-		return new SearchCriteria(this._ToIndices(consonantListBox.SelectedIndices), this._ToIndices(vowelListBox.SelectedIndices), _IndicesOf(), (byte)(chkXrf.Checked && chkSyn.Checked ? 0 : (chkXrf.Checked ? 1 : (chkSyn.Checked ? 2 : 0))), xblk);
+		ListView.CheckedListViewItemCollection checkedBlocks = lsvSer.CheckedItems;
+		UnihanBlock[] blocks = new UnihanBlock[checkedBlocks.Count];
+		for (int i = 0; i < blocks.Length; i++)
+			blocks[i] = UnihanBlocks.ParseBlock(checkedBlocks[i].Text);
+		return new SearchCriteria(this._ToIndices(consonantListBox.SelectedIndices), this._ToIndices(vowelListBox.SelectedIndices), _IndicesOf(), (byte)(chkXrf.Checked && chkSyn.Checked ? 0 : (chkXrf.Checked ? 1 : (chkSyn.Checked ? 2 : 0))), blocks);
 	}
 	private int[] _ToIndices(ListBox.SelectedIndexCollection oldIndices) {
 		int[] newIndices = new int[oldIndices.Count];
@@ -586,17 +586,17 @@ partial class CharacterSearchForm : FormBase {
 			txtTotal.Text = string.Empty;
 			return false;
 		}
-		List<SearchResult> fw = new List<SearchResult>();
+		List<SearchResult> results = new List<SearchResult>();
 		foreach (int key in this.mappings.Keys) {
 			if (s.Matches(reader.ReadingAt(key))) {
 				foreach (int hz in this.mappings[key]) {
 					if (!ResourceLoader.IsExcluded(hz, (ByteMode)s.GetMode()) && Array.IndexOf(s.GetBlocks(), UnihanBlocks.GetBlock(hz)) != -1) {
-						fw.Add(new SearchResult(hz, reader.ReadingAt(key)));
+						results.Add(new SearchResult(hz, reader.ReadingAt(key)));
 					}
 				}
 			}
 		}
-		res.SetItems(fw);
+		res.SetItems(results);
 		txtTotal.Text = res.GetItems().Count.ToString();
 		return true;
 	}

@@ -212,23 +212,23 @@ public sealed class GlyphExportForm : FormBase
       }
     }
 
-    int gn;
+    int count;
     IEnumerable<int> unicodes;
 
     if (rangeRadioButton.Checked)
     {
-      gn = (int)(rangeEndUpDown.Value - rangeStartUpDown.Value) + 1;
-      if (gn < 1) return;
-      unicodes = new UnicodeRange("区域模式", (int)rangeStartUpDown.Value, gn);
+      count = (int)(rangeEndUpDown.Value - rangeStartUpDown.Value) + 1;
+      if (count < 1) return;
+      unicodes = new UnicodeRange("区域模式", (int)rangeStartUpDown.Value, count);
     }
     else
     {
-      var user_set = CharCodes.fyi(charsTextBox.Text);
-      if (!CollectionHelper.fwa<int>(user_set)) return;
-      var ary = new CodePointList<int>(user_set);
-      gn = ary.Count;
-      if (gn == 0) return;
-      unicodes = ary;
+      var typedCodes = CharCodes.fyi(charsTextBox.Text);
+      if (!CollectionHelper.fwa<int>(typedCodes)) return;
+      var codeList = new CodePointList<int>(typedCodes);
+      count = codeList.Count;
+      if (count == 0) return;
+      unicodes = codeList;
     }
     var setting = akx().GetExportSettings();
     setting.SetCodes(unicodes);
@@ -236,7 +236,7 @@ public sealed class GlyphExportForm : FormBase
     setting.SetFolder(outputFolderTextBox.Text);
     GetRenderSetting(setting);
     progressBar.Value = 0;
-    progressBar.Maximum = gn;
+    progressBar.Maximum = count;
     sourceGroupBox.Enabled = settingsPanel.Enabled = false;
     startButton.Text = "取消";
     startButton.Image = ImageResources.GetImage46();
@@ -266,17 +266,17 @@ public sealed class GlyphExportForm : FormBase
 
   private void OnExportedStatusChanged()
   {
-    int[] ary;
+    int[] codes;
 
     if (rangeRadioButton.Checked)
-      ary = new[] { (int)(previewIndexUpDown.Value + rangeStartUpDown.Value - 1) };
+      codes = new[] { (int)(previewIndexUpDown.Value + rangeStartUpDown.Value - 1) };
     else if (charsTextBox.Text.Length < 1)
-      ary = new[] { 32 };
+      codes = new[] { 32 };
     else
-      ary = new[] { CharCodes.fyi(charsTextBox.Text)[(int)previewIndexUpDown.Value - 1] };
+      codes = new[] { CharCodes.fyi(charsTextBox.Text)[(int)previewIndexUpDown.Value - 1] };
 
     var setting = new ExportSettings();
-    setting.SetCodes(ary);
+    setting.SetCodes(codes);
 
     GetRenderSetting(setting);
     setting.SetExtension(StringTable.ere(1483917193));
