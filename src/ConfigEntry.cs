@@ -97,11 +97,11 @@ internal class ConfigEntry : IDocumentNode
                 if (color.IsEmpty) throw new FormatException("“" + value + "”不是网页颜色（#RRGGBB 或颜色名）。");
                 break;
             case EntryKind.Natural_Number:
-                if (!int.TryParse(value, NumberStyles.None, CultureInfo.InvariantCulture, out int number))
+                if (!int.TryParse(value, NumberStyles.None, CultureInfo.InvariantCulture, out _))
                     throw new FormatException("“" + value + "”不是自然数。");
                 break;
             case EntryKind.Rational_Number:
-                if (!decimal.TryParse(value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out decimal ratio))
+                if (!decimal.TryParse(value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out _))
                     throw new FormatException("“" + value + "”不是不小于 0 的数。");
                 break;
         }
