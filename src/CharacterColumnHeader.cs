@@ -34,27 +34,21 @@ public class CharacterColumnHeader : ColumnHeader
     public bool Hideable { get; set; } = true;
 
     /// <summary>
-    /// 本列的值以复选框显示，单击切换。__n141ef30c6f74f2a5ea53e433 是它的别名。
+    /// 本列的值以复选框显示，单击切换。
     /// </summary>
     public bool CheckBoxes { get; set; }
 
-    public void __n141ef30c6f74f2a5ea53e433(bool value) => CheckBoxes = value;
-
     /// <summary>
-    /// 本列能否编辑（还要有写值的方法）。eez 是它的别名。
+    /// 本列能否编辑（还要有写值的方法）。
     /// </summary>
     public bool IsEditable { get; set; } = true;
 
-    public void eez(bool value) => IsEditable = value;
-
     /// <summary>
-    /// 单元格内容四周的留白；null 为不留。Rect、ecy 与 SetHeaderBounds 是它的别名。
+    /// 单元格内容四周的留白；null 为不留。Rect 与 SetHeaderBounds 是它的别名。
     /// </summary>
     public Rectangle? CellPadding { get; set; }
 
     public Rectangle? Rect { get => CellPadding; set => CellPadding = value; }
-
-    public void ecy(Rectangle? value) => CellPadding = value;
 
     public void SetHeaderBounds(Rectangle? value) => CellPadding = value;
 
@@ -69,11 +63,9 @@ public class CharacterColumnHeader : ColumnHeader
     }
 
     /// <summary>
-    /// 设置列宽。egk 是它的别名。
+    /// 设置列宽。
     /// </summary>
     public void SetWidth(int value) => Width = value;
-
-    public void egk(int value) => SetWidth(value);
 
     /// <summary>
     /// 设置取值的方法。
@@ -103,15 +95,13 @@ public class CharacterColumnHeader : ColumnHeader
     public void SetGroupKeySelector(Func<object, object> getter) => groupKeyGetter = getter;
 
     /// <summary>
-    /// 设置把分组键转换成分组标题的方法。SetFormatter、SetItemHandler 与 edm 是它的别名。
+    /// 设置把分组键转换成分组标题的方法。SetFormatter 与 SetItemHandler 是它的别名。
     /// </summary>
     public void SetGroupNameProvider(ListItemHandler converter) => groupTitleConverter = converter;
 
     public void SetFormatter(ListItemHandler converter) => SetGroupNameProvider(converter);
 
     public void SetItemHandler(ListItemHandler converter) => SetGroupNameProvider(converter);
-
-    public void edm(ListItemHandler converter) => SetGroupNameProvider(converter);
 
     /// <summary>
     /// 取得模型对象在本列的值。

@@ -32,15 +32,6 @@ public partial class CharacterListView : ListView, ISupportInitialize
     }
 
     /// <summary>
-    /// 与 CellEditMode 相同的取值（MainForm 使用的名字）。
-    /// </summary>
-    public enum agr
-    {
-        None,
-        SingleClick,
-    }
-
-    /// <summary>
     /// 第一列的画法。
     /// </summary>
     public enum DisplayMode
@@ -85,33 +76,27 @@ public partial class CharacterListView : ListView, ISupportInitialize
     #region Columns
 
     /// <summary>
-    /// 全部列（含未显示的）。ThumbColumns、__n95e335055b71cdfaf6ff245a 与 GetCustomColumns 是它的别名。
+    /// 全部列（含未显示的）。ThumbColumns 与 GetCustomColumns 是它的别名。
     /// </summary>
     public List<CharacterColumnHeader> AllColumns => allColumns;
 
     public List<CharacterColumnHeader> ThumbColumns => AllColumns;
 
-    public List<CharacterColumnHeader> __n95e335055b71cdfaf6ff245a() => AllColumns;
-
     public List<CharacterColumnHeader> GetCustomColumns() => AllColumns;
 
     /// <summary>
-    /// 显示的列。iqf 是它的别名。
+    /// 显示的列。
     /// </summary>
     public ColumnHeaderCollection GetColumns() => Columns;
-
-    public ColumnHeaderCollection iqf() => GetColumns();
 
     #endregion
 
     #region View
 
     /// <summary>
-    /// 设置视图。ipj 是它的别名。
+    /// 设置视图。
     /// </summary>
     public void SetView(View value) => View = value;
-
-    public void ipj(View value) => SetView(value);
 
     /// <summary>
     /// 取得视图。
@@ -124,22 +109,18 @@ public partial class CharacterListView : ListView, ISupportInitialize
     public bool UseHoverSelection { get => HoverSelection; set => HoverSelection = value; }
 
     /// <summary>
-    /// 何时编辑单元格。__nd11cca73a73fc1c882744978 是它的设置方法。
+    /// 何时编辑单元格。
     /// </summary>
     public CellEditMode CellEditActivation { get; set; }
 
-    public void __nd11cca73a73fc1c882744978(agr value) => CellEditActivation = (CellEditMode)value;
-
     /// <summary>
-    /// 设置是否按列分组显示。__nd896ca8218b3da6821a152f8 是它的别名。
+    /// 设置是否按列分组显示。
     /// </summary>
     public void SetShowGroups(bool value)
     {
         ShowGroups = value;
         BuildList();
     }
-
-    public void __nd896ca8218b3da6821a152f8(bool value) => SetShowGroups(value);
 
     /// <summary>
     /// 设置小图像列表。
@@ -222,7 +203,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
     #region Objects
 
     /// <summary>
-    /// 设置列表显示的模型对象。__n075b49df18f340ac4d865e3f 是它的别名。
+    /// 设置列表显示的模型对象。
     /// </summary>
     public void SetItems(IEnumerable models)
     {
@@ -231,14 +212,10 @@ public partial class CharacterListView : ListView, ISupportInitialize
         BuildList();
     }
 
-    public void __n075b49df18f340ac4d865e3f(IEnumerable models) => SetItems(models);
-
     /// <summary>
-    /// 列表的模型对象。__n3b586c21691d451f4661d269 是它的别名。
+    /// 列表的模型对象。
     /// </summary>
     public IList Objects => objects;
-
-    public IList __n3b586c21691d451f4661d269() => Objects;
 
     /// <summary>
     /// 数据来源：设置即以其中的对象为模型对象。
@@ -288,11 +265,9 @@ public partial class CharacterListView : ListView, ISupportInitialize
     }
 
     /// <summary>
-    /// 显示的各行。ire 是它的别名。
+    /// 显示的各行。
     /// </summary>
     public List<ListEntry> GetItems() => entries;
-
-    public List<ListEntry> ire() => GetItems();
 
     /// <summary>
     /// 显示的行数。
@@ -405,15 +380,13 @@ public partial class CharacterListView : ListView, ISupportInitialize
     }
 
     /// <summary>
-    /// 按一列排序并按它的分组键分组。__n7f232ae38b56b04bf0b7752a 是它的别名。
+    /// 按一列排序并按它的分组键分组。
     /// </summary>
     public void Sort(CharacterColumnHeader column)
     {
         sortColumn = column;
         BuildList();
     }
-
-    public void __n7f232ae38b56b04bf0b7752a(CharacterColumnHeader column) => Sort(column);
 
     /// <summary>
     /// 设置比较各行的方法；它优先于按列排序。

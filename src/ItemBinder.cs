@@ -24,27 +24,21 @@ public class ItemBinder<T>
     public ItemBinder(CharacterColumnHeader column) => this.column = column;
 
     /// <summary>
-    /// 设置取值的方法。dzl 与 SetGetter 是它的别名。
+    /// 设置取值的方法。SetGetter 是它的别名。
     /// </summary>
     public void SetValueGetter(Func<T, object> getter) => column.SetTextProvider(row => getter((T)row));
-
-    public void dzl(Func<T, object> getter) => SetValueGetter(getter);
 
     public void SetGetter(Func<T, object> getter) => SetValueGetter(getter);
 
     /// <summary>
-    /// 设置写值的方法。dzn 是它的别名。
+    /// 设置写值的方法。
     /// </summary>
     public void SetSetter(Action<T, object> putter) => column.SetValueSetter((row, value) => putter((T)row, value));
 
-    public void dzn(Action<T, object> putter) => SetSetter(putter);
-
     /// <summary>
-    /// 设置取分组键的方法。SetSortKeyGetter 与 dzr 是它的别名。
+    /// 设置取分组键的方法。SetSortKeyGetter 是它的别名。
     /// </summary>
     public void SetKeySelector(KeySelector getter) => column.SetGroupKeySelector(row => getter((T)row));
 
     public void SetSortKeyGetter(KeySelector getter) => SetKeySelector(getter);
-
-    public void dzr(KeySelector getter) => SetKeySelector(getter);
 }

@@ -18,15 +18,13 @@ public class ListEntry : ListViewItem
     public ListEntry(object rowObject) => this.rowObject = rowObject;
 
     /// <summary>
-    /// 取得这一行的模型对象。GetItem、GetData 与 jci 是它的别名。
+    /// 取得这一行的模型对象。GetItem 与 GetData 是它的别名。
     /// </summary>
     public object GetRowObject() => rowObject;
 
     public object GetItem() => GetRowObject();
 
     public object GetData() => GetRowObject();
-
-    public object jci() => GetRowObject();
 }
 
 /// <summary>

@@ -83,24 +83,24 @@ public sealed partial class MainForm : Form
         else
             tabControl.TabPages.Remove(previewTab);
         ItemBinder<ColumnInfo> nameBinder = new ItemBinder<ColumnInfo>(nameColumn);
-        nameBinder.dzl((column) => column.ejl());
-        nameBinder.dzr((column) => column.ejk());
+        nameBinder.SetValueGetter((column) => column.ejl());
+        nameBinder.SetKeySelector((column) => column.ejk());
         ItemBinder<ColumnInfo> infoBinder = new ItemBinder<ColumnInfo>(infoColumn);
-        infoBinder.dzl((column) => column.__n8c49e32f76a4237a49dfd82a());
+        infoBinder.SetValueGetter((column) => column.__n8c49e32f76a4237a49dfd82a());
         ItemBinder<ColumnInfo> enabledBinder = new ItemBinder<ColumnInfo>(enabledColumn);
-        enabledBinder.dzl((column) => column.ejn());
-        enabledBinder.dzn((column, value) => column.ejk((bool)value));
+        enabledBinder.SetValueGetter((column) => column.ejn());
+        enabledBinder.SetSetter((column, value) => column.ejk((bool)value));
         ItemBinder<ItemFilter<bool>> filterBinder = new ItemBinder<ItemFilter<bool>>(filterNameColumn);
-        filterBinder.dzl((filter) => filter.GetName());
-        nameColumn.edm(new ListItemHandler(context.GetGroupTitle));
-        charactersListView.__n075b49df18f340ac4d865e3f(context.Details.Columns);
-        charactersListView.__n7f232ae38b56b04bf0b7752a(nameColumn);
+        filterBinder.SetValueGetter((filter) => filter.GetName());
+        nameColumn.SetGroupNameProvider(new ListItemHandler(context.GetGroupTitle));
+        charactersListView.SetItems(context.Details.Columns);
+        charactersListView.Sort(nameColumn);
         if (context.Details.Columns.Count == 0)
             tabControl.TabPages.Remove(charactersTab);
         if (!reader.ian(Feature.Filters))
             tabControl.TabPages.Remove(filtersTab);
         else
-            filtersListView.__n075b49df18f340ac4d865e3f(Package().Filters());
+            filtersListView.SetItems(Package().Filters());
         if (reader.ian(Feature.Index))
             Text = Text.Replace(StringTable.ere(1483926761), StringTable.ere(1483926780));
     }
@@ -136,19 +136,19 @@ public sealed partial class MainForm : Form
         {
             if (itemName == StringTable.ere(1483926690))
             {
-                foreach (ColumnInfo column in charactersListView.__n3b586c21691d451f4661d269())
+                foreach (ColumnInfo column in charactersListView.Objects)
                     column.ejk(true);
                 charactersListView.Refresh();
             }
             else if (itemName == StringTable.ere(1483926704))
             {
-                foreach (ColumnInfo column in charactersListView.__n3b586c21691d451f4661d269())
+                foreach (ColumnInfo column in charactersListView.Objects)
                     column.ejk(false);
                 charactersListView.Refresh();
             }
             else if (itemName == StringTable.ere(1483926670))
             {
-                foreach (ListViewItem item in charactersListView.ire())
+                foreach (ListViewItem item in charactersListView.GetItems())
                     item.Selected = !item.Selected;
             }
         }
@@ -389,12 +389,12 @@ public sealed partial class MainForm : Form
         charactersTab.TabIndex = 1;
         charactersTab.Text = StringTable.ere(1483927364);
         charactersTab.UseVisualStyleBackColor = true;
-        charactersListView.__n95e335055b71cdfaf6ff245a().Add(nameColumn);
-        charactersListView.__n95e335055b71cdfaf6ff245a().Add(infoColumn);
-        charactersListView.__n95e335055b71cdfaf6ff245a().Add(enabledColumn);
+        charactersListView.AllColumns.Add(nameColumn);
+        charactersListView.AllColumns.Add(infoColumn);
+        charactersListView.AllColumns.Add(enabledColumn);
         charactersListView.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-        charactersListView.__nd11cca73a73fc1c882744978((CharacterListView.agr)1);
-        charactersListView.iqf().AddRange(new ColumnHeader[] { nameColumn, infoColumn, enabledColumn });
+        charactersListView.CellEditActivation = CharacterListView.CellEditMode.SingleClick;
+        charactersListView.Columns.AddRange(new ColumnHeader[] { nameColumn, infoColumn, enabledColumn });
         charactersListView.ContextMenuStrip = listContextMenu;
         charactersListView.Cursor = Cursors.Default;
         charactersListView.FullRowSelect = true; // Mono 只在单击行首文字时引发 MouseClick：整行可点，复选框单击才切换
@@ -405,19 +405,19 @@ public sealed partial class MainForm : Form
         charactersListView.Size = new Size(503, 232);
         charactersListView.TabIndex = 0;
         charactersListView.UseCompatibleStateImageBehavior = false;
-        charactersListView.ipj(View.Details);
-        nameColumn.ecy(default(Rectangle?));
-        nameColumn.eez(false);
+        charactersListView.View = View.Details;
+        nameColumn.CellPadding = null;
+        nameColumn.IsEditable = false;
         nameColumn.Text = StringTable.ere(1483927335);
-        nameColumn.egk(220);
-        infoColumn.ecy(default(Rectangle?));
-        infoColumn.eez(false);
+        nameColumn.Width = 220;
+        infoColumn.CellPadding = null;
+        infoColumn.IsEditable = false;
         infoColumn.Text = StringTable.ere(1483927338);
-        infoColumn.egk(124);
-        enabledColumn.ecy(default(Rectangle?));
-        enabledColumn.__n141ef30c6f74f2a5ea53e433(true);
+        infoColumn.Width = 124;
+        enabledColumn.CellPadding = null;
+        enabledColumn.CheckBoxes = true;
         enabledColumn.Text = StringTable.ere(1483927357);
-        enabledColumn.egk(48);
+        enabledColumn.Width = 48;
         listContextMenu.Items.AddRange(new ToolStripItem[] { checkAllItem, uncheckAllItem, invertSelectionItem, hiddenItem });
         listContextMenu.Name = StringTable.ere(1483927296);
         listContextMenu.Size = new Size(175, 114);
@@ -430,30 +430,30 @@ public sealed partial class MainForm : Form
         filtersTab.TabIndex = 2;
         filtersTab.Text = StringTable.ere(1483923689);
         filtersTab.UseVisualStyleBackColor = true;
-        filtersListView.__n95e335055b71cdfaf6ff245a().Add(filterNameColumn);
-        filtersListView.__n95e335055b71cdfaf6ff245a().Add(filterEnabledColumn);
-        filtersListView.__n95e335055b71cdfaf6ff245a().Add(filterValueColumn);
+        filtersListView.AllColumns.Add(filterNameColumn);
+        filtersListView.AllColumns.Add(filterEnabledColumn);
+        filtersListView.AllColumns.Add(filterValueColumn);
         filtersListView.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-        filtersListView.iqf().AddRange(new ColumnHeader[] { filterNameColumn, filterEnabledColumn, filterValueColumn });
+        filtersListView.Columns.AddRange(new ColumnHeader[] { filterNameColumn, filterEnabledColumn, filterValueColumn });
         filtersListView.Cursor = Cursors.Default;
         filtersListView.HeaderStyle = ColumnHeaderStyle.Nonclickable;
         filtersListView.Location = new Point(6, 6);
         filtersListView.Name = StringTable.ere(1483923706);
         filtersListView.OwnerDraw = true;
-        filtersListView.__nd896ca8218b3da6821a152f8(false);
+        filtersListView.SetShowGroups(false);
         filtersListView.Size = new Size(503, 232);
         filtersListView.TabIndex = 8;
         filtersListView.UseCompatibleStateImageBehavior = false;
-        filtersListView.ipj(View.Details);
-        filterNameColumn.ecy(default(Rectangle?));
-        filterNameColumn.eez(false);
+        filtersListView.View = View.Details;
+        filterNameColumn.CellPadding = null;
+        filterNameColumn.IsEditable = false;
         filterNameColumn.Text = StringTable.ere(1483923670);
-        filterNameColumn.egk(220);
-        filterEnabledColumn.ecy(default(Rectangle?));
-        filterEnabledColumn.__n141ef30c6f74f2a5ea53e433(true);
+        filterNameColumn.Width = 220;
+        filterEnabledColumn.CellPadding = null;
+        filterEnabledColumn.CheckBoxes = true;
         filterEnabledColumn.Text = StringTable.ere(1483927357);
-        filterEnabledColumn.egk(48);
-        filterValueColumn.ecy(default(Rectangle?));
+        filterEnabledColumn.Width = 48;
+        filterValueColumn.CellPadding = null;
         filterValueColumn.Text = StringTable.ere(1483923677);
         titleLabel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
         titleLabel.BackColor = SystemColors.InactiveCaption;

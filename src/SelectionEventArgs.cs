@@ -68,7 +68,7 @@ public class SelectionEventArgs : EventArgs
   /// The value of the list entry.
   /// </summary>
 
-  public object GetSourceValue() { return GetSource().jci(); }
+  public object GetSourceValue() { return GetSource().GetRowObject(); }
 
   /// <summary>
   /// The index of the entry.

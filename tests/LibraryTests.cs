@@ -123,7 +123,7 @@ public class LibraryTests
     {
         CharacterListView list = new CharacterListView { View = View.Details };
         CharacterColumnHeader on = new CharacterColumnHeader { Width = 40 };
-        on.__n141ef30c6f74f2a5ea53e433(true);
+        on.CheckBoxes = true;
         on.SetTextProvider(row => ((Row)row).On);
         list.AllColumns.Add(on);
         list.GetColumns().Add(on);

@@ -46,13 +46,13 @@ public class ListTests
         CharacterListView list = new CharacterListView();
         CharacterColumnHeader name = new CharacterColumnHeader();
         ItemBinder<Row> binder = new ItemBinder<Row>(name);
-        binder.dzl(row => row.Name);
+        binder.SetValueGetter(row => row.Name);
         binder.SetSortKeyGetter(row => row.Strokes);
         name.SetItemHandler(key => key + "画");
         using (Show(list, name))
         {
             list.SetItems(new[] { new Row("丁", 2), new Row("一", 1), new Row("乙", 1), new Row("丈", 3) });
-            list.__n7f232ae38b56b04bf0b7752a(name);
+            list.Sort(name);
             Assert.Equal(new[] { "一", "乙", "丁", "丈" }, Texts(list));
             Assert.Equal(new[] { "1画", "2画", "3画" }, list.Groups.Cast<ListViewGroup>().Select(g => g.Header).ToArray());
             Assert.Same(list.Groups[0], list.GetItems()[1].Group);
@@ -70,7 +70,7 @@ public class ListTests
         CheckedListViewBase list = new CheckedListViewBase();
         CharacterColumnHeader name = new CharacterColumnHeader();
         CharacterColumnHeader on = new CharacterColumnHeader { Width = 60 };
-        on.__n141ef30c6f74f2a5ea53e433(true);
+        on.CheckBoxes = true;
         new ItemBinder<Row>(name).SetGetter(row => row.Name);
         ItemBinder<Row> onBinder = new ItemBinder<Row>(on);
         onBinder.SetGetter(row => row.On);
