@@ -45,7 +45,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
 
     private readonly List<CharacterColumnHeader> allColumns = new List<CharacterColumnHeader>();
     private readonly List<object> objects = new List<object>();
-    private static readonly CheckBoxRenderer2 checkBoxRenderer = new CheckBoxRenderer2();
+    private static readonly CheckStateRenderer checkBoxRenderer = new CheckStateRenderer();
     private List<ListEntry> entries = new List<ListEntry>();
     private object dataSource;
     private ViewIndex virtualSource;

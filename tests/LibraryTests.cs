@@ -136,7 +136,7 @@ public class LibraryTests
             {
                 ListEntry entry = list.GetItems()[i];
                 var e = new DrawListViewSubItemEventArgs(graphics, new Rectangle(0, 0, 40, 20), entry, entry.SubItems[0], i, 0, on, 0);
-                Assert.True(new CheckBoxRenderer2().DrawSubItem(e, graphics, e.Bounds, row));
+                Assert.True(new CheckStateRenderer().DrawSubItem(e, graphics, e.Bounds, row));
                 Assert.Equal(SystemColors.Window.ToArgb(), bitmap.GetPixel(1, 1).ToArgb());
                 int count = 0;
                 for (int x = 0; x < 40; x++)

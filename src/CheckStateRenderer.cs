@@ -2,22 +2,22 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal sealed class CheckBoxRenderer2 : TreeListViewCheckboxItem
+internal sealed class CheckStateRenderer : CellRendererBase
 {
-    public CheckBoxRenderer2()
+    public CheckStateRenderer()
     {
     }
 
     public override void DrawCell(Graphics graphics, Rectangle rect)
     {
         DrawBackground(graphics, rect);
-        if (CurrentRenderer == null)
+        if (CurrentColumn == null)
         {
             return;
         }
         rect = GetContentBounds(rect);
-        CheckState state = CurrentRenderer.GetCheckedLevel(CurrentContainer);
-        if (ChmIndexImage)
+        CheckState state = CurrentColumn.GetCheckedLevel(CurrentRowObject);
+        if (IsPrinting)
         {
             string key = "Checked";
             if (state == CheckState.Unchecked)
@@ -28,20 +28,20 @@ internal sealed class CheckBoxRenderer2 : TreeListViewCheckboxItem
             {
                 key = "Indefinite";
             }
-            DrawCheckBoxBackdrop(graphics, rect, CurrentImageList.ImageList.Images[key]);
+            DrawCenteredImage(graphics, rect, CurrentListView.ImageList.Images[key]);
             return;
         }
         rect = CheckBoxRect(graphics, rect);
         CheckBoxRenderer.DrawCheckBox(graphics, rect.Location, ToCheckBoxState(state));
     }
 
-    protected override Rectangle DrawImage(Graphics graphics, Rectangle rect, ListEntry element, int width, Size size) => CheckBoxRect(graphics, rect, size);
+    protected override Rectangle GetEditRectangle(Graphics graphics, Rectangle rect, ListEntry entry, int width, Size size) => CheckBoxRect(graphics, rect, size);
 
-    protected override void CheckerPressed(Graphics graphics, CellHitInfo e, int x, int y)
+    protected override void HitTestCell(Graphics graphics, CellHitInfo hit, int x, int y)
     {
-        if (CheckBoxRect(graphics, CurrentContentRect).Contains(x, y))
+        if (CheckBoxRect(graphics, CurrentCellBounds).Contains(x, y))
         {
-            e.Cell = CellPart.CheckBox;
+            hit.Cell = CellPart.CheckBox;
         }
     }
 }

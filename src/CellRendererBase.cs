@@ -9,32 +9,32 @@ using System.Windows.Forms.VisualStyles;
 /// <summary>
 /// 单元格画法的基类：记下正在画的列表、列、行对象与范围，画背景，算出复选框的位置。
 /// </summary>
-internal abstract class TreeListViewCheckboxItem : ItemRendererBase
+internal abstract class CellRendererBase : ItemRendererBase
 {
     /// <summary>
     /// 正在画的列。
     /// </summary>
-    protected CharacterColumnHeader CurrentRenderer { get; private set; }
+    protected CharacterColumnHeader CurrentColumn { get; private set; }
 
     /// <summary>
     /// 正在画的行的模型对象。
     /// </summary>
-    protected object CurrentContainer { get; private set; }
+    protected object CurrentRowObject { get; private set; }
 
     /// <summary>
     /// 正在画的单元格范围。
     /// </summary>
-    protected Rectangle CurrentContentRect { get; private set; }
+    protected Rectangle CurrentCellBounds { get; private set; }
 
     /// <summary>
     /// 正在画的列表（提供复选框图像）。
     /// </summary>
-    protected CharacterListView CurrentImageList { get; private set; }
+    protected CharacterListView CurrentListView { get; private set; }
 
     /// <summary>
     /// 是否画到打印机上（此时用图像代替主题画法）。
     /// </summary>
-    protected bool ChmIndexImage { get; set; }
+    protected bool IsPrinting { get; set; }
 
     private bool selected;
 
@@ -45,10 +45,10 @@ internal abstract class TreeListViewCheckboxItem : ItemRendererBase
 
     public override bool DrawSubItem(DrawListViewSubItemEventArgs e, Graphics graphics, Rectangle rect, object source)
     {
-        CurrentImageList = e.Item.ListView as CharacterListView;
-        CurrentRenderer = CurrentImageList?.Columns[e.ColumnIndex] as CharacterColumnHeader;
-        CurrentContainer = source;
-        CurrentContentRect = rect;
+        CurrentListView = e.Item.ListView as CharacterListView;
+        CurrentColumn = CurrentListView?.Columns[e.ColumnIndex] as CharacterColumnHeader;
+        CurrentRowObject = source;
+        CurrentCellBounds = rect;
         selected = e.Item.Selected;
         DrawCell(graphics, rect);
         return true;
@@ -59,10 +59,10 @@ internal abstract class TreeListViewCheckboxItem : ItemRendererBase
     /// </summary>
     public void HitTest(Graphics graphics, CellHitInfo hit, CharacterColumnHeader column, Rectangle rect, int x, int y)
     {
-        CurrentRenderer = column;
-        CurrentContentRect = rect;
+        CurrentColumn = column;
+        CurrentCellBounds = rect;
         hit.Cell = CellPart.Text;
-        CheckerPressed(graphics, hit, x, y);
+        HitTestCell(graphics, hit, x, y);
     }
 
     /// <summary>
@@ -73,12 +73,12 @@ internal abstract class TreeListViewCheckboxItem : ItemRendererBase
     /// <summary>
     /// 去掉列的留白后的内容范围。
     /// </summary>
-    protected Rectangle GetContentBounds(Rectangle rect) => CurrentRenderer == null ? rect : CurrentRenderer.GetContentBounds(rect);
+    protected Rectangle GetContentBounds(Rectangle rect) => CurrentColumn == null ? rect : CurrentColumn.GetContentBounds(rect);
 
     /// <summary>
     /// 把图像画在范围的中央。
     /// </summary>
-    protected void DrawCheckBoxBackdrop(Graphics graphics, Rectangle rect, Image image)
+    protected void DrawCenteredImage(Graphics graphics, Rectangle rect, Image image)
     {
         if (image == null) return;
         graphics.DrawImage(image, rect.X + (rect.Width - image.Width) / 2, rect.Y + (rect.Height - image.Height) / 2, image.Width, image.Height);
@@ -105,12 +105,12 @@ internal abstract class TreeListViewCheckboxItem : ItemRendererBase
     /// <summary>
     /// 编辑单元格时编辑框的位置。
     /// </summary>
-    protected virtual Rectangle DrawImage(Graphics graphics, Rectangle rect, ListEntry element, int width, Size size) => rect;
+    protected virtual Rectangle GetEditRectangle(Graphics graphics, Rectangle rect, ListEntry entry, int width, Size size) => rect;
 
     /// <summary>
     /// 测试一个点落在单元格的哪一部分。
     /// </summary>
-    protected virtual void CheckerPressed(Graphics graphics, CellHitInfo e, int x, int y)
+    protected virtual void HitTestCell(Graphics graphics, CellHitInfo hit, int x, int y)
     {
     }
 }
