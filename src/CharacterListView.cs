@@ -313,7 +313,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
     /// <summary>
     /// 第一个选中的行号，没有时为 -1。
     /// </summary>
-    public int GetSelectedIndex() => ListViewHelper2.GetSelectedIndex(this);
+    public int GetSelectedIndex() => ListViewSelection.GetSelectedIndex(this);
 
     public int SelectedIndex { get => GetSelectedIndex(); set => SetSelectedIndex(value); }
 
@@ -373,7 +373,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
     /// <summary>
     /// 设置整张列表的筛选器。
     /// </summary>
-    public virtual void AssertNoPendingItems(CheckedItems value)
+    public virtual void SetListFilter(CheckedItems value)
     {
         listFilter = value;
         BuildList();
@@ -461,7 +461,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
         SelectedIndices.Clear();
         if (VirtualMode)
         {
-            ListViewHelper.Apply(this, entries.Count);
+            ListViewHelper.SetVirtualItemCount(this, entries.Count);
             AttachItems(groups);
         }
         else
@@ -481,13 +481,13 @@ public partial class CharacterListView : ListView, ISupportInitialize
     /// </summary>
     protected virtual void AttachItems(IEnumerable<GroupMember> groups)
     {
-        ListViewHelper.Apply(this);
+        ListViewHelper.ClearGroups(this);
         ResetGroups();
         foreach (GroupMember group in groups) group.AttachTo(this);
     }
 
     /// <summary>
-    /// 忘掉上次安装的分组：分组只存于 Groups，ListViewHelper.Apply 已把它清除，此外没有要清除的状态。
+    /// 忘掉上次安装的分组：分组只存于 Groups，ListViewHelper.ClearGroups 已把它清除，此外没有要清除的状态。
     /// </summary>
     protected void ResetGroups()
     {
@@ -496,7 +496,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
     /// <summary>
     /// 虚拟列表的行数。
     /// </summary>
-    protected int GetItemSpacing() => VirtualMode ? VirtualListSize : 0;
+    protected int GetVirtualItemCount() => VirtualMode ? VirtualListSize : 0;
 
     private void FillEntry(ListEntry entry)
     {

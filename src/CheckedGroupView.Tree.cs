@@ -33,7 +33,7 @@ internal partial class CheckedGroupView
     public CheckedGroupView()
     {
         SetDisplayMode(DisplayMode.Tree);
-        InitializeHandle();
+        InitializeItemSource();
     }
 
     /// <summary>

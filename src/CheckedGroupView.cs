@@ -11,15 +11,15 @@ using System.Diagnostics;
 /// </summary>
 internal partial class CheckedGroupView : CheckedListViewBase
 {
-    public override void AssertNoPendingItems(CheckedItems value) { Debug.Assert(value == null, StringTable.Get(1483892291)); }
+    public override void SetListFilter(CheckedItems value) { Debug.Assert(value == null, StringTable.Get(1483892291)); }
 
-    protected virtual void InitializeHandle()
+    protected virtual void InitializeItemSource()
     {
         SetItemSource(GetItemSourceFactory() == null ?
             new DefaultItemSource(this) :
             GetItemSourceFactory()(this));
         Trace.Assert(GetItemSource() != null);
-        SetVirtualSource((ViewIndex)GetItemSource());
+        SetVirtualSource(GetItemSource());
     }
 }
 

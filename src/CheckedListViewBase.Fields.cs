@@ -9,7 +9,7 @@ using System.Reflection;
 /// </summary>
 internal partial class CheckedListViewBase
 {
-    private static FieldInfo spacingField;
+    private static FieldInfo virtualListSizeField;
 
     /// <summary>
     /// 建立虚拟模式的列表。

@@ -38,26 +38,26 @@ internal partial class CheckedListViewBase : CharacterListView
     }
 
     /// <summary>
-    /// 设置列表项间距。
+    /// 设置虚拟列表的行数，不滚动列表。
     /// </summary>
-    /// <param name="value">间距。</param>
-    protected virtual void SetItemSpacing(int value) {
-        if (value == GetItemSpacing() || value < 0) return;
-        if (spacingField == null) {
-            spacingField = typeof(ListView).GetField(StringTable.Get(1483892468), BindingFlags.Instance | BindingFlags.NonPublic);
-            Debug.Assert(spacingField != null);
+    /// <param name="value">行数。</param>
+    protected virtual void SetVirtualItemCount(int value) {
+        if (value == GetVirtualItemCount() || value < 0) return;
+        if (virtualListSizeField == null) {
+            virtualListSizeField = typeof(ListView).GetField(StringTable.Get(1483892468), BindingFlags.Instance | BindingFlags.NonPublic);
+            Debug.Assert(virtualListSizeField != null);
         }
-        spacingField.SetValue(this, value);
+        virtualListSizeField.SetValue(this, value);
         if (IsHandleCreated && !DesignMode)
-            ListViewHelper.Apply(this, value);
+            ListViewHelper.SetVirtualItemCount(this, value);
     }
 
-    protected override void AttachItems(IEnumerable<GroupMember> sortList) {
-        ListViewHelper.Apply(this);
+    protected override void AttachItems(IEnumerable<GroupMember> groups) {
+        ListViewHelper.ClearGroups(this);
         ResetGroups();
-        foreach (var group in sortList) {
+        foreach (var group in groups) {
             Debug.Assert(group.GetItems().Count == 0, StringTable.Get(1483892430));
-            Debug.Assert((group.GetKey() > 0), StringTable.Get(1483892368));
+            Debug.Assert(group.GetCount() > 0, StringTable.Get(1483892368));
             group.AttachTo(this);
         }
     }

@@ -48,7 +48,7 @@ public sealed partial class GroupMember
     /// <summary>
     /// 组中的行数。
     /// </summary>
-    public int GetKey() => count;
+    public int GetCount() => count;
 
     /// <summary>
     /// 把分组加入列表，把各行归入它。

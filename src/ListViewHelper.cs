@@ -12,18 +12,18 @@ internal static class ListViewHelper
     /// <summary>
     /// 清除全部分组。
     /// </summary>
-    public static void Apply(ListView listView) => listView.Groups.Clear();
+    public static void ClearGroups(ListView listView) => listView.Groups.Clear();
 
     /// <summary>
     /// 设置虚拟列表的行数。
     /// </summary>
-    public static void Apply(ListView listView, int count) => listView.VirtualListSize = count;
+    public static void SetVirtualItemCount(ListView listView, int count) => listView.VirtualListSize = count;
 }
 
 /// <summary>
 /// ListView 的选中与焦点位置。
 /// </summary>
-internal static class ListViewHelper2
+internal static class ListViewSelection
 {
     /// <summary>
     /// 列表第一个选中的模型对象。

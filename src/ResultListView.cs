@@ -140,7 +140,7 @@ internal class ResultListView : CharacterListView
     public void Next()
     {
         if (GetItemCount() == 0) return;
-        int index = (ListViewHelper2.GetFocusedIndex(this) + 1) % GetItemCount();
+        int index = (ListViewSelection.GetFocusedIndex(this) + 1) % GetItemCount();
         Focus();
         SetSelectedIndex(index);
         EnsureVisible(index);

@@ -109,10 +109,10 @@ public sealed partial class SymbolEditorForm : FormBase {
     }
 
     private CharacterMap.SymbolEntry GetCurrentEntry()
-        => LVTagItems.GetModelObject(ListViewHelper2.GetFocusedIndex(LVTagItems)) as CharacterMap.SymbolEntry;
+        => LVTagItems.GetModelObject(ListViewSelection.GetFocusedIndex(LVTagItems)) as CharacterMap.SymbolEntry;
 
     private CharacterMap.SymbolGroup GetCurrentGroup() {
-        object item = LVTagItems.GetModelObject(ListViewHelper2.GetFocusedIndex(LVTagItems));
+        object item = LVTagItems.GetModelObject(ListViewSelection.GetFocusedIndex(LVTagItems));
         return item as CharacterMap.SymbolGroup ?? LVTagItems.GetItem(item) as CharacterMap.SymbolGroup;
     }
 
@@ -420,7 +420,7 @@ public sealed partial class SymbolEditorForm : FormBase {
         else if (tk.Length == 1) {
             //步数 从下一行开始
             int tint = tk[0];
-            int selidx = ListViewHelper2.GetSelectedIndex(LVTagItems);
+            int selidx = ListViewSelection.GetSelectedIndex(LVTagItems);
             if (selidx == -1) selidx = 0;
             int i2 = ++selidx;
             for (int i = i2; i < count; i++) {
@@ -439,7 +439,7 @@ public sealed partial class SymbolEditorForm : FormBase {
             if (LVSubItems.Visible) {
                 int iu = LVSubItems.GetItemCount();
                 var fc3 = new CodeComparer();
-                int idx = ListViewHelper2.GetLastSelectedIndex(LVSubItems);
+                int idx = ListViewSelection.GetLastSelectedIndex(LVSubItems);
                 idx = idx <= -1 ? 0 : idx + 1;
                 for (int i = idx; i < iu; i++) {
                     var alv = LVSubItems.GetModelObject(i) as CharacterMap.SymbolCode;
@@ -451,7 +451,7 @@ public sealed partial class SymbolEditorForm : FormBase {
                     }
                 }
             }
-            var selind = ListViewHelper2.GetSelectedIndex(LVTagItems);
+            var selind = ListViewSelection.GetSelectedIndex(LVTagItems);
             if (selind == -1) selind = 0;
             var i4 = ++selind;
             for (int i = i4; i < count; i++) {

@@ -606,7 +606,7 @@ public sealed class XmlBrowserForm : FormBase
 
 	private void OnSelectionChanged(object sender, EventArgs e)
 	{
-		IDocumentNode node = ListViewHelper2.GetSelectedObject(nodeListView) as IDocumentNode;
+		IDocumentNode node = ListViewSelection.GetSelectedObject(nodeListView) as IDocumentNode;
 		if (node != null)
 		{
 			descriptionTextBox.Text = node.Description();
