@@ -6,92 +6,92 @@ sealed class ChangeEventArgs : EventArgs
 	{
 	}
 
-	public CharacterListView Target2()
+	public CharacterListView Target()
 	{
 		return this.target;
 	}
 
-	internal void Target2(CharacterListView a)
+	internal void Target(CharacterListView a)
 	{
 		this.target = a;
 	}
 
-	public object Value2()
+	public object Value()
 	{
 		return this.value;
 	}
 
-	internal void Value2(object a)
+	internal void Value(object a)
 	{
 		this.value = a;
 	}
 
-	public int OldIndex2()
+	public int OldIndex()
 	{
 		return this.oldIndex;
 	}
 
-	internal void OldIndex2(int a)
+	internal void OldIndex(int a)
 	{
 		this.oldIndex = a;
 	}
 
-	public int NewIndex2()
+	public int NewIndex()
 	{
 		return this.newIndex;
 	}
 
-	internal void NewIndex2(int a)
+	internal void NewIndex(int a)
 	{
 		this.newIndex = a;
 	}
 
-	public CharacterColumnHeader Node2()
+	public CharacterColumnHeader Column()
 	{
-		return this.node;
+		return this.column;
 	}
 
-	internal void Node2(CharacterColumnHeader a)
+	internal void Column(CharacterColumnHeader a)
 	{
-		this.node = a;
+		this.column = a;
 	}
 
-	public ListEntry Region2()
+	public ListEntry Item()
 	{
-		return this.region;
+		return this.item;
 	}
 
-	internal void Region2(ListEntry a)
+	internal void Item(ListEntry a)
 	{
-		this.region = a;
+		this.item = a;
 	}
 
-	public ChangeContext Context2()
+	public ChangeContext Context()
 	{
 		return this.context;
 	}
 
-	internal void Context2(ChangeContext a)
+	internal void Context(ChangeContext a)
 	{
 		this.context = a;
 	}
 
-	public string Name2()
+	public string Name()
 	{
 		return this.name;
 	}
 
-	internal void Name2(string a)
+	internal void Name(string a)
 	{
 		this.name = a;
 	}
 
-	public bool IsHandled2()
+	public bool IsHandled()
 	{
 		return this.isHandled;
 	}
 
-	public void IsHandled2(bool a)
+	public void IsHandled(bool a)
 	{
 		this.isHandled = a;
 	}
@@ -100,9 +100,9 @@ sealed class ChangeEventArgs : EventArgs
 
 	private object value;
 
-	private CharacterColumnHeader node;
+	private CharacterColumnHeader column;
 
-	private ListEntry region;
+	private ListEntry item;
 
 	private ChangeContext context;
 
