@@ -82,35 +82,3 @@ public sealed class BlockStyle
      extTextForeColor = value;
   }
 }
-
-internal sealed class ValuePair : InAction
-{
-  private object formInstance;
-  private ListEntry keyType;
-
-  public ValuePair(object instance, ListEntry entry)
-  {
-    this.SetFirst(instance);
-    this.SetSecond(entry);
-  }
-
-  public object First()
-  {
-    return formInstance;
-  }
-
-  private void SetFirst(object value)
-  {
-    formInstance = value;
-  }
-
-  public ListEntry Second()
-  {
-    return keyType;
-  }
-
-  private void SetSecond(ListEntry value)
-  {
-    keyType = value;
-  }
-}
