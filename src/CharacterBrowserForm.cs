@@ -218,7 +218,7 @@ public sealed partial class CharacterBrowserForm : FormBase
         // 
         // sourceListView
         // 
-        this.sourceListView.ThumbColumns.Add(this.characterColumn);
+        this.sourceListView.AllColumns.Add(this.characterColumn);
         this.sourceListView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
         | System.Windows.Forms.AnchorStyles.Left) 
         | System.Windows.Forms.AnchorStyles.Right)));
@@ -238,7 +238,7 @@ public sealed partial class CharacterBrowserForm : FormBase
         // 
         // characterColumn
         // 
-        this.characterColumn.Rect = null;
+        this.characterColumn.CellPadding = null;
         this.characterColumn.Text = "汉字";
         this.characterColumn.Width = 80;
         // 
@@ -679,13 +679,13 @@ public sealed partial class CharacterBrowserForm : FormBase
         glyphBinder.AttachCounter(countTextBox);
         ItemBinder<CodePointInfo> binder = new ItemBinder<CodePointInfo>(characterColumn);
         binder.SetValueGetter(info => info.GetBlockIndex());
-        binder.SetSortKeyGetter(info => info.GetSortKey());
+        binder.SetKeySelector(info => info.GetSortKey());
         characterColumn.SetLabelFormatter(value =>
         {
             CodePointInfo info = CodePointInfo.FromIndex((int)value);
             return info.GetText().Substring(0, 1) + info.GetMarker() + ((info.GetText().Length <= 1) ? string.Empty : info.GetText().Substring(1));
         });
-        characterColumn.SetItemHandler(value => value.ToString() + "#");
+        characterColumn.SetGroupNameProvider(value => value.ToString() + "#");
 
         // set default value
         collectedCheckBox.Checked = true;

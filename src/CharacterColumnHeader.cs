@@ -44,13 +44,9 @@ public class CharacterColumnHeader : ColumnHeader
     public bool IsEditable { get; set; } = true;
 
     /// <summary>
-    /// 单元格内容四周的留白；null 为不留。Rect 与 SetHeaderBounds 是它的别名。
+    /// 单元格内容四周的留白；null 为不留。
     /// </summary>
     public Rectangle? CellPadding { get; set; }
-
-    public Rectangle? Rect { get => CellPadding; set => CellPadding = value; }
-
-    public void SetHeaderBounds(Rectangle? value) => CellPadding = value;
 
     /// <summary>
     /// 单元格去掉留白后的内容范围。
@@ -73,11 +69,9 @@ public class CharacterColumnHeader : ColumnHeader
     public void SetTextProvider(TextProvider getter) => valueGetter = getter;
 
     /// <summary>
-    /// 设置写值的方法。SetTextWriter 是它的别名。
+    /// 设置写值的方法。
     /// </summary>
     public void SetValueSetter(Action<object, object> putter) => valuePutter = putter;
-
-    public void SetTextWriter(Action<object, object> putter) => SetValueSetter(putter);
 
     /// <summary>
     /// 设置取图像键的方法。
@@ -95,13 +89,9 @@ public class CharacterColumnHeader : ColumnHeader
     public void SetGroupKeySelector(Func<object, object> getter) => groupKeyGetter = getter;
 
     /// <summary>
-    /// 设置把分组键转换成分组标题的方法。SetFormatter 与 SetItemHandler 是它的别名。
+    /// 设置把分组键转换成分组标题的方法。
     /// </summary>
     public void SetGroupNameProvider(ListItemHandler converter) => groupTitleConverter = converter;
-
-    public void SetFormatter(ListItemHandler converter) => SetGroupNameProvider(converter);
-
-    public void SetItemHandler(ListItemHandler converter) => SetGroupNameProvider(converter);
 
     /// <summary>
     /// 取得模型对象在本列的值。

@@ -76,13 +76,9 @@ public partial class CharacterListView : ListView, ISupportInitialize
     #region Columns
 
     /// <summary>
-    /// 全部列（含未显示的）。ThumbColumns 与 GetCustomColumns 是它的别名。
+    /// 全部列（含未显示的）。
     /// </summary>
     public List<CharacterColumnHeader> AllColumns => allColumns;
-
-    public List<CharacterColumnHeader> ThumbColumns => AllColumns;
-
-    public List<CharacterColumnHeader> GetCustomColumns() => AllColumns;
 
     /// <summary>
     /// 显示的列。

@@ -608,31 +608,31 @@ partial class CharacterSearchForm : FormBase {
 		CharacterColumnHeader o = res.GetColumnHeader();
 		switch (cmbOrder.SelectedIndex) {
 			case 0:
-				o.SetFormatter(new ListItemHandler(_FormatBlock));
+				o.SetGroupNameProvider(new ListItemHandler(_FormatBlock));
 				ItemBinder<DataItem> db = new ItemBinder<DataItem>(o);
 				db.SetKeySelector(new ItemBinder<DataItem>.KeySelector(_BlockOf));
 				res.SetComparer(new BySecondFieldComparer());
 				break;
 			case 1:
-				o.SetFormatter(new ListItemHandler(_FormatPronounceT));
+				o.SetGroupNameProvider(new ListItemHandler(_FormatPronounceT));
 				ItemBinder<SearchResult> gb = new ItemBinder<SearchResult>(o);
 				gb.SetKeySelector(new ItemBinder<SearchResult>.KeySelector(_ConsonantOf));
 				res.SetComparer(new ByEntryThenValueComparer());
 				break;
 			case 2:
-				o.SetFormatter(new ListItemHandler(_FormatPronounce));
+				o.SetGroupNameProvider(new ListItemHandler(_FormatPronounce));
 				gb = new ItemBinder<SearchResult>(o);
 				gb.SetKeySelector(new ItemBinder<SearchResult>.KeySelector(_VowelOf));
 				res.SetComparer(new ByFirstFieldComparer());
 				break;
 			case 3:
-				o.SetFormatter(new ListItemHandler(_FormatText));
+				o.SetGroupNameProvider(new ListItemHandler(_FormatText));
 				gb = new ItemBinder<SearchResult>(o);
 				gb.SetKeySelector(new ItemBinder<SearchResult>.KeySelector(_FormatDateCounter));
 				res.SetComparer(new ByEntryThenValueComparer());
 				break;
 			case 4:
-				o.SetFormatter(new ListItemHandler(_FormatCounter));
+				o.SetGroupNameProvider(new ListItemHandler(_FormatCounter));
 				gb = new ItemBinder<SearchResult>(o);
 				gb.SetKeySelector(new ItemBinder<SearchResult>.KeySelector(_FormatToneCounter));
 				res.SetComparer(new ResultListView.CodeComparer());

@@ -14,16 +14,16 @@ internal partial class CheckedGroupView
     /// <summary>
     /// 判断节点能否展开。
     /// </summary>
-    public delegate bool GroupEventHandler(object node);
+    public delegate bool CanExpandGetter(object node);
 
     /// <summary>
     /// 取得节点的子节点。
     /// </summary>
-    public delegate IEnumerable GroupSelectionHandler(object node);
+    public delegate IEnumerable ChildrenGetter(object node);
 
     private const int IndentWidth = 16;
-    private GroupEventHandler canExpandGetter;
-    private GroupSelectionHandler childrenGetter;
+    private CanExpandGetter canExpandGetter;
+    private ChildrenGetter childrenGetter;
     private DefaultItemSource itemSource;
     private Func<CheckedGroupView, DefaultItemSource> itemSourceFactory;
 
@@ -37,18 +37,14 @@ internal partial class CheckedGroupView
     }
 
     /// <summary>
-    /// 设置判断节点能否展开的方法。SetHandler 是它的别名。
+    /// 设置判断节点能否展开的方法。
     /// </summary>
-    public void SetCanExpandGetter(GroupEventHandler getter) => canExpandGetter = getter;
-
-    public void SetHandler(GroupEventHandler getter) => SetCanExpandGetter(getter);
+    public void SetCanExpandGetter(CanExpandGetter getter) => canExpandGetter = getter;
 
     /// <summary>
-    /// 设置取子节点的方法。SetHandler 是它的别名。
+    /// 设置取子节点的方法。
     /// </summary>
-    public void SetChildrenGetter(GroupSelectionHandler getter) => childrenGetter = getter;
-
-    public void SetHandler(GroupSelectionHandler getter) => SetChildrenGetter(getter);
+    public void SetChildrenGetter(ChildrenGetter getter) => childrenGetter = getter;
 
     /// <summary>
     /// 节点能否展开。
@@ -75,11 +71,9 @@ internal partial class CheckedGroupView
     }
 
     /// <summary>
-    /// 显示中的节点的父节点；根节点为 null。GetItem 是它的别名。
+    /// 显示中的节点的父节点；根节点为 null。
     /// </summary>
     public object GetOwner(object node) => itemSource.GetParent(node);
-
-    public object GetItem(object node) => GetOwner(node);
 
     /// <summary>
     /// 重新取得节点的子节点与各行文字。Update 是它的别名。

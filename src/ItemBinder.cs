@@ -36,9 +36,7 @@ public class ItemBinder<T>
     public void SetSetter(Action<T, object> putter) => column.SetValueSetter((row, value) => putter((T)row, value));
 
     /// <summary>
-    /// 设置取分组键的方法。SetSortKeyGetter 是它的别名。
+    /// 设置取分组键的方法。
     /// </summary>
     public void SetKeySelector(KeySelector getter) => column.SetGroupKeySelector(row => getter((T)row));
-
-    public void SetSortKeyGetter(KeySelector getter) => SetKeySelector(getter);
 }

@@ -27,15 +27,15 @@ public sealed partial class SymbolEditorForm : FormBase {
         MinimumSize = this.Size;
         //=================ListView========================
         //LVTagItems
-        LVTagItems.SetHandler(new CheckedGroupView.GroupEventHandler(IsCallByTagItems));
-        LVTagItems.SetHandler(new CheckedGroupView.GroupSelectionHandler(DataSourceByTagItems));
+        LVTagItems.SetCanExpandGetter(new CheckedGroupView.CanExpandGetter(IsCallByTagItems));
+        LVTagItems.SetChildrenGetter(new CheckedGroupView.ChildrenGetter(DataSourceByTagItems));
         LVTagItems.Font = new System.Drawing.Font(LVTagItems.Font.FontFamily,
             (float)GetApplication().GetOptions().GetFontSize());
         LVTagItems.SelectedIndexChanged += LVTagItems_SelectedIndexChanged;
         colTagChar.SetTextProvider(LVTagItems_Tag);
         colTagCount.SetTextProvider(LVTagItems_Value);
         colTagFormula.SetTextProvider(LVTagItems_Serial);
-        colTagFormula.SetTextWriter(LVTagItems_Serial);
+        colTagFormula.SetValueSetter(LVTagItems_Serial);
         //LVSubItems
         var valueBinder = new ItemBinder<CharacterMap.SymbolCode>(colCodeValue);
         valueBinder.SetGetter(LVSubItems_Value);
@@ -113,7 +113,7 @@ public sealed partial class SymbolEditorForm : FormBase {
 
     private CharacterMap.SymbolGroup GetCurrentGroup() {
         object item = LVTagItems.GetModelObject(ListViewSelection.GetFocusedIndex(LVTagItems));
-        return item as CharacterMap.SymbolGroup ?? LVTagItems.GetItem(item) as CharacterMap.SymbolGroup;
+        return item as CharacterMap.SymbolGroup ?? LVTagItems.GetOwner(item) as CharacterMap.SymbolGroup;
     }
 
     /// <summary>
@@ -485,7 +485,7 @@ public sealed partial class SymbolEditorForm : FormBase {
                 return false;
             }
 
-            titem = LVTagItems.GetItem(stagitem) as CharacterMap.SymbolGroup;
+            titem = LVTagItems.GetOwner(stagitem) as CharacterMap.SymbolGroup;
             int ixs = titem.TagItems.IndexOf(stagitem);
             stlst = new CharacterMap.SymbolEntry[titem.TagItems.Count - ixs];
             titem.TagItems.CopyTo(ixs, (CharacterMap.SymbolEntry[])stlst, 0, stlst.Count);
@@ -535,7 +535,7 @@ public sealed partial class SymbolEditorForm : FormBase {
                 return false;
             }
 
-            titem = LVTagItems.GetItem(stagitem) as CharacterMap.SymbolGroup;
+            titem = LVTagItems.GetOwner(stagitem) as CharacterMap.SymbolGroup;
             int ixs = titem.TagItems.IndexOf(stagitem);
             ixs++;
             stlst = new CharacterMap.SymbolEntry[titem.TagItems.Count - ixs];
@@ -595,7 +595,7 @@ public sealed partial class SymbolEditorForm : FormBase {
         } else {
             _cursubitem = curitem as CharacterMap.SymbolEntry;
             if (_cursubitem != null)
-                _curitem = LVTagItems.GetItem(_cursubitem) as CharacterMap.SymbolGroup;
+                _curitem = LVTagItems.GetOwner(_cursubitem) as CharacterMap.SymbolGroup;
         }
 
         if (_noTrigerIndexChanged)

@@ -55,9 +55,9 @@ public sealed class XmlBrowserForm : FormBase
 
 	private static TextProvider nameTextProviderCache;
 
-	private static CheckedGroupView.GroupEventHandler canExpandGetterCache;
+	private static CheckedGroupView.CanExpandGetter canExpandGetterCache;
 
-	private static CheckedGroupView.GroupSelectionHandler childrenGetterCache;
+	private static CheckedGroupView.ChildrenGetter childrenGetterCache;
 
 	private static EntryFormatter entryFormatterCache;
 
@@ -315,8 +315,8 @@ public sealed class XmlBrowserForm : FormBase
 		toolStrip.ItemClicked += OnCommandItemClicked;
 		toolStripSeparator.Name = StringTable.GetString(1483929714);
 		toolStripSeparator.Size = new System.Drawing.Size(6, 25);
-		nodeListView.GetCustomColumns().Add(nameColumn);
-		nodeListView.GetCustomColumns().Add(valueColumn);
+		nodeListView.AllColumns.Add(nameColumn);
+		nodeListView.AllColumns.Add(valueColumn);
 		nodeListView.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
 		nodeListView.GetColumns().AddRange(new ColumnHeader[2]
 		{
@@ -333,10 +333,10 @@ public sealed class XmlBrowserForm : FormBase
 		nodeListView.UseCompatibleStateImageBehavior = false;
 		nodeListView.SetView(View.Details);
 		nodeListView.VirtualMode = true;
-		nameColumn.SetHeaderBounds(null);
+		nameColumn.CellPadding = null;
 		nameColumn.Text = StringTable.GetString(1483921254);
 		nameColumn.SetWidth(291);
-		valueColumn.SetHeaderBounds(null);
+		valueColumn.CellPadding = null;
 		valueColumn.Text = StringTable.GetString(1483921257);
 		valueColumn.SetWidth(300);
 		descriptionTextBox.DetectUrls = false;

@@ -47,8 +47,8 @@ public class ListTests
         CharacterColumnHeader name = new CharacterColumnHeader();
         ItemBinder<Row> binder = new ItemBinder<Row>(name);
         binder.SetValueGetter(row => row.Name);
-        binder.SetSortKeyGetter(row => row.Strokes);
-        name.SetItemHandler(key => key + "画");
+        binder.SetKeySelector(row => row.Strokes);
+        name.SetGroupNameProvider(key => key + "画");
         using (Show(list, name))
         {
             list.SetItems(new[] { new Row("丁", 2), new Row("一", 1), new Row("乙", 1), new Row("丈", 3) });
@@ -121,7 +121,7 @@ public class ListTests
         CheckedGroupView tree = new CheckedGroupView();
         CharacterColumnHeader name = new CharacterColumnHeader();
         name.SetTextProvider(row => ((Row)row).Name);
-        tree.SetHandler(new CheckedGroupView.GroupEventHandler(row => ((Row)row).Children.Count > 0));
+        tree.SetCanExpandGetter(new CheckedGroupView.CanExpandGetter(row => ((Row)row).Children.Count > 0));
         tree.SetChildrenGetter(row => ((Row)row).Children);
         Row root = new Row("木", 4);
         root.Children.Add(new Row("林", 8));
@@ -133,7 +133,7 @@ public class ListTests
             tree.Expand(root);
             Assert.Equal(new[] { "木", "林", "森", "水" }, Texts(tree));
             Assert.Same(root, tree.GetOwner(root.Children[1]));
-            Assert.Null(tree.GetItem(root));
+            Assert.Null(tree.GetOwner(root));
             Assert.Equal(4, tree.VirtualListSize);
             Rectangle cell = tree.GetItems()[0].SubItems[0].Bounds;
             tree.ClickCell(tree.GetItems()[0], 0, new Point(cell.X + 5, cell.Y + 5));
