@@ -4,7 +4,7 @@ using System.Diagnostics;
 
 #endregion Imports
 
-#region GlyphListView
+#region CheckedGroupView
 
 /// <summary>
 /// ListView for glyph list.

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 #endregion Imports
 
-#region GlyphGroup
+#region GroupMember
 
 public sealed partial class GroupMember
 {

@@ -29,9 +29,9 @@ internal partial class TileItemPainter : ItemRendererBase
     private static readonly StringFormat CenteredFormat = new StringFormat() { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center, FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.NoClip };
 
     /// <summary>
-    /// Gets main model for HanBox
+    /// Gets the font settings of the tiles
     /// </summary>
-    protected FontSettings GetContext()
+    protected FontSettings GetFontSettings()
     {
         return settings;
     }
@@ -159,7 +159,7 @@ internal partial class TileItemPainter : ItemRendererBase
         using (Graphics graphics = Graphics.FromImage(bitmap))
         {
             graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-            using (System.Drawing.Drawing2D.GraphicsPath path = CreateRoundedPath((RectangleF)bounds, (float)cornerSize))
+            using (System.Drawing.Drawing2D.GraphicsPath path = CreateRoundedPath(bounds, cornerSize))
             {
                 graphics.FillPath(style.FillBrush, path);
                 graphics.DrawPath(style.OutlinePen, path);
