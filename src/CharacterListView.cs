@@ -138,15 +138,13 @@ public partial class CharacterListView : ListView, ISupportInitialize
     public DisplayMode GetDisplayMode() => displayMode;
 
     /// <summary>
-    /// 设置绘制列表项的画法（平铺视图的字块等）。SetItemProvider 是它的别名。
+    /// 设置绘制列表项的画法（平铺视图的字块等）。
     /// </summary>
     internal void SetProvider(ItemRendererBase value)
     {
         renderer = value;
         Invalidate();
     }
-
-    internal void SetItemProvider(ItemRendererBase value) => SetProvider(value);
 
     /// <summary>
     /// 取得绘制列表项的画法。
@@ -330,7 +328,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
     public object GetSelectedObject() => SelectedObject;
 
     /// <summary>
-    /// 选中的模型对象；设置则只选中它们。SelectObjects 是它的别名。
+    /// 选中的模型对象；设置则只选中它们。
     /// </summary>
     public IList SelectedObjects
     {
@@ -350,8 +348,6 @@ public partial class CharacterListView : ListView, ISupportInitialize
             }
         }
     }
-
-    public void SelectObjects(IList models) => SelectedObjects = models;
 
     #endregion
 

@@ -640,7 +640,7 @@ partial class CharacterSearchForm : FormBase {
 			default:
 				return;
 		}
-		res.UpdateItems();
+		res.Rebuild();
 	}
 	private void _SetTones() {
 		string v = vowelListBox.Text;
@@ -670,7 +670,7 @@ partial class CharacterSearchForm : FormBase {
 		}
 		return rval.ToArray();
 	}
-	private void _DisplayChar(object sender, System.EventArgs e) => (GetViewer() as CharacterViewer).ShowCharacter(((DataItem)res.GetItem(res.FocusedItem.Index)).GetCode(), false);
+	private void _DisplayChar(object sender, System.EventArgs e) => (GetViewer() as CharacterViewer).ShowCharacter(((DataItem)res.GetItemAt(res.FocusedItem.Index)).GetCode(), false);
 	#endregion
 
 	#region 覆寫視窗控制項

@@ -445,7 +445,7 @@ public sealed partial class KanjiLookupForm : FormBase
 		this.toolStripComboBox1.SelectedIndexChanged += new EventHandler(this.resultSort_SelectedIndexChanged);
 		ControlBinder.SelectIndex(this.toolStripComboBox1.ComboBox, this.settings.GetResultSortIndex());
 		this.listView2.ItemActivate += new EventHandler(this.candidateList_ItemActivate);
-		this.listView2.SetItemProvider(new KanjiLookupForm.BlockItemSource(this.GetContext().GetFontSettings()));
+		this.listView2.SetProvider(new KanjiLookupForm.BlockItemSource(this.GetContext().GetFontSettings()));
 		this.toolStripComboBox2.SelectedIndexChanged += new EventHandler(this.candidateSort_SelectedIndexChanged);
 		ControlBinder.SelectIndex(this.toolStripComboBox2.ComboBox, this.settings.GetCandidateSortIndex());
 		this.contextMenuStrip1.ShowImageMargin = false;
@@ -698,7 +698,7 @@ public sealed partial class KanjiLookupForm : FormBase
 
 	private void resultList_ItemActivate(object sender, EventArgs e)
 	{
-		(this.GetOwnerWindow() as CharacterViewer).ShowCharacter(((DataItem)this.listView1.GetItem(this.listView1.FocusedItem.Index)).GetCodePoint(), false);
+		(this.GetOwnerWindow() as CharacterViewer).ShowCharacter(((DataItem)this.listView1.GetItemAt(this.listView1.FocusedItem.Index)).GetCodePoint(), false);
 	}
 
 	private KanjiLookupForm.SearchQuery BuildQuery()
@@ -878,12 +878,12 @@ public sealed partial class KanjiLookupForm : FormBase
 	private void resultSort_SelectedIndexChanged(object sender, EventArgs e)
 	{
 		this.settings.SetResultSortIndex(this.toolStripComboBox1.SelectedIndex);
-		this.listView1.SetSortOrder(this.toolStripComboBox1.SelectedIndex);
+		this.listView1.SetSortMode(this.toolStripComboBox1.SelectedIndex);
 	}
 
 	private void candidateList_ItemActivate(object sender, EventArgs e)
 	{
-		this.comboBox1.Text += char.ConvertFromUtf32(((DataItem)this.listView2.GetItem(this.listView2.FocusedItem.Index)).GetCodePoint());
+		this.comboBox1.Text += char.ConvertFromUtf32(((DataItem)this.listView2.GetItemAt(this.listView2.FocusedItem.Index)).GetCodePoint());
 	}
 
 	private void candidateSort_SelectedIndexChanged(object sender, EventArgs e)
@@ -910,10 +910,10 @@ public sealed partial class KanjiLookupForm : FormBase
 			});
 			this.listView2.SetComparer(new KanjiLookupForm.ScoreComparer());
 			this.listView2.SetShowGroups(true);
-			this.listView2.SortItems();
+			this.listView2.Rebuild();
 			return;
 		}
-		this.listView2.SetSortOrder(this.toolStripComboBox2.SelectedIndex);
+		this.listView2.SetSortMode(this.toolStripComboBox2.SelectedIndex);
 	}
 
 	private sealed partial class SearchQuery

@@ -57,7 +57,7 @@ internal class ResultListView : CharacterListView
     }
 
     /// <summary>
-    /// 设置排列方式：0 为窗体的次序，1 为码位次序，2 为按 Unicode 分区分组。SetSortOrder 是它的别名。
+    /// 设置排列方式：0 为窗体的次序，1 为码位次序，2 为按 Unicode 分区分组。
     /// </summary>
     public void SetSortMode(int mode)
     {
@@ -71,8 +71,6 @@ internal class ResultListView : CharacterListView
         base.SetComparer(mode == 0 ? formComparer : new CodeComparer());
     }
 
-    public void SetSortOrder(int mode) => SetSortMode(mode);
-
     /// <summary>
     /// 设置程序上下文；没有字块画法时按它的字体设置建立一个。SetContext 是它的别名。
     /// </summary>
@@ -82,11 +80,6 @@ internal class ResultListView : CharacterListView
     }
 
     public void SetContext(BlockContext value) => SetHost(value);
-
-    /// <summary>
-    /// 取得第 index 行的模型对象。
-    /// </summary>
-    public object GetItem(int index) => GetItemAt(index);
 
     /// <summary>
     /// 清空列表。
@@ -103,13 +96,9 @@ internal class ResultListView : CharacterListView
     }
 
     /// <summary>
-    /// 按当前的次序与分组重排各行。UpdateItems 与 SortItems 是它的别名。
+    /// 按当前的次序与分组重排各行。
     /// </summary>
     public void Rebuild() => BuildList();
-
-    public void UpdateItems() => Rebuild();
-
-    public void SortItems() => Rebuild();
 
     /// <summary>
     /// 字体设置改变后重画字块。

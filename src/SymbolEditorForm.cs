@@ -364,7 +364,7 @@ public sealed partial class SymbolEditorForm : FormBase {
             curtitem.Codes.AddRange(snlst2);
             LVSubItems.Focus();
             LVSubItems.AddObjects(snlst2);
-            LVSubItems.SelectObjects(snlst2);
+            LVSubItems.SelectedObjects = snlst2;
             if (snlst2.Count > 0) {
                 LVSubItems.EnsureModelVisible(snlst2[0]);
             }

@@ -198,7 +198,7 @@ public class ListTests
             list.SetItems(new[] { 0x6C49, 0x3400, 0x4E00 }.Select(code => { DataItem item = new DataItem(); item.SetCodePoint(code); return item; }).ToList());
             list.SetComparer(Comparer<ListEntry>.Create((x, y) => -ResultListView.CharacterOrder.Compare(((DataItem)x.GetData()).GetCode(), ((DataItem)y.GetData()).GetCode())));
             Assert.Equal(new[] { "汉", "一", "㐀" }, Texts(list));
-            list.SetSortOrder(1);
+            list.SetSortMode(1);
             Assert.Equal(new[] { "㐀", "一", "汉" }, Texts(list));
             list.SetSortMode(2);
             Assert.Equal(new[] { "一", "汉", "㐀" }, Texts(list));
