@@ -146,7 +146,7 @@ public class CharacterColumnHeader : ColumnHeader
     /// <summary>
     /// 取得复选框列在模型对象上的勾选状态：true 为勾选，false 为未勾选，其他为不确定。
     /// </summary>
-    public CheckState GetCheckedLevel(object row)
+    public CheckState GetCheckState(object row)
     {
         object value = GetValue(row);
         if (value is bool isChecked) return isChecked ? CheckState.Checked : CheckState.Unchecked;

@@ -169,7 +169,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
     /// <summary>
     /// 复选框的图像：键为 "Checked"、"Unchecked" 与 "Indefinite"。
     /// </summary>
-    public ImageList ImageList
+    public ImageList CheckImages
     {
         get
         {
@@ -548,7 +548,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
         Dictionary<object, CheckState> states = new Dictionary<object, CheckState>();
         foreach (object model in objects)
         {
-            CheckState state = column.GetCheckedLevel(model);
+            CheckState state = column.GetCheckState(model);
             if (state != CheckState.Unchecked) states[model] = state;
         }
         return states;
@@ -675,7 +675,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
             using (Graphics g = CreateGraphics())
                 checkBoxRenderer.HitTest(g, hit, column, entry.SubItems[columnIndex].Bounds, location.X, location.Y);
             if (hit.Cell == CellPart.CheckBox && column.IsEditable)
-                SetItemCheckState(entry.GetRowObject(), column.GetCheckedLevel(entry.GetRowObject()) == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked);
+                SetItemCheckState(entry.GetRowObject(), column.GetCheckState(entry.GetRowObject()) == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked);
             return;
         }
         if (CellEditActivation != CellEditMode.SingleClick && cellClickHandler == null) return;

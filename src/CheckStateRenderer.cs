@@ -16,7 +16,7 @@ internal sealed class CheckStateRenderer : CellRendererBase
             return;
         }
         rect = GetContentBounds(rect);
-        CheckState state = CurrentColumn.GetCheckedLevel(CurrentRowObject);
+        CheckState state = CurrentColumn.GetCheckState(CurrentRowObject);
         if (IsPrinting)
         {
             string key = "Checked";
@@ -28,7 +28,7 @@ internal sealed class CheckStateRenderer : CellRendererBase
             {
                 key = "Indefinite";
             }
-            DrawCenteredImage(graphics, rect, CurrentListView.ImageList.Images[key]);
+            DrawCenteredImage(graphics, rect, CurrentListView.CheckImages.Images[key]);
             return;
         }
         rect = CheckBoxRect(graphics, rect);
