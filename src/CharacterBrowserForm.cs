@@ -827,7 +827,7 @@ public sealed partial class CharacterBrowserForm : FormBase
     /// <param name="e">事件参数。</param>
     private void OnResultActivate(object sender, EventArgs e)
     {
-        ((object)this.GetMainView() as CharacterViewer).ShowCharacter(((DataItem)resultListView.GetItemAt(resultListView.FocusedItem.Index)).CodePoint, false);
+        ((object)this.GetMainView() as CharacterViewer).ShowCharacter(((DataItem)resultListView.GetModelObject(resultListView.FocusedItem.Index)).CodePoint, false);
     }
     /// <summary>
     /// 创建筛选条件。
@@ -1010,7 +1010,7 @@ public sealed partial class CharacterBrowserForm : FormBase
         {
             return;
         }
-        CodePointInfo info = sourceListView.GetItemAt(sourceListView.FocusedItem.Index) as CodePointInfo;
+        CodePointInfo info = sourceListView.GetModelObject(sourceListView.FocusedItem.Index) as CodePointInfo;
         this.selectedBlockIndex = info.GetBlockIndex();
         previewBox.CodePoint = char.ConvertToUtf32(info.GetText(), 0);
         previewBox.Invalidate();

@@ -269,11 +269,9 @@ public partial class CharacterListView : ListView, ISupportInitialize
     public int GetItemCount() => entries.Count;
 
     /// <summary>
-    /// 取得第 index 行的模型对象。GetModelObject 是它的别名。
+    /// 取得第 index 行的模型对象。
     /// </summary>
-    public object GetItemAt(int index) => index >= 0 && index < entries.Count ? entries[index].GetRowObject() : null;
-
-    public object GetModelObject(int index) => GetItemAt(index);
+    public object GetModelObject(int index) => index >= 0 && index < entries.Count ? entries[index].GetRowObject() : null;
 
     /// <summary>
     /// 取得模型对象所在的行号，不显示时为 -1。
@@ -321,7 +319,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
     /// </summary>
     public object SelectedObject
     {
-        get => GetItemAt(GetSelectedIndex());
+        get => GetModelObject(GetSelectedIndex());
         set => SetSelectedIndex(IndexOf(value));
     }
 
@@ -335,7 +333,7 @@ public partial class CharacterListView : ListView, ISupportInitialize
         get
         {
             ArrayList list = new ArrayList();
-            foreach (int index in SelectedIndices) list.Add(GetItemAt(index));
+            foreach (int index in SelectedIndices) list.Add(GetModelObject(index));
             return list;
         }
         set

@@ -670,7 +670,7 @@ partial class CharacterSearchForm : FormBase {
 		}
 		return rval.ToArray();
 	}
-	private void _DisplayChar(object sender, System.EventArgs e) => (GetViewer() as CharacterViewer).ShowCharacter(((DataItem)res.GetItemAt(res.FocusedItem.Index)).GetCode(), false);
+	private void _DisplayChar(object sender, System.EventArgs e) => (GetViewer() as CharacterViewer).ShowCharacter(((DataItem)res.GetModelObject(res.FocusedItem.Index)).GetCode(), false);
 	#endregion
 
 	#region 覆寫視窗控制項

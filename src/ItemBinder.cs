@@ -24,11 +24,9 @@ public class ItemBinder<T>
     public ItemBinder(CharacterColumnHeader column) => this.column = column;
 
     /// <summary>
-    /// 设置取值的方法。SetGetter 是它的别名。
+    /// 设置取值的方法。
     /// </summary>
     public void SetValueGetter(Func<T, object> getter) => column.SetTextProvider(row => getter((T)row));
-
-    public void SetGetter(Func<T, object> getter) => SetValueGetter(getter);
 
     /// <summary>
     /// 设置写值的方法。

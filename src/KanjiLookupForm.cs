@@ -698,7 +698,7 @@ public sealed partial class KanjiLookupForm : FormBase
 
 	private void resultList_ItemActivate(object sender, EventArgs e)
 	{
-		(this.GetOwnerWindow() as CharacterViewer).ShowCharacter(((DataItem)this.listView1.GetItemAt(this.listView1.FocusedItem.Index)).GetCodePoint(), false);
+		(this.GetOwnerWindow() as CharacterViewer).ShowCharacter(((DataItem)this.listView1.GetModelObject(this.listView1.FocusedItem.Index)).GetCodePoint(), false);
 	}
 
 	private KanjiLookupForm.SearchQuery BuildQuery()
@@ -883,7 +883,7 @@ public sealed partial class KanjiLookupForm : FormBase
 
 	private void candidateList_ItemActivate(object sender, EventArgs e)
 	{
-		this.comboBox1.Text += char.ConvertFromUtf32(((DataItem)this.listView2.GetItemAt(this.listView2.FocusedItem.Index)).GetCodePoint());
+		this.comboBox1.Text += char.ConvertFromUtf32(((DataItem)this.listView2.GetModelObject(this.listView2.FocusedItem.Index)).GetCodePoint());
 	}
 
 	private void candidateSort_SelectedIndexChanged(object sender, EventArgs e)

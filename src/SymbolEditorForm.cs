@@ -38,19 +38,19 @@ public sealed partial class SymbolEditorForm : FormBase {
         colTagFormula.SetValueSetter(LVTagItems_Serial);
         //LVSubItems
         var valueBinder = new ItemBinder<CharacterMap.SymbolCode>(colCodeValue);
-        valueBinder.SetGetter(LVSubItems_Value);
+        valueBinder.SetValueGetter(LVSubItems_Value);
         valueBinder.SetSetter(LVSubItems_Value);
         var commentsBinder = new ItemBinder<CharacterMap.SymbolCode>(colCodeComments);
-        commentsBinder.SetGetter(LVSubItems_WordsComments);
+        commentsBinder.SetValueGetter(LVSubItems_WordsComments);
         commentsBinder.SetSetter(LVSubItems_WordsComments);
         var serialBinder = new ItemBinder<CharacterMap.SymbolCode>(colCodeSerial);
-        serialBinder.SetGetter(LVSubItems_Serial);
+        serialBinder.SetValueGetter(LVSubItems_Serial);
         serialBinder.SetSetter(LVSubItems_Serial);
         var encircledBinder = new ItemBinder<CharacterMap.SymbolCode>(colCodeEncircled);
-        encircledBinder.SetGetter(LVSubItems_IsEncircled);
+        encircledBinder.SetValueGetter(LVSubItems_IsEncircled);
         encircledBinder.SetSetter(LVSubItems_IsEncircled);
         var formulaBinder = new ItemBinder<CharacterMap.SymbolCode>(colCodeFormula);
-        formulaBinder.SetGetter(LVSubItems_Formula);
+        formulaBinder.SetValueGetter(LVSubItems_Formula);
         formulaBinder.SetSetter(LVSubItems_Formula);
         LVSubItems.Font = new System.Drawing.Font(LVSubItems.Font.FontFamily,
             (float)GetApplication().GetOptions().GetFontSize());

@@ -60,7 +60,7 @@ public class ListTests
             Assert.Equal(new[] { "一", "丁", "丈" }, Texts(list));
             list.SetShowGroups(false);
             Assert.Empty(list.Groups);
-            Assert.Equal("丁", ((Row)list.GetItemAt(1)).Name);
+            Assert.Equal("丁", ((Row)list.GetModelObject(1)).Name);
         }
     }
 
@@ -71,9 +71,9 @@ public class ListTests
         CharacterColumnHeader name = new CharacterColumnHeader();
         CharacterColumnHeader on = new CharacterColumnHeader { Width = 60 };
         on.CheckBoxes = true;
-        new ItemBinder<Row>(name).SetGetter(row => row.Name);
+        new ItemBinder<Row>(name).SetValueGetter(row => row.Name);
         ItemBinder<Row> onBinder = new ItemBinder<Row>(on);
-        onBinder.SetGetter(row => row.On);
+        onBinder.SetValueGetter(row => row.On);
         onBinder.SetSetter((row, value) => row.On = (bool)value);
         Row[] rows = { new Row("一", 1, true), new Row("二", 2), new Row("三", 3) };
         using (Show(list, name, on))
@@ -95,7 +95,7 @@ public class ListTests
         CharacterColumnHeader name = new CharacterColumnHeader { Width = 100 };
         CharacterColumnHeader fixedColumn = new CharacterColumnHeader { Width = 100 };
         ItemBinder<Row> binder = new ItemBinder<Row>(name);
-        binder.SetGetter(row => row.Name);
+        binder.SetValueGetter(row => row.Name);
         binder.SetSetter((row, value) => row.Name = (string)value);
         fixedColumn.SetTextProvider(row => ((Row)row).Strokes);
         Row row0 = new Row("一", 1);

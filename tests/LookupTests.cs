@@ -66,7 +66,7 @@ public class LookupTests
             Assert.Equal(new[] { "常用部件（200 字以上）", "一般部件（50 至 200 字）", "少用部件（不到 50 字）" },
                 candidates.Groups.Cast<ListViewGroup>().Select(group => group.Header).ToArray());
             Assert.Equal("口", candidates.GetItems()[0].Text);
-            Assert.Equal("327", ((DataItem)candidates.GetItemAt(0)).GetDescription());
+            Assert.Equal("327", ((DataItem)candidates.GetModelObject(0)).GetDescription());
             candidates.FocusedItem = candidates.GetItems().First(entry => entry.Text == "木");
             Field<QueryComboBox>(form, "comboBox1").Text = "口";
             Call(form, "candidateList_ItemActivate", candidates, EventArgs.Empty);
