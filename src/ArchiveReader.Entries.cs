@@ -12,12 +12,10 @@ using System.IO.Compression;
 public sealed partial class ArchiveReader
 {
     /// <summary>
-    /// 数据文件夹：程序所在文件夹下的 data，以分隔符结尾。iag 是它的别名。
+    /// 数据文件夹：程序所在文件夹下的 data，以分隔符结尾。
     /// </summary>
     public static readonly string DataDirectory =
         Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.Get(1483877063)) + Path.DirectorySeparatorChar;
-
-    public static string iag => DataDirectory;
 
     private readonly ZipArchive archive;
     private Stream baseStream;
@@ -48,7 +46,7 @@ public sealed partial class ArchiveReader
     /// <summary>
     /// 数据包的完整路径。
     /// </summary>
-    public string iap() => path;
+    public string GetPath() => path;
 
     /// <summary>
     /// 取得条目；没有这个条目时抛出 FileNotFoundException。

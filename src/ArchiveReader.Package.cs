@@ -45,16 +45,14 @@ public sealed partial class ArchiveReader : ISystemFile
     internal List<List<Token>> GetRecords() => records ?? (records = CodePointData.ReadRecords(this, GetDefinition()));
 
     /// <summary>
-    /// 词典包的说明。GetDetails 是它的别名。
+    /// 词典包的说明。
     /// </summary>
-    public EntryDetails ias() => GetDefinition().Options;
-
-    public EntryDetails GetDetails() => ias();
+    public EntryDetails GetDetails() => GetDefinition().Options;
 
     /// <summary>
     /// 词典包是否具有一项功能。
     /// </summary>
-    public bool ian(Feature feature)
+    public bool HasFeature(Feature feature)
     {
         if (feature == Feature.Filters)
             return GetDefinition().Resources.Exists(resource => resource is ChmFilteredInclusion);

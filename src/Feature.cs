@@ -1,5 +1,5 @@
 /// <summary>
-/// 词典包具有的功能（ArchiveReader.ian）。
+/// 词典包具有的功能（ArchiveReader.HasFeature）。
 /// </summary>
 public enum Feature
 {

@@ -53,7 +53,7 @@ public sealed partial class MainForm : Form
         PageContext context = new PageContext();
         context.Host = this;
         ArchiveReader reader = Package().Reader();
-        context.Details = reader.ias();
+        context.Details = reader.GetDetails();
         titleLabel.Text = context.Details.Id();
         titleLabel.Font = new Font(SystemFonts.CaptionFont.FontFamily, 18f);
         fullNameTextBox.Text = context.Details.Title();
@@ -67,10 +67,10 @@ public sealed partial class MainForm : Form
         authorTextBox.Text = context.Details.Author();
         versionTextBox.Text = context.Details.Version();
         sourceTextBox.Text = context.Details.Source();
-        pathTextBox.Text = reader.iap();
+        pathTextBox.Text = reader.GetPath();
         optionCheckBox.Checked = Package().IsEnabled();
         optionCheckBox.CheckedChanged += new EventHandler(OptionCheckBox_CheckedChanged);
-        byte[] iconData = Package().Reader().ias().IconData();
+        byte[] iconData = Package().Reader().GetDetails().IconData();
         if (CollectionHelper.fwa<byte>(iconData))
         {
             iconPictureBox.Image = new Bitmap(new MemoryStream(iconData));
@@ -97,11 +97,11 @@ public sealed partial class MainForm : Form
         charactersListView.Sort(nameColumn);
         if (context.Details.Columns.Count == 0)
             tabControl.TabPages.Remove(charactersTab);
-        if (!reader.ian(Feature.Filters))
+        if (!reader.HasFeature(Feature.Filters))
             tabControl.TabPages.Remove(filtersTab);
         else
             filtersListView.SetItems(Package().Filters());
-        if (reader.ian(Feature.Index))
+        if (reader.HasFeature(Feature.Index))
             Text = Text.Replace(StringTable.ere(1483926761), StringTable.ere(1483926780));
     }
 
@@ -120,11 +120,11 @@ public sealed partial class MainForm : Form
         }
     }
 
-    private void PreviewBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e) => ElementFactory.AddStyleSheet(previewBrowser.Document, ArchiveReader.iag + StringTable.ere(1483926723));
+    private void PreviewBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e) => ElementFactory.AddStyleSheet(previewBrowser.Document, ArchiveReader.DataDirectory + StringTable.ere(1483926723));
 
     private void PreviewFileComboBox_SelectedIndexChanged(object sender, EventArgs e)
     {
-        EntryDetails details = Package().Reader().ias();
+        EntryDetails details = Package().Reader().GetDetails();
         previewBrowser.Navigate(StringTable.ere(1483926739) + details.Id() + StringTable.ere(1483925857) + details.Files()[previewFileComboBox.SelectedIndex]);
     }
 

@@ -23,7 +23,7 @@ public class PackageTests
             ToolStripMenuItem packages = (ToolStripMenuItem)main.MainMenuStrip.Items["packagesMenu"];
             Assert.Equal("说文解字（节选）", packages.DropDownItems.Cast<ToolStripItem>().Single().Text);
         }
-        EntryInfo info = EntryInfo.FindAll(ArchiveReader.DataDirectory).Single(p => p.Reader().iap().EndsWith("shuowen.qhp"));
+        EntryInfo info = EntryInfo.FindAll(ArchiveReader.DataDirectory).Single(p => p.Reader().GetPath().EndsWith("shuowen.qhp"));
         using (MainForm form = new MainForm())
         {
             form.Package(info);
@@ -41,11 +41,11 @@ public class PackageTests
 
             CharacterListView columns = Find<CharacterListView>(form, "charactersListView");
             Assert.Equal(new[] { "字", "拼音", "部", "解说", "序号" }, columns.Objects.Cast<ColumnInfo>().Select(c => c.ejl()));
-            Assert.False(info.Reader().ias().Columns[4].ejk());
+            Assert.False(info.Reader().GetDetails().Columns[4].ejk());
             Click(columns.ContextMenuStrip, "checkAllItem");
-            Assert.True(info.Reader().ias().Columns.All(c => c.IsVisible));
+            Assert.True(info.Reader().GetDetails().Columns.All(c => c.IsVisible));
             Click(columns.ContextMenuStrip, "uncheckAllItem");
-            Assert.True(info.Reader().ias().Columns.All(c => !c.ejn()));
+            Assert.True(info.Reader().GetDetails().Columns.All(c => !c.ejn()));
 
             CharacterListView filters = Find<CharacterListView>(form, "filtersListView");
             ItemFilter<bool>[] shown = filters.Objects.Cast<ItemFilter<bool>>().ToArray();
@@ -106,10 +106,10 @@ public class PackageTests
         using (ZipArchive zip = new ZipArchive(File.Create(package), ZipArchiveMode.Create))
         using (StreamWriter writer = new StreamWriter(zip.CreateEntry("broken.qhc").Open()))
             writer.Write("<Dictionary");
-        Assert.Throws<ProjectException>(() => new EntryInfo(package).Reader().ias());
+        Assert.Throws<ProjectException>(() => new EntryInfo(package).Reader().GetDetails());
         string empty = Path.Combine(folder, "empty.qhp");
         using (ZipArchive zip = new ZipArchive(File.Create(empty), ZipArchiveMode.Create)) zip.CreateEntry("x");
-        Assert.Throws<XsltException>(() => new EntryInfo(empty).Reader().ias());
+        Assert.Throws<XsltException>(() => new EntryInfo(empty).Reader().GetDetails());
         Directory.Delete(folder, true);
     }
 }
