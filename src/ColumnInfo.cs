@@ -29,7 +29,7 @@ public sealed partial class ColumnInfo
         this.escaperName = escaperName;
     }
 
-    /// <summary>是否显示。ejk 是它的别名。</summary>
+    /// <summary>是否显示。</summary>
     public bool IsVisible { get; set; } = true;
 
     /// <summary>值的样式（定义的 style 属性）。</summary>
@@ -88,17 +88,4 @@ public sealed partial class ColumnInfo
     /// </summary>
     public string FormatValue(string text) =>
         string.IsNullOrEmpty(value) ? text : string.Format(CultureInfo.InvariantCulture, value, text);
-
-    public string ejl() => name;
-
-    public bool ejk() => IsVisible;
-
-    public void ejk(bool visible) => IsVisible = visible;
-
-    /// <summary>
-    /// “显示”一栏的值：与 ejk 写入的是同一个字段。
-    /// </summary>
-    public bool ejn() => IsVisible;
-
-    public string __n8c49e32f76a4237a49dfd82a() => Description;
 }

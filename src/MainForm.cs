@@ -83,13 +83,13 @@ public sealed partial class MainForm : Form
         else
             tabControl.TabPages.Remove(previewTab);
         ItemBinder<ColumnInfo> nameBinder = new ItemBinder<ColumnInfo>(nameColumn);
-        nameBinder.SetValueGetter((column) => column.ejl());
-        nameBinder.SetKeySelector((column) => column.ejk());
+        nameBinder.SetValueGetter((column) => column.Name());
+        nameBinder.SetKeySelector((column) => column.IsVisible);
         ItemBinder<ColumnInfo> infoBinder = new ItemBinder<ColumnInfo>(infoColumn);
-        infoBinder.SetValueGetter((column) => column.__n8c49e32f76a4237a49dfd82a());
+        infoBinder.SetValueGetter((column) => column.Description);
         ItemBinder<ColumnInfo> enabledBinder = new ItemBinder<ColumnInfo>(enabledColumn);
-        enabledBinder.SetValueGetter((column) => column.ejn());
-        enabledBinder.SetSetter((column, value) => column.ejk((bool)value));
+        enabledBinder.SetValueGetter((column) => column.IsVisible);
+        enabledBinder.SetSetter((column, value) => column.IsVisible = (bool)value);
         ItemBinder<ItemFilter<bool>> filterBinder = new ItemBinder<ItemFilter<bool>>(filterNameColumn);
         filterBinder.SetValueGetter((filter) => filter.GetName());
         nameColumn.SetGroupNameProvider(new ListItemHandler(context.GetGroupTitle));
@@ -137,13 +137,13 @@ public sealed partial class MainForm : Form
             if (itemName == StringTable.ere(1483926690))
             {
                 foreach (ColumnInfo column in charactersListView.Objects)
-                    column.ejk(true);
+                    column.IsVisible = true;
                 charactersListView.Refresh();
             }
             else if (itemName == StringTable.ere(1483926704))
             {
                 foreach (ColumnInfo column in charactersListView.Objects)
-                    column.ejk(false);
+                    column.IsVisible = false;
                 charactersListView.Refresh();
             }
             else if (itemName == StringTable.ere(1483926670))

@@ -40,12 +40,12 @@ public class PackageTests
             Assert.Equal(new[] { "五行", "说明", "象形字" }, Find<ComboBox>(form, "previewFileComboBox").Items.Cast<string>().OrderBy(s => s));
 
             CharacterListView columns = Find<CharacterListView>(form, "charactersListView");
-            Assert.Equal(new[] { "字", "拼音", "部", "解说", "序号" }, columns.Objects.Cast<ColumnInfo>().Select(c => c.ejl()));
-            Assert.False(info.Reader().GetDetails().Columns[4].ejk());
+            Assert.Equal(new[] { "字", "拼音", "部", "解说", "序号" }, columns.Objects.Cast<ColumnInfo>().Select(c => c.Name()));
+            Assert.False(info.Reader().GetDetails().Columns[4].IsVisible);
             Click(columns.ContextMenuStrip, "checkAllItem");
             Assert.True(info.Reader().GetDetails().Columns.All(c => c.IsVisible));
             Click(columns.ContextMenuStrip, "uncheckAllItem");
-            Assert.True(info.Reader().GetDetails().Columns.All(c => !c.ejn()));
+            Assert.True(info.Reader().GetDetails().Columns.All(c => !c.IsVisible));
 
             CharacterListView filters = Find<CharacterListView>(form, "filtersListView");
             ItemFilter<bool>[] shown = filters.Objects.Cast<ItemFilter<bool>>().ToArray();
