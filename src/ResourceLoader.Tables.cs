@@ -65,11 +65,9 @@ internal static partial class ResourceLoader
     public static CharacterProperties GetCharacterProperties() => GetProperties();
 
     /// <summary>
-    /// 一个字按 mode 选出的异体（含它自己）；没有时为 null。ibr、GetRelatedCodes 与 GetAssists 是它的别名。
+    /// 一个字按 mode 选出的异体（含它自己）；没有时为 null。GetRelatedCodes 与 GetAssists 是它的别名。
     /// </summary>
     public static ICollection<int> GetVariants(int code, ByteMode mode) => properties.GetVariants(code, mode);
-
-    public static ICollection<int> ibr(int code, ByteMode mode) => GetVariants(code, mode);
 
     public static ICollection<int> GetRelatedCodes(int code, ByteMode mode) => GetVariants(code, mode);
 

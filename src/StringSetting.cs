@@ -457,7 +457,7 @@ public sealed class CodeSequence
 
     for (int i = 0; i < items.Length; i++)
       {
-        ICollection<int> variants = ResourceLoader.ibr(items[i], ByteMode.All);
+        ICollection<int> variants = ResourceLoader.GetVariants(items[i], ByteMode.All);
 
         if (variants != null)
         {
