@@ -57,7 +57,7 @@ public sealed partial class ArchiveReader : ISystemFile
         if (feature == Feature.Filters)
             return GetDefinition().Resources.Exists(resource => resource is ChmFilteredInclusion);
         if (feature == Feature.Index)
-            return GetDefinition().Entries.Exists(entry => entry.ConstructConfiguration is ChmIndexExpression);
+            return GetDefinition().Entries.Exists(entry => entry.Extraction is ChmIndexExpression);
         return false;
     }
 }

@@ -8,7 +8,7 @@ using System.IO;
 /// 带筛选规则的文件：一个筛选器。file_rules 列出它选中的字，exclude 为 true 时反过来选其余的字；
 /// 文件本身是筛选器的说明页。
 /// </summary>
-internal sealed class ChmFilteredInclusion : ChmInfoTypeInclusionCollection, ItemFilter<bool>
+internal sealed class ChmFilteredInclusion : ChmInclusion, ItemFilter<bool>
 {
     private readonly bool exclude;
     private readonly int[] codes;

@@ -65,14 +65,14 @@ internal sealed class CodePointData
     internal static List<List<Token>> ReadRecords(ArchiveReader reader, ProjectDefinition definition)
     {
         EvaluationContext context = new EvaluationContext();
-        foreach (ChmContentsCollection collection in definition.Entries)
+        foreach (ChmInfoType collection in definition.Entries)
         {
-            if (collection.Excluded || collection.ConstructConfiguration.Element == null) continue;
+            if (collection.Excluded || collection.Extraction.Element == null) continue;
             XPathNavigator navigator;
             using (Stream stream = reader.GetEntry(collection.Url).OpenStream())
-            using (StreamReader text = new StreamReader(stream, collection.ConstructEncodeType))
+            using (StreamReader text = new StreamReader(stream, collection.Encoding))
                 navigator = new XPathDocument(text).CreateNavigator();
-            foreach (QueryNode node in collection.ConstructConfiguration.GetNodes())
+            foreach (QueryNode node in collection.Extraction.GetNodes())
             {
                 node.ApplyTo(context, definition);
                 node.ApplyTo(context, navigator);

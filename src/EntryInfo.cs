@@ -67,7 +67,7 @@ public sealed class EntryInfo
         if (filters == null)
         {
             filters = new List<ItemFilter<bool>>();
-            foreach (ChmInfoTypeInclusionCollection resource in Reader().GetDefinition().Resources)
+            foreach (ChmInclusion resource in Reader().GetDefinition().Resources)
                 if (resource is ChmFilteredInclusion filter)
                     filters.Add(filter);
         }

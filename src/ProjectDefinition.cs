@@ -15,18 +15,18 @@ internal sealed class ProjectDefinition
     private ConfigurationEncodingType m_projectType;
     private bool m_enabled;
     private List<ItemElement> m_rules;
-    private List<ChmContentsCollection> m_entries;
+    private List<ChmInfoType> m_entries;
     private List<string> m_includedFiles;
-    private List<ChmInfoTypeInclusionCollection> m_resources;
+    private List<ChmInclusion> m_resources;
     private EntryDetails m_options = new EntryDetails();
 
     private ProjectDefinition(EntryDetails options, string activeSet)
     {
         this.m_options = options;
-        this.Entries = new List<ChmContentsCollection>();
+        this.Entries = new List<ChmInfoType>();
         this.Rules = new List<ItemElement>();
         this.IncludedFiles = new List<string>();
-        this.Resources = new List<ChmInfoTypeInclusionCollection>();
+        this.Resources = new List<ChmInclusion>();
 
         string str = (activeSet ?? string.Empty).ToUpperInvariant();
         if ((str == "HELP") || (str == "MS-ITS:"))
@@ -66,11 +66,11 @@ internal sealed class ProjectDefinition
 
     public List<ItemElement> Rules { get => this.m_rules; private set => this.m_rules = value; }
 
-    public List<ChmContentsCollection> Entries { get => this.m_entries; private set => this.m_entries = value; }
+    public List<ChmInfoType> Entries { get => this.m_entries; private set => this.m_entries = value; }
 
     public List<string> IncludedFiles { get => this.m_includedFiles; private set => this.m_includedFiles = value; }
 
-    public List<ChmInfoTypeInclusionCollection> Resources { get => this.m_resources; private set => this.m_resources = value; }
+    public List<ChmInclusion> Resources { get => this.m_resources; private set => this.m_resources = value; }
 
     public EntryDetails Options
     {
@@ -192,13 +192,13 @@ internal sealed class ProjectDefinition
         }
         foreach (XmlElement element4 in list)
         {
-            ChmContentsCollection collection = new ChmContentsCollection(element4.GetAttribute("url"));
+            ChmInfoType collection = new ChmInfoType(element4.GetAttribute("url"));
             collection.Excluded = AttributeReader.Read(element4, "exclude", false);
-            collection.ConstructStrict = element4.GetAttribute("lang");
+            collection.Language = element4.GetAttribute("lang");
             try
             {
                 string text1 = element4.GetAttribute("codepage");
-                collection.ConstructEncodeType = (text1.Length > 0) ? Encoding.GetEncoding(text1) : Encoding.Default;
+                collection.Encoding = (text1.Length > 0) ? Encoding.GetEncoding(text1) : Encoding.Default;
             }
             catch (ArgumentException)
             {
@@ -206,21 +206,21 @@ internal sealed class ProjectDefinition
             }
             if ((element4.Name == "contents") || (element4.SelectSingleNode("Contents") != null))
             {
-                collection.ConstructConfiguration = new ChmContentsExpression(columns, element4);
+                collection.Extraction = new ChmContentsExpression(columns, element4);
             }
             else if ((element4.Name == "index") || (element4.SelectSingleNode("Index") != null))
             {
-                collection.ConstructConfiguration = new ChmIndexExpression(columns, element4);
+                collection.Extraction = new ChmIndexExpression(columns, element4);
             }
             else if (element4.HasAttribute("path"))
             {
-                collection.ConstructConfiguration = new ChmFileListExpression(element4);
+                collection.Extraction = new ChmFileListExpression(element4);
             }
             else if ((element4.Name == "glossary") || (element4.SelectSingleNode("GlossaryList") != null))
             {
-                collection.ConstructConfiguration = new ChmGlossaryListExpression(columns, element4);
+                collection.Extraction = new ChmGlossaryListExpression(columns, element4);
             }
-            if (collection.ConstructConfiguration == null)
+            if (collection.Extraction == null)
             {
                 throw new XsltException("没有应用程序与<InfoType>匹配。", str);
             }

@@ -101,7 +101,7 @@ public class MainLookupTests
             + "<InfoType url='e.xml'><Index><xslt nodes='/d/e' xslt='t.xsl'/></Index></InfoType></Dictionary>");
         ProjectDefinition project = ProjectDefinition.Load(Path.Combine(folder, "d.qhc"));
         context = new EvaluationContext();
-        foreach (QueryNode node in project.Entries[0].ConstructConfiguration.GetNodes())
+        foreach (QueryNode node in project.Entries[0].Extraction.GetNodes())
         {
             node.ApplyTo(context, project);
             node.ApplyTo(context, entries);

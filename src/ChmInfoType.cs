@@ -8,10 +8,10 @@ using System.Text;
 /// <summary>
 /// 定义中的一个 &lt;InfoType&gt;：词条文件、语言、编码、提取方式与排序条件。
 /// </summary>
-internal sealed class ChmContentsCollection
+internal sealed class ChmInfoType
 {
     /// <param name="url">词条文件在词典包中的名字。</param>
-    public ChmContentsCollection(string url)
+    public ChmInfoType(string url)
     {
         Url = url;
         Rules = new List<ItemElement>();
@@ -23,13 +23,13 @@ internal sealed class ChmContentsCollection
     public bool Excluded { get; set; }
 
     /// <summary>语言（lang 属性）。</summary>
-    public string ConstructStrict { get; set; }
+    public string Language { get; set; }
 
     /// <summary>词条文件的编码（codepage 属性）。</summary>
-    public Encoding ConstructEncodeType { get; set; }
+    public Encoding Encoding { get; set; }
 
     /// <summary>提取方式。</summary>
-    public ChmExpression ConstructConfiguration { get; set; }
+    public ChmExpression Extraction { get; set; }
 
     /// <summary>排序条件。</summary>
     public List<ItemElement> Rules { get; }

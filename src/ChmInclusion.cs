@@ -1,9 +1,9 @@
 /// <summary>
 /// 定义中包含的一个文件（InclusionDB/include）。
 /// </summary>
-internal abstract class ChmInfoTypeInclusionCollection
+internal abstract class ChmInclusion
 {
-    protected ChmInfoTypeInclusionCollection(string file)
+    protected ChmInclusion(string file)
     {
         File = file;
     }
