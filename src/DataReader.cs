@@ -76,7 +76,7 @@ internal class DataReader : IDisposable
     public string ReadString()
     {
         byte[] bytes = new byte[ReadCount()];
-        Frame.ReadFully(stream, bytes);
+        ZipEntry.ReadFully(stream, bytes);
         return encoding.GetString(bytes);
     }
 

@@ -220,8 +220,8 @@ internal abstract class QueryNode {
                 if (string.IsNullOrEmpty(project.EntryName)) {
                     using (XmlReader reader = XmlReader.Create(project.ResolvePath(stylesheetName), settings)) loaded.Load(reader, xsltSettings, resolver);
                 } else {
-                    using (var system = new HtmlHelpSystem(project.FilePath, Encoding.Default)) {
-                        Frame file = system.GetSystemFileInfo(stylesheetName) ?? throw new XsltException("词典包中没有样式表：" + stylesheetName);
+                    using (var system = new ZipReader(project.FilePath, Encoding.Default)) {
+                        ZipEntry file = system.GetEntry(stylesheetName) ?? throw new XsltException("词典包中没有样式表：" + stylesheetName);
                         using (System.IO.Stream stream = file.CreateInputStream())
                         using (XmlReader reader = XmlReader.Create(stream, settings)) loaded.Load(reader, xsltSettings, resolver);
                     }

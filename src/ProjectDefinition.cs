@@ -91,9 +91,9 @@ internal sealed class ProjectDefinition
         string activeSet = null;
         if (str.EndsWith(".qhp", StringComparison.OrdinalIgnoreCase))
         {
-            using (HtmlHelpSystem file = new HtmlHelpSystem(str, Encoding.Default))
+            using (ZipReader file = new ZipReader(str, Encoding.Default))
             {
-                Frame systemFileInfo = file.GetSystemFileInfo("collection.qhc") ?? file.GetSystemFileInfo(Path.GetFileNameWithoutExtension(str) + ".qhc");
+                ZipEntry systemFileInfo = file.GetEntry("collection.qhc") ?? file.GetEntry(Path.GetFileNameWithoutExtension(str) + ".qhc");
                 if (systemFileInfo != null)
                 {
                     if (systemFileInfo.Length > 0x20000L)

@@ -3,7 +3,7 @@ using System;
 internal sealed class StreamCipher {
 
     private uint[] keys = new uint[]{0x12345678, 0x23456789, 0x34567890};
-    private Mixer mixer = new Mixer();
+    private Crc32 crc = new Crc32();
     private StreamCipher() {}
     
     public static StreamCipher Create(string password) {
@@ -13,7 +13,7 @@ internal sealed class StreamCipher {
         return cipher;
     }
     
-    public static StreamCipher CreateFromStream(string password, Frame frame) {
+    public static StreamCipher CreateFromStream(string password, ZipEntry frame) {
         var stream = frame.DataStream;
         frame.Header = new byte[12];
         byte[] header = frame.Header;
@@ -21,7 +21,7 @@ internal sealed class StreamCipher {
         
         if(password == null) throw new CipherException(StringTable.Get(1483985175));
         cipher.SeedFromText(password);
-        Frame.ReadFully(stream, header);
+        ZipEntry.ReadFully(stream, header);
         byte[] plain = cipher.Decrypt(header, header.Length);
         if(plain[11] != (byte)((frame.Crc >> 24) & 0xff)) {
             if((frame.Flags & 8) != 8) throw new CipherException(StringTable.Get(1483985649));
@@ -65,9 +65,9 @@ internal sealed class StreamCipher {
     }
     
     private void UpdateKeys(byte value) {
-        keys[0] = (uint)mixer.Update((int)keys[0], value);
+        keys[0] = (uint)crc.Update((int)keys[0], value);
         keys[1] += (byte)keys[0];
         keys[1] = keys[1] * 0x8088405 + 1;
-        keys[2] = (uint)mixer.Update((int)keys[2], (byte)(keys[1] >> 24));
+        keys[2] = (uint)crc.Update((int)keys[2], (byte)(keys[1] >> 24));
     }
 }

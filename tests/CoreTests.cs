@@ -43,7 +43,7 @@ public class StreamCipherTests
         Assert.NotEqual(Plain, StreamCipher.Create("pasS").Decrypt(secret, secret.Length));
     }
 
-    private static Frame EncryptedEntry(string password, uint crc)
+    private static ZipEntry EncryptedEntry(string password, uint crc)
     {
         byte[] header = new byte[12];
         header[11] = (byte)(crc >> 24);
@@ -52,16 +52,16 @@ public class StreamCipherTests
         stream.Write(cipher.Encrypt(header, 12), 0, 12);
         stream.Write(cipher.Encrypt(Plain, Plain.Length), 0, Plain.Length);
         stream.Position = 0;
-        return new Frame { DataStream = stream, Crc = crc };
+        return new ZipEntry { DataStream = stream, Crc = crc };
     }
 
     [Fact]
     public void EntryOpensOnlyWithItsPassword()
     {
-        Frame frame = EncryptedEntry("pass", 0xA1B2C3D4);
+        ZipEntry frame = EncryptedEntry("pass", 0xA1B2C3D4);
         StreamCipher cipher = StreamCipher.CreateFromStream("pass", frame);
         var data = new byte[Plain.Length];
-        Frame.ReadFully(frame.DataStream, data);
+        ZipEntry.ReadFully(frame.DataStream, data);
         Assert.Equal(Plain, cipher.Decrypt(data, data.Length));
 
         Assert.Throws<CipherException>(() => StreamCipher.CreateFromStream("wrong", EncryptedEntry("pass", 0xA1B2C3D4)));

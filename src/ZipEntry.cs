@@ -8,7 +8,7 @@ using System.IO.Compression;
 /// <summary>
 /// 压缩包（ZIP）中的一个条目：名称、大小、校验值、标志、修改时间与数据流。
 /// </summary>
-internal sealed class Frame
+internal sealed class ZipEntry
 {
     /// <summary>条目名称。</summary>
     public string Name { get; set; }

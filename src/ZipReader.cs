@@ -8,15 +8,15 @@ using System.Text;
 #endregion Imports
 
 /// <summary>
-/// 词典包（.qhp，zip 格式）中的系统文件。
+/// 读取 zip 文件（如词典包 .qhp）中的条目。
 /// </summary>
-internal sealed class HtmlHelpSystem : IDisposable
+internal sealed class ZipReader : IDisposable
 {
     private readonly ZipArchive archive;
 
     /// <param name="path">词典包的路径。</param>
     /// <param name="encoding">没有标为 UTF-8 的条目名所用的编码。</param>
-    public HtmlHelpSystem(string path, Encoding encoding)
+    public ZipReader(string path, Encoding encoding)
     {
         archive = new ZipArchive(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read), ZipArchiveMode.Read, false, encoding);
     }
@@ -24,12 +24,12 @@ internal sealed class HtmlHelpSystem : IDisposable
     /// <summary>
     /// 取得一个条目；没有时为 null。
     /// </summary>
-    public Frame GetSystemFileInfo(string name)
+    public ZipEntry GetEntry(string name)
     {
         ZipArchiveEntry entry = archive.GetEntry(name);
         if (entry == null)
             return null;
-        return new Frame { Name = entry.FullName, Length = entry.Length, CompressedLength = entry.Length, DataStream = entry.Open() };
+        return new ZipEntry { Name = entry.FullName, Length = entry.Length, CompressedLength = entry.Length, DataStream = entry.Open() };
     }
 
     public void Dispose() => archive.Dispose();

@@ -1,7 +1,7 @@
 /// <summary>
 /// CRC-32 的逐字节更新（多项式 0xEDB88320，不做首尾取反），用于 ZIP 传统加密的密钥。
 /// </summary>
-internal sealed class Mixer
+internal sealed class Crc32
 {
     private static readonly uint[] table = CreateTable();
 
