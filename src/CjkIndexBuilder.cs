@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// <summary>
 /// 检索系统。
 /// </summary>
-internal sealed partial class CjkIndexBuilder : IRouteSource
+internal sealed partial class CjkIndexBuilder : IStateSource
 {
 
     /// <summary>

@@ -7,23 +7,23 @@ using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.XPath;
 
-internal sealed partial class CjkIndexBuilder : IRouteSource {
+internal sealed partial class CjkIndexBuilder : IStateSource {
     private DataReader context;
     private SegmentIndex entryTable;
-    private SettingsStore settingsStore;
+    private WordStore settingsStore;
     private int sourceId;
     private int lastCount;
     private int maxCount;
 
     internal CjkIndexBuilder(DataReader reader, ICollection<UnicodeRange> ranges) {
         context = reader;
-        settingsStore = new SettingsStore(reader);
+        settingsStore = new WordStore(reader);
         entryTable = new SegmentIndex(reader, ranges);
     }
 
     internal CjkIndexBuilder(DataReader reader, IList<StateItem> items) {
         context = reader;
-        settingsStore = new SettingsStore(reader);
+        settingsStore = new WordStore(reader);
         settingsStore.Load(TlvHelper.GetValue<IList<StateItem>>(items, 24));
         entryTable = new SegmentIndex(reader, TlvHelper.GetValue<IList<StateItem>>(items, 32));
         sourceId = TlvHelper.GetValue<int>(items, 33);
@@ -121,10 +121,10 @@ internal sealed partial class CjkIndexBuilder : IRouteSource {
         entryTable.Finish();
     }
 
-    void IRouteSource.SaveState(IList<StateItem> items) {
+    void IStateSource.SaveState(IList<StateItem> items) {
         CollectionHelper.AddRange(items, new StateItem[] {
-            new StateItem(24, (IRouteSource)settingsStore),
-            new StateItem(32, (IRouteSource)entryTable),
+            new StateItem(24, (IStateSource)settingsStore),
+            new StateItem(32, (IStateSource)entryTable),
             new StateItem(33, sourceId)
         });
     }

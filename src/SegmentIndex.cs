@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// <summary>
 /// 树形成员内容。
 /// </summary>
-internal sealed partial class SegmentIndex : IWordSource, IRouteSource
+internal sealed partial class SegmentIndex : IWordSource, IStateSource
 {
 	internal void RecordHit(int key, int code)
 	{

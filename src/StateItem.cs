@@ -35,7 +35,7 @@ internal sealed class StateItem
     /// <summary>
     /// 保存一个对象的状态：值是该对象写出的一组状态项。
     /// </summary>
-    public StateItem(byte tag, IRouteSource value) : this(tag, new TlvObjectList(value), false) { }
+    public StateItem(byte tag, IStateSource value) : this(tag, new TlvObjectList(value), false) { }
 
     /// <summary>
     /// 标记。

@@ -49,7 +49,7 @@ internal static class TlvHelper
     }
 
     [Marked]
-    public static void AddChildren<T>(this ICollection<StateItem> list, byte id, ICollection<T> sublist) where T : IRouteSource
+    public static void AddChildren<T>(this ICollection<StateItem> list, byte id, ICollection<T> sublist) where T : IStateSource
     {
         if (CollectionHelper.HasItems(sublist))
         {
@@ -73,7 +73,7 @@ internal static class TlvHelper
     }
 
     [Marked]
-    public static void AddObject(this ICollection<StateItem> list, byte id, IRouteSource value)
+    public static void AddObject(this ICollection<StateItem> list, byte id, IStateSource value)
     {
         AddItem(list, new StateItem(id, (IList<StateItem>) new TlvObjectList(value)));
     }

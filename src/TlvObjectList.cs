@@ -12,7 +12,7 @@ internal sealed class TlvObjectList : List<StateItem>
     /// <summary>
     /// 让对象把自己的状态写进新列表。
     /// </summary>
-    public TlvObjectList(IRouteSource source)
+    public TlvObjectList(IStateSource source)
     {
         source.SaveState(this);
     }

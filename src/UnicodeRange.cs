@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// A named range of code points.
 /// </summary>
 
-public class UnicodeRange : IEnumerable<int>, IWordSource, IRouteSource
+public class UnicodeRange : IEnumerable<int>, IWordSource, IStateSource
 {
   /// <summary>
   /// The <see cref="System.String" /> name of the range.
@@ -78,7 +78,7 @@ public class UnicodeRange : IEnumerable<int>, IWordSource, IRouteSource
 
   internal UnicodeRange Slice(int newStart, int newCount) { return new UnicodeRange(name, newStart, newCount); }
 
-  void IRouteSource.SaveState(IList<StateItem> items)
+  void IStateSource.SaveState(IList<StateItem> items)
   {
     CollectionHelper.fwy<StateItem>(items, new StateItem[]
     {

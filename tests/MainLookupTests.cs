@@ -54,7 +54,7 @@ public class MainLookupTests
 
         // 保存的状态还原出同样的索引
         List<StateItem> state = new List<StateItem>();
-        ((IRouteSource)index).SaveState(state);
+        ((IStateSource)index).SaveState(state);
         Assert.Equal(11, new CjkIndexBuilder(new MemoryBuffer(), state).GetCount());
 
         var scores = new Dictionary<string, Score>();

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// <summary>
 /// 能把自己的状态写成状态项的对象。
 /// </summary>
-internal interface IRouteSource
+internal interface IStateSource
 {
     /// <summary>
     /// 把状态写进列表。

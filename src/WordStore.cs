@@ -11,13 +11,13 @@ using System.Text;
 /// 词库：词与它的记录（CostBucket：词的序号与词频）。CjkIndexBuilder 在它之上建立按字的索引，
 /// 倒排表中记的是词的序号（从 1 起）。
 /// </summary>
-internal sealed class SettingsStore : IRouteSource
+internal sealed class WordStore : IStateSource
 {
     private readonly DataReader reader;
     private readonly Dictionary<string, CostBucket> entries = new Dictionary<string, CostBucket>(StringComparer.Ordinal);
     private List<string> texts = new List<string> { null };
 
-    public SettingsStore(DataReader reader)
+    public WordStore(DataReader reader)
     {
         this.reader = reader;
     }
@@ -102,7 +102,7 @@ internal sealed class SettingsStore : IRouteSource
     /// </summary>
     public IList<string> GetTexts(List<int> ids) => ids.ConvertAll(GetText);
 
-    void IRouteSource.SaveState(IList<StateItem> items)
+    void IStateSource.SaveState(IList<StateItem> items)
     {
         StringBuilder builder = new StringBuilder();
         foreach (KeyValuePair<string, CostBucket> pair in GetEntries())
