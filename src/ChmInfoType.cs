@@ -14,7 +14,7 @@ internal sealed class ChmInfoType
     public ChmInfoType(string url)
     {
         Url = url;
-        Rules = new List<ItemElement>();
+        SortCriteria = new List<SortCriterion>();
     }
 
     public string Url { get; }
@@ -32,5 +32,5 @@ internal sealed class ChmInfoType
     public ChmExpression Extraction { get; set; }
 
     /// <summary>排序条件。</summary>
-    public List<ItemElement> Rules { get; }
+    public List<SortCriterion> SortCriteria { get; }
 }

@@ -14,7 +14,7 @@ public sealed partial class ColumnInfo
     private readonly string groupKey;
     private readonly string value;
     private readonly string escaperName;
-    private readonly List<ItemElement> elements = new List<ItemElement>();
+    private readonly List<SortCriterion> sortCriteria = new List<SortCriterion>();
     private TextEscaper formatter;
 
     /// <param name="name">列名。</param>
@@ -59,7 +59,7 @@ public sealed partial class ColumnInfo
     /// <summary>
     /// 加入一条排序条件。
     /// </summary>
-    internal void AddElement(ItemElement element) => elements.Add(element);
+    internal void AddSortCriterion(SortCriterion criterion) => sortCriteria.Add(criterion);
 
     public string GetName() => name;
 

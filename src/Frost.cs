@@ -294,24 +294,24 @@ internal abstract class QueryNode {
     }
 
     // 节点集表达式按排序条件排序后选出的节点
-    protected XPathNodeIterator SelectSorted(XPathNavigator navigator, List<ItemElement> sortCriteria) {
+    protected XPathNodeIterator SelectSorted(XPathNavigator navigator, List<SortCriterion> sortCriteria) {
         XPathExpression expression = GetExpression();
         if (sortCriteria != null) {
             expression = expression.Clone();
-            foreach (ItemElement criterion in sortCriteria) criterion.AddSortTo(expression);
+            foreach (SortCriterion criterion in sortCriteria) criterion.AddSortTo(expression);
         }
         return navigator.Select(expression);
     }
 
     private sealed class TemplateNode : QueryNode {
-        private List<ItemElement> sortCriteria;
+        private List<SortCriterion> sortCriteria;
         private List<ChildNode> children;
         private byte mode;
 
         public TemplateNode(XmlElement element, IList<ColumnInfo> columns) {
             if (element.HasAttribute(StringTable.Get(1483908450))) this.LoadExpression(element, StringTable.Get(1483908450));
             mode = (byte)ModeParser.Parse(columns, element.GetAttribute(StringTable.Get(1483921110)));
-            var criteria = new List<ItemElement>();
+            var criteria = new List<SortCriterion>();
             SortCriteriaReader.Read(element, criteria);
             if (criteria.Count > 0) sortCriteria = criteria;
             if (this.GetExpression() != null) return;
@@ -353,10 +353,10 @@ internal abstract class QueryNode {
     private sealed class BooleanNode : QueryNode {
         private bool named;
         private string name;
-        private List<ItemElement> sortCriteria;
+        private List<SortCriterion> sortCriteria;
 
         public BooleanNode(XmlElement element, string attributeName) : base(element, attributeName) {
-            var criteria = new List<ItemElement>();
+            var criteria = new List<SortCriterion>();
             SortCriteriaReader.Read(element, criteria);
             if (criteria.Count > 0) sortCriteria = criteria;
             named = AttributeReader.GetBool(element, StringTable.Get(1483890030), false);

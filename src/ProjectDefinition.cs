@@ -14,7 +14,7 @@ internal sealed class ProjectDefinition
     private string m_passphrase;
     private ConfigurationEncodingType m_projectType;
     private bool m_enabled;
-    private List<ItemElement> m_rules;
+    private List<SortCriterion> m_sortCriteria;
     private List<ChmInfoType> m_entries;
     private List<string> m_includedFiles;
     private List<ChmInclusion> m_resources;
@@ -24,7 +24,7 @@ internal sealed class ProjectDefinition
     {
         this.m_options = options;
         this.Entries = new List<ChmInfoType>();
-        this.Rules = new List<ItemElement>();
+        this.SortCriteria = new List<SortCriterion>();
         this.IncludedFiles = new List<string>();
         this.Resources = new List<ChmInclusion>();
 
@@ -64,7 +64,7 @@ internal sealed class ProjectDefinition
 
     public bool Enabled { get => this.m_enabled; private set => this.m_enabled = value; }
 
-    public List<ItemElement> Rules { get => this.m_rules; private set => this.m_rules = value; }
+    public List<SortCriterion> SortCriteria { get => this.m_sortCriteria; private set => this.m_sortCriteria = value; }
 
     public List<ChmInfoType> Entries { get => this.m_entries; private set => this.m_entries = value; }
 
@@ -184,7 +184,7 @@ internal sealed class ProjectDefinition
         }
         LoadParttern(documentElement, sectionContext);
         IList<ColumnInfo> columns = LoadColumns(documentElement, sectionContext);
-        SortCriteriaReader.Read(documentElement, objectValue.Rules);
+        SortCriteriaReader.Read(documentElement, objectValue.SortCriteria);
         XmlNodeList list = documentElement.SelectNodes("InfoType");
         if (list.Count == 0)
         {
@@ -224,7 +224,7 @@ internal sealed class ProjectDefinition
             {
                 throw new XsltException("没有应用程序与<InfoType>匹配。", str);
             }
-            SortCriteriaReader.Read(element4, collection.Rules);
+            SortCriteriaReader.Read(element4, collection.SortCriteria);
             objectValue.Entries.Add(collection);
         }
         foreach (XmlElement element5 in documentElement.SelectNodes("MergeFiles/MergeFile"))
@@ -341,11 +341,11 @@ internal sealed class ProjectDefinition
                 }
                 column.Indexes = string.Join(StringTable.Get(1483919386), indexes.ToArray());
             }
-            List<ItemElement> items = new List<ItemElement>();
+            List<SortCriterion> items = new List<SortCriterion>();
             SortCriteriaReader.Read(node, items);
-            foreach (ItemElement item in items)
+            foreach (SortCriterion item in items)
             {
-                column.AddElement(item);
+                column.AddSortCriterion(item);
             }
             columns.Add(column);
         }

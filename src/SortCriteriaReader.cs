@@ -12,9 +12,9 @@ using System.Xml.XPath;
 internal static class SortCriteriaReader
 {
     /// <summary>
-    /// 把 element 的各个 &lt;sort&gt; 子元素加入 items；表达式有误时抛出 XsltException。
+    /// 把 element 的各个 &lt;sort&gt; 子元素加入 criteria；表达式有误时抛出 XsltException。
     /// </summary>
-    public static void Read(XmlElement element, List<ItemElement> items)
+    public static void Read(XmlElement element, List<SortCriterion> criteria)
     {
         foreach (XmlElement sort in element.SelectNodes("sort"))
         {
@@ -30,7 +30,7 @@ internal static class SortCriteriaReader
             }
             XmlSortOrder order = sort.GetAttribute("order") == "descending" ? XmlSortOrder.Descending : XmlSortOrder.Ascending;
             XmlDataType type = sort.GetAttribute("type") == "number" ? XmlDataType.Number : XmlDataType.Text;
-            items.Add(new ItemElement(expression, order, type));
+            criteria.Add(new SortCriterion(expression, order, type));
         }
     }
 }

@@ -7,9 +7,9 @@ using System.Xml.XPath;
 /// <summary>
 /// 一条排序条件（定义中的 &lt;sort select=".." order="descending" type="number"/&gt;）。
 /// </summary>
-internal sealed class ItemElement
+internal sealed class SortCriterion
 {
-    public ItemElement(XPathExpression select, XmlSortOrder order, XmlDataType dataType)
+    public SortCriterion(XPathExpression select, XmlSortOrder order, XmlDataType dataType)
     {
         Select = select;
         Order = order;
