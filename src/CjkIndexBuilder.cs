@@ -359,39 +359,38 @@ internal sealed partial class CjkIndexBuilder : IStateSource
     }
 
     /// <summary>
-    /// 为索引表中的各项记录计时。
+    /// 把索引表中各字的倒排表写入数据，并记下各字的位置。
     /// </summary>
     /// <param name="tableList">索引表。</param>
-    void AssignPaths(
+    void WritePostings(
         Dictionary<int, List<int>> tableList)
     {
         sourceId = context.CreateId();
-        long ticks = context.GetTicks();
-        Log.TraceLine(StringTable.Get(1483889715) + ticks.ToString(StringTable.Get(1483888925)));
-        context.SetTicks(0, 1);
+        long start = context.GetPosition();
+        Log.TraceLine(StringTable.Get(1483889715) + start.ToString(StringTable.Get(1483888925)));
+        context.WriteInt(0, 1);
 
         foreach (KeyValuePair<int, List<int>> item in tableList)
         {
             CodePointEntry pack = CodePointEntry.FromKey(item.Key);
             if (pack.GetLevel() > 0) continue;
             entryTable.RecordHit(pack.GetCode(),
-                (int)(context.GetTicks() - ticks));
+                (int)(context.GetPosition() - start));
             item.Value.Sort();
-            context.SetTicks(item.Value);
-            Dictionary<int, List<int>> dictionary = tableList;
+            context.WriteList(item.Value);
             CodePointEntry next = new CodePointEntry(1, pack.GetCode());
             List<int> list;
-            bool ok = dictionary.TryGetValue(
+            bool ok = tableList.TryGetValue(
                  next.GetKey(), out list);
             if (!ok)
             {
-                context.ResetTicks(0);
+                context.WriteListCount(0);
                 continue;
             }
-            context.MarkAll(list);
+            context.WriteList(list);
         }
 
         Console.WriteLine(
-            StringTable.Get(1483889694) + (context.GetTicks() - ticks));
+            StringTable.Get(1483889694) + (context.GetPosition() - start));
     }
 }

@@ -100,7 +100,7 @@ internal class DataReader : IDisposable
     /// <summary>
     /// 把整数写成 n 个字节（小端序）。
     /// </summary>
-    public void SetTicks(int value, int n)
+    public void WriteInt(int value, int n)
     {
         for (int i = 0; i < n; i++)
             stream.WriteByte((byte)(value >> (8 * i)));
@@ -109,7 +109,7 @@ internal class DataReader : IDisposable
     /// <summary>
     /// 写入一个 4 字节整数。
     /// </summary>
-    public void Write(int value) => SetTicks(value, 4);
+    public void Write(int value) => WriteInt(value, 4);
 
     /// <summary>
     /// 写入字符串（与 ReadString 对应）。
@@ -130,21 +130,19 @@ internal class DataReader : IDisposable
     }
 
     /// <summary>
-    /// 写入整数列表（与 ReadList 对应）。MarkAll 是它的别名。
+    /// 写入整数列表（与 ReadList 对应）。
     /// </summary>
-    public void SetTicks(List<int> list)
+    public void WriteList(List<int> list)
     {
         Write(list.Count);
         foreach (int value in list)
             Write(value);
     }
 
-    public void MarkAll(List<int> list) => SetTicks(list);
-
     /// <summary>
     /// 写入只有个数的列表（个数通常为 0，即空列表）。
     /// </summary>
-    public void ResetTicks(int count) => Write(count);
+    public void WriteListCount(int count) => Write(count);
 
     #endregion Write
 
@@ -162,7 +160,7 @@ internal class DataReader : IDisposable
     /// <summary>
     /// 当前位置。
     /// </summary>
-    public long GetTicks() => stream.Position;
+    public long GetPosition() => stream.Position;
 
     /// <summary>
     /// 移到段 id 中偏移 offset 处。

@@ -117,7 +117,7 @@ internal sealed partial class CjkIndexBuilder : IStateSource {
         var index = new Dictionary<int, List<int>>();
         foreach (KeyValuePair<string, CostBucket> pair in settingsStore.GetEntries())
             IndexWord(index, pair.Value.GetOffset(), pair.Key);
-        AssignPaths(index);
+        WritePostings(index);
         entryTable.Finish();
     }
 
