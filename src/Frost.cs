@@ -310,7 +310,7 @@ internal abstract class QueryNode {
 
         public TemplateNode(XmlElement element, IList<ColumnInfo> columns) {
             if (element.HasAttribute(StringTable.Get(1483908450))) this.LoadExpression(element, StringTable.Get(1483908450));
-            mode = (byte)ModeParser.Parse(columns, element.GetAttribute(StringTable.Get(1483921110)));
+            mode = (byte)ColumnIndexParser.Parse(columns, element.GetAttribute(StringTable.Get(1483921110)));
             var criteria = new List<SortCriterion>();
             SortCriteriaReader.Read(element, criteria);
             if (criteria.Count > 0) sortCriteria = criteria;
@@ -328,7 +328,7 @@ internal abstract class QueryNode {
 
         // 列的值：表达式的结果（节点集为每个节点一个值），或各下级片段相连；每一行为一个值
         internal override void ApplyTo(EvaluationContext context, XPathNavigator navigator) {
-            if (mode == ModeParser.None) return;
+            if (mode == ColumnIndexParser.None) return;
             if (children != null) {
                 var builder = new StringBuilder();
                 foreach (ChildNode child in children) builder.Append(child.GetText(navigator));

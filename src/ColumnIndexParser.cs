@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// <summary>
 /// 把规则的 column 属性（列名）解析为列的序号。
 /// </summary>
-internal static class ModeParser
+internal static class ColumnIndexParser
 {
     /// <summary>没有指定列。</summary>
     public const int None = 255;
