@@ -9,18 +9,18 @@ internal sealed class ProjectDefinition
     private string m_filePath;
     private string m_entryName;
     private string m_directory;
-    private int m_quality;
-    private int m_strength;
+    private int m_navigationTabPosition;
+    private int m_toolbarPosition;
     private string m_passphrase;
-    private ConfigurationEncodingType m_projectType;
-    private bool m_enabled;
+    private ConfigurationEncodingType m_addressEncoding;
+    private bool m_showsNavigation;
     private List<SortCriterion> m_sortCriteria;
     private List<ChmInfoType> m_entries;
     private List<string> m_includedFiles;
     private List<ChmInclusion> m_resources;
     private EntryDetails m_options = new EntryDetails();
 
-    private ProjectDefinition(EntryDetails options, string activeSet)
+    private ProjectDefinition(EntryDetails options, string protocol)
     {
         this.m_options = options;
         this.Entries = new List<ChmInfoType>();
@@ -28,18 +28,18 @@ internal sealed class ProjectDefinition
         this.IncludedFiles = new List<string>();
         this.Resources = new List<ChmInclusion>();
 
-        string str = (activeSet ?? string.Empty).ToUpperInvariant();
+        string str = (protocol ?? string.Empty).ToUpperInvariant();
         if ((str == "HELP") || (str == "MS-ITS:"))
         {
-            this.ProjectType = ConfigurationEncodingType.EnableMSItsEncoding;
+            this.AddressEncoding = ConfigurationEncodingType.EnableMSItsEncoding;
         }
         else if (str == "ITS:")
         {
-            this.ProjectType = ConfigurationEncodingType.EnableItsEncoding;
+            this.AddressEncoding = ConfigurationEncodingType.EnableItsEncoding;
         }
         else
         {
-            this.ProjectType = ConfigurationEncodingType.Default;
+            this.AddressEncoding = ConfigurationEncodingType.Default;
         }
     }
 
@@ -49,9 +49,9 @@ internal sealed class ProjectDefinition
 
     public string Directory { get => this.m_directory; private set => this.m_directory = value; }
 
-    public int Quality { get => this.m_quality; private set => this.m_quality = value; }
+    public int NavigationTabPosition { get => this.m_navigationTabPosition; private set => this.m_navigationTabPosition = value; }
 
-    public int Strength { get => this.m_strength; private set => this.m_strength = value; }
+    public int ToolbarPosition { get => this.m_toolbarPosition; private set => this.m_toolbarPosition = value; }
 
     public string Passphrase { get => this.m_passphrase; }
 
@@ -60,9 +60,9 @@ internal sealed class ProjectDefinition
         this.m_passphrase = value;
     }
 
-    public ConfigurationEncodingType ProjectType { get => this.m_projectType; private set => this.m_projectType = value; }
+    public ConfigurationEncodingType AddressEncoding { get => this.m_addressEncoding; private set => this.m_addressEncoding = value; }
 
-    public bool Enabled { get => this.m_enabled; private set => this.m_enabled = value; }
+    public bool ShowsNavigation { get => this.m_showsNavigation; private set => this.m_showsNavigation = value; }
 
     public List<SortCriterion> SortCriteria { get => this.m_sortCriteria; private set => this.m_sortCriteria = value; }
 
@@ -126,25 +126,25 @@ internal sealed class ProjectDefinition
         objectValue.FilePath = str;
         objectValue.Directory = Path.GetDirectoryName(Path.GetFullPath(str)) + Path.DirectorySeparatorChar;
         objectValue.EntryName = activeSet;
-        objectValue.Enabled = AttributeReader.Read(documentElement, "navi", false);
-        objectValue.Quality = AttributeReader.Read(documentElement, "navitabpos", 4);
+        objectValue.ShowsNavigation = AttributeReader.Read(documentElement, "navi", false);
+        objectValue.NavigationTabPosition = AttributeReader.Read(documentElement, "navitabpos", 4);
         objectValue.SetPassphrase(AttributeReader.Read(documentElement, "toolbittab", (string) null));
-        if (objectValue.Quality < 0)
+        if (objectValue.NavigationTabPosition < 0)
         {
-            objectValue.Quality = 0;
+            objectValue.NavigationTabPosition = 0;
         }
-        else if (objectValue.Quality > 8)
+        else if (objectValue.NavigationTabPosition > 8)
         {
-            objectValue.Quality = 8;
+            objectValue.NavigationTabPosition = 8;
         }
-        objectValue.Strength = AttributeReader.Read(documentElement, "toolbarpos", 4);
-        if (objectValue.Strength < 0)
+        objectValue.ToolbarPosition = AttributeReader.Read(documentElement, "toolbarpos", 4);
+        if (objectValue.ToolbarPosition < 0)
         {
-            objectValue.Strength = 0;
+            objectValue.ToolbarPosition = 0;
         }
-        else if (objectValue.Strength > 8)
+        else if (objectValue.ToolbarPosition > 8)
         {
-            objectValue.Strength = 8;
+            objectValue.ToolbarPosition = 8;
         }
         EntryDetails sectionContext = objectValue.Options;
         sectionContext.MetaKeyword = documentElement.GetAttribute("codeword");
@@ -182,7 +182,7 @@ internal sealed class ProjectDefinition
                 throw new XsltException("(\"installedfiles\")所引用的文件无法读取", str);
             }
         }
-        LoadParttern(documentElement, sectionContext);
+        LoadTemplates(documentElement, sectionContext);
         IList<ColumnInfo> columns = LoadColumns(documentElement, sectionContext);
         SortCriteriaReader.Read(documentElement, objectValue.SortCriteria);
         XmlNodeList list = documentElement.SelectNodes("InfoType");
@@ -250,7 +250,7 @@ internal sealed class ProjectDefinition
         }
         return value;
     }
-    private static void LoadParttern(XmlElement element, EntryDetails details)
+    private static void LoadTemplates(XmlElement element, EntryDetails details)
     {
         XmlNodeList list = element.SelectNodes("chminclude/property");
         if (list.Count == 0)

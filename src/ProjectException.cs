@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 [Serializable]
 internal sealed class ProjectException : Exception
 {
-    private string m_value;
+    private string m_filePath;
 
     public ProjectException() : base() { }
 
@@ -12,7 +12,7 @@ internal sealed class ProjectException : Exception
 
     public ProjectException(string message, ISystemFile file) : base(message)
     {
-        if (file != null) m_value = file.FullPath;
+        if (file != null) m_filePath = file.FullPath;
     }
 
     public ProjectException(string message, System.Exception exception) : base(message, exception) { }
@@ -20,18 +20,18 @@ internal sealed class ProjectException : Exception
     protected ProjectException(SerializationInfo info, StreamingContext context) : base(info, context)
     {
         if (info != null)
-            m_value = info.GetString("file");
+            m_filePath = info.GetString("file");
     }
 
-    public string ProjectName
+    public string FilePath
     {
-        get { return m_value; }
+        get { return m_filePath; }
     }
 
     public override void GetObjectData(SerializationInfo info, StreamingContext context)
     {
         if (info == null) throw new ArgumentNullException("info");
-        info.AddValue("file", m_value);
+        info.AddValue("file", m_filePath);
 
         base.GetObjectData(info, context);
     }

@@ -80,7 +80,7 @@ public class PackageTests
         Assert.Equal("内容", column.Name());
         Assert.False(column.IsVisible);
         Assert.Equal(details.Templates()[0].Name(), column.GroupKey());
-        Assert.Equal(4, plain.Quality);
+        Assert.Equal(4, plain.NavigationTabPosition);
 
         // 列的属性：1 起的 reset 序号变为 0 起，source 给出默认类型
         string columns = "<chminclude><property key='g' value='组'/></chminclude><Columns><Column key=' '/>"
