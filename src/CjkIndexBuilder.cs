@@ -18,7 +18,7 @@ internal sealed partial class CjkIndexBuilder : IStateSource
     internal IList<RouteEntry> GetRoutes(CodeSequence inquiry)
     {
         Log.TraceLine(StringTable.Get(1483889522) + inquiry.GetName());
-        if (ResourceLoader.CountMatches((IWordSource)entryTable, inquiry.GetCodes()) < 30)
+        if (ResourceLoader.CountMatches(entryTable, inquiry.GetCodes()) < 30)
             return GetDirectRoutes(inquiry);
         else
             return BuildRoutes(inquiry);
@@ -154,7 +154,7 @@ internal sealed partial class CjkIndexBuilder : IStateSource
     IList<RouteEntry> GetDirectRoutes(CodeSequence inquiry)
     {
         List<RouteEntry> results = new List<RouteEntry>();
-        string[] found = ResourceLoader.FindTexts((IWordSource)entryTable, inquiry.GetCodes());
+        string[] found = ResourceLoader.FindTexts(entryTable, inquiry.GetCodes());
 
         Log.TraceLine(StringTable.Get(1483889493) + found.Length + StringTable.Get(1483889421));
         foreach (string text in found)
