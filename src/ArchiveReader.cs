@@ -16,9 +16,8 @@ public sealed partial class ArchiveReader : IDisposable
         Log.TraceLine(StringTable.Get(1483877092) + filePath);
         var fs = new FileStream(filePath,
             FileMode.Open, FileAccess.Read);
-        var p = new ArchiveReader(fs, 4);
-        p.ownsStream = true;
-        var archive = p;
+        var archive = new ArchiveReader(fs, 4);
+        archive.ownsStream = true;
         archive.SetPath(Path.GetFullPath(filePath));
         archive.SetStream(fs);
         return archive;

@@ -84,7 +84,7 @@ internal sealed partial class SegmentIndex
             CostBucket[] buckets = segment.GetBuckets();
             for (int i = 0; i < buckets.Length; i++)
                 if (buckets[i] != null) offsets.AddRange(new int[] { segment.GetRange().Start + i, buckets[i].GetOffset() });
-            items.Add(new StateItem(1, new List<StateItem> { new StateItem(1, (IStateSource)segment.GetRange()), new StateItem(2, ToBytes(offsets)) }));
+            items.Add(new StateItem(1, new List<StateItem> { new StateItem(1, segment.GetRange()), new StateItem(2, ToBytes(offsets)) }));
         }
         List<int> loose = new List<int>();
         if (looseEntries != null)

@@ -55,7 +55,7 @@ internal static class TlvHelper
         {
             foreach (T local in sublist)
             {
-                list.AddList(id, (IList<StateItem>) new TlvObjectList(local));
+                list.AddList(id, new TlvObjectList(local));
             }
         }
     }
@@ -75,7 +75,7 @@ internal static class TlvHelper
     [Marked]
     public static void AddObject(this ICollection<StateItem> list, byte id, IStateSource value)
     {
-        AddItem(list, new StateItem(id, (IList<StateItem>) new TlvObjectList(value)));
+        AddItem(list, new StateItem(id, new TlvObjectList(value)));
     }
 
     [Marked]
