@@ -6,7 +6,7 @@ using System.Xml;
 #endregion Imports
 
 /// <summary>
-/// 提取方式的规则：由 QueryNode（Frost.cs）解析，与 Frost.cs 一同编译。
+/// 提取方式的规则：由 QueryNode（Frost.cs）解析。
 /// </summary>
 internal abstract partial class ChmExpression
 {
