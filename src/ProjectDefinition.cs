@@ -79,29 +79,29 @@ internal sealed class ProjectDefinition
 
     public static ProjectDefinition LoadOptions(string str)
     {
-        EntryDetails lines = new EntryDetails();
-        lines.SourcePath = str;
-        return new ProjectDefinition(lines, null);
+        EntryDetails details = new EntryDetails();
+        details.SourcePath = str;
+        return new ProjectDefinition(details, null);
     }
 
     public static ProjectDefinition Load(string str)
     {
         XmlDocument document = new XmlDocument();
         document.XmlResolver = null;
-        string activeSet = null;
+        string entryName = null;
         if (str.EndsWith(".qhp", StringComparison.OrdinalIgnoreCase))
         {
-            using (ZipReader file = new ZipReader(str, Encoding.Default))
+            using (ZipReader package = new ZipReader(str, Encoding.Default))
             {
-                ZipEntry systemFileInfo = file.GetEntry("collection.qhc") ?? file.GetEntry(Path.GetFileNameWithoutExtension(str) + ".qhc");
-                if (systemFileInfo != null)
+                ZipEntry entry = package.GetEntry("collection.qhc") ?? package.GetEntry(Path.GetFileNameWithoutExtension(str) + ".qhc");
+                if (entry != null)
                 {
-                    if (systemFileInfo.Length > 0x20000L)
+                    if (entry.Length > 0x20000L)
                     {
-                        throw new XsltException("不支持使用的系统配置目录。\"" + systemFileInfo.Name + "\"");
+                        throw new XsltException("不支持使用的系统配置目录。\"" + entry.Name + "\"");
                     }
-                    activeSet = systemFileInfo.Name;
-                    using (Stream stream = systemFileInfo.CreateInputStream())
+                    entryName = entry.Name;
+                    using (Stream stream = entry.CreateInputStream())
                     {
                         document.Load(stream);
                     }
@@ -122,34 +122,34 @@ internal sealed class ProjectDefinition
         {
             throw new XsltException("文件名包括非法字符。", str);
         }
-        ProjectDefinition objectValue = new ProjectDefinition(new EntryDetails((attribute.Length > 0) ? attribute : Path.GetFileNameWithoutExtension(str), documentElement.GetAttribute("title"), documentElement.GetAttribute("icon"), AttributeReader.ReadString(documentElement, "value")), documentElement.GetAttribute("pass"));
-        objectValue.FilePath = str;
-        objectValue.Directory = Path.GetDirectoryName(Path.GetFullPath(str)) + Path.DirectorySeparatorChar;
-        objectValue.EntryName = activeSet;
-        objectValue.ShowsNavigation = AttributeReader.Read(documentElement, "navi", false);
-        objectValue.NavigationTabPosition = AttributeReader.Read(documentElement, "navitabpos", 4);
-        objectValue.SetPassphrase(AttributeReader.Read(documentElement, "toolbittab", (string) null));
-        if (objectValue.NavigationTabPosition < 0)
+        ProjectDefinition definition = new ProjectDefinition(new EntryDetails((attribute.Length > 0) ? attribute : Path.GetFileNameWithoutExtension(str), documentElement.GetAttribute("title"), documentElement.GetAttribute("icon"), AttributeReader.ReadString(documentElement, "value")), documentElement.GetAttribute("pass"));
+        definition.FilePath = str;
+        definition.Directory = Path.GetDirectoryName(Path.GetFullPath(str)) + Path.DirectorySeparatorChar;
+        definition.EntryName = entryName;
+        definition.ShowsNavigation = AttributeReader.Read(documentElement, "navi", false);
+        definition.NavigationTabPosition = AttributeReader.Read(documentElement, "navitabpos", 4);
+        definition.SetPassphrase(AttributeReader.Read(documentElement, "toolbittab", (string) null));
+        if (definition.NavigationTabPosition < 0)
         {
-            objectValue.NavigationTabPosition = 0;
+            definition.NavigationTabPosition = 0;
         }
-        else if (objectValue.NavigationTabPosition > 8)
+        else if (definition.NavigationTabPosition > 8)
         {
-            objectValue.NavigationTabPosition = 8;
+            definition.NavigationTabPosition = 8;
         }
-        objectValue.ToolbarPosition = AttributeReader.Read(documentElement, "toolbarpos", 4);
-        if (objectValue.ToolbarPosition < 0)
+        definition.ToolbarPosition = AttributeReader.Read(documentElement, "toolbarpos", 4);
+        if (definition.ToolbarPosition < 0)
         {
-            objectValue.ToolbarPosition = 0;
+            definition.ToolbarPosition = 0;
         }
-        else if (objectValue.ToolbarPosition > 8)
+        else if (definition.ToolbarPosition > 8)
         {
-            objectValue.ToolbarPosition = 8;
+            definition.ToolbarPosition = 8;
         }
-        EntryDetails sectionContext = objectValue.Options;
-        sectionContext.MetaKeyword = documentElement.GetAttribute("codeword");
-        sectionContext.MetaDescription = documentElement.GetAttribute("description");
-        sectionContext.MetaEncoding = documentElement.GetAttribute("codepage");
+        EntryDetails details = definition.Options;
+        details.MetaKeyword = documentElement.GetAttribute("codeword");
+        details.MetaDescription = documentElement.GetAttribute("description");
+        details.MetaEncoding = documentElement.GetAttribute("codepage");
         foreach (XmlElement element in documentElement.SelectNodes("InclusionDB/include"))
         {
             string fileName = CheckIncludeFileAttributeValue(element.GetAttribute("file"));
@@ -163,79 +163,79 @@ internal sealed class ProjectDefinition
             }
             if (element.HasAttribute("exclude") && element.HasAttribute("file_rules"))
             {
-                objectValue.Resources.Add(new ChmFilteredInclusion(fileName, element.GetAttribute("exclude"), element.GetAttribute("file_rules")));
+                definition.Resources.Add(new ChmFilteredInclusion(fileName, element.GetAttribute("exclude"), element.GetAttribute("file_rules")));
             }
             else
             {
-                objectValue.Resources.Add(new ChmFileInclusion(fileName));
+                definition.Resources.Add(new ChmFileInclusion(fileName));
             }
-            sectionContext.ItemList.Add(fileName);
+            details.ItemList.Add(fileName);
         }
         if (documentElement.HasAttribute("installedfiles"))
         {
             try
             {
-                sectionContext.SourcePath = HtmlEscaper.Decode(objectValue.Directory + documentElement.GetAttribute("installedfiles"));
+                details.SourcePath = HtmlEscaper.Decode(definition.Directory + documentElement.GetAttribute("installedfiles"));
             }
             catch (Exception)
             {
                 throw new XsltException("(\"installedfiles\")所引用的文件无法读取", str);
             }
         }
-        LoadTemplates(documentElement, sectionContext);
-        IList<ColumnInfo> columns = LoadColumns(documentElement, sectionContext);
-        SortCriteriaReader.Read(documentElement, objectValue.SortCriteria);
+        LoadTemplates(documentElement, details);
+        IList<ColumnInfo> columns = LoadColumns(documentElement, details);
+        SortCriteriaReader.Read(documentElement, definition.SortCriteria);
         XmlNodeList list = documentElement.SelectNodes("InfoType");
         if (list.Count == 0)
         {
             throw new XsltException("没有出现系统目录<InfoType>标签。", str);
         }
-        foreach (XmlElement element4 in list)
+        foreach (XmlElement element in list)
         {
-            ChmInfoType collection = new ChmInfoType(element4.GetAttribute("url"));
-            collection.Excluded = AttributeReader.Read(element4, "exclude", false);
-            collection.Language = element4.GetAttribute("lang");
+            ChmInfoType infoType = new ChmInfoType(element.GetAttribute("url"));
+            infoType.Excluded = AttributeReader.Read(element, "exclude", false);
+            infoType.Language = element.GetAttribute("lang");
             try
             {
-                string text1 = element4.GetAttribute("codepage");
-                collection.Encoding = (text1.Length > 0) ? Encoding.GetEncoding(text1) : Encoding.Default;
+                string codePage = element.GetAttribute("codepage");
+                infoType.Encoding = (codePage.Length > 0) ? Encoding.GetEncoding(codePage) : Encoding.Default;
             }
             catch (ArgumentException)
             {
                 throw new XsltException("编码集没有实现。", str);
             }
-            if ((element4.Name == "contents") || (element4.SelectSingleNode("Contents") != null))
+            if ((element.Name == "contents") || (element.SelectSingleNode("Contents") != null))
             {
-                collection.Extraction = new ChmContentsExpression(columns, element4);
+                infoType.Extraction = new ChmContentsExpression(columns, element);
             }
-            else if ((element4.Name == "index") || (element4.SelectSingleNode("Index") != null))
+            else if ((element.Name == "index") || (element.SelectSingleNode("Index") != null))
             {
-                collection.Extraction = new ChmIndexExpression(columns, element4);
+                infoType.Extraction = new ChmIndexExpression(columns, element);
             }
-            else if (element4.HasAttribute("path"))
+            else if (element.HasAttribute("path"))
             {
-                collection.Extraction = new ChmFileListExpression(element4);
+                infoType.Extraction = new ChmFileListExpression(element);
             }
-            else if ((element4.Name == "glossary") || (element4.SelectSingleNode("GlossaryList") != null))
+            else if ((element.Name == "glossary") || (element.SelectSingleNode("GlossaryList") != null))
             {
-                collection.Extraction = new ChmGlossaryListExpression(columns, element4);
+                infoType.Extraction = new ChmGlossaryListExpression(columns, element);
             }
-            if (collection.Extraction == null)
+            if (infoType.Extraction == null)
             {
                 throw new XsltException("没有应用程序与<InfoType>匹配。", str);
             }
-            SortCriteriaReader.Read(element4, collection.SortCriteria);
-            objectValue.Entries.Add(collection);
+            SortCriteriaReader.Read(element, infoType.SortCriteria);
+            definition.Entries.Add(infoType);
         }
-        foreach (XmlElement element5 in documentElement.SelectNodes("MergeFiles/MergeFile"))
+        foreach (XmlElement element in documentElement.SelectNodes("MergeFiles/MergeFile"))
         {
-            string text2 = CheckIncludeFileAttributeValue(element5.GetAttribute("url"));
-            if (text2 != null)
+            string fileName = CheckIncludeFileAttributeValue(element.GetAttribute("url"));
+            if (fileName != null)
             {
-                objectValue.IncludedFiles.Add(text2);
+                definition.IncludedFiles.Add(fileName);
             }
         }
-        return objectValue;
+        return definition;
     }
     private static string CheckIncludeFileAttributeValue(string value)
     {
