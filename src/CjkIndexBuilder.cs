@@ -162,10 +162,10 @@ internal sealed partial class CjkIndexBuilder : IStateSource
             if (inquiry.GetName() == text)
                 continue; // 不是当前部首
 
-            CostBucket temp = settingsStore.GetBucket(text);
-            if (CostBucket.IsUsable(temp))
+            CostBucket bucket = settingsStore.GetBucket(text);
+            if (CostBucket.IsUsable(bucket))
             {
-                results.Add(new RouteEntry(text, temp.ToLabel()));
+                results.Add(new RouteEntry(text, bucket.ToLabel()));
                 Log.TraceLine(StringTable.Get(1483889895));
             }
         }

@@ -113,8 +113,8 @@ internal static partial class ResourceLoader
         {
             var ret = new System.Collections.Generic
                     .Dictionary<int, int[]>();
-            int see = reader.ReadInt(2);
-            for (int i = 0; i < see; i++)
+            int count = reader.ReadInt(2);
+            for (int i = 0; i < count; i++)
             {
                 int head = reader.ReadInt(3);
                 ret[head] = new int[reader.ReadInt(2)];

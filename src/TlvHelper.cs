@@ -37,15 +37,15 @@ internal static class TlvHelper
     [Marked]
     public static IList<T> GetValues<T>(this ICollection<StateItem> list, byte id)
     {
-        List<T> list2 = new List<T>();
+        List<T> values = new List<T>();
         foreach (StateItem item in list)
         {
             if (item.Tag == id)
             {
-                list2.Add((T) item.Value);
+                values.Add((T) item.Value);
             }
         }
-        return list2;
+        return values;
     }
 
     [Marked]
@@ -53,9 +53,9 @@ internal static class TlvHelper
     {
         if (CollectionHelper.HasItems(sublist))
         {
-            foreach (T local in sublist)
+            foreach (T child in sublist)
             {
-                list.AddList(id, new TlvObjectList(local));
+                list.AddList(id, new TlvObjectList(child));
             }
         }
     }
