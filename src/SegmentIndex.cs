@@ -5,7 +5,7 @@ using System.Collections.Generic;
 #endregion Imports
 
 /// <summary>
-/// 树形成员内容。
+/// 按字的索引表：记下一个字的记录（在它所属的码段中，或段外的散列表中）。
 /// </summary>
 internal sealed partial class SegmentIndex : IWordSource, IStateSource
 {
