@@ -26,7 +26,7 @@ public sealed class ExportSettings : IXmlSerializable
     private string folder = string.Empty;
     private bool firstFont;
     private bool hex = true;
-    private string extension = StringTable.ere(1483917157);
+    private string extension = StringTable.Get(1483917157);
     private int fontSize;
     private byte contrast = 4;
 
@@ -105,9 +105,9 @@ public sealed class ExportSettings : IXmlSerializable
     /// </summary>
     public ImageFormat GetImageFormat()
     {
-        if (extension == StringTable.ere(1483917193))
+        if (extension == StringTable.Get(1483917193))
             return ImageFormat.Bmp;
-        return extension == StringTable.ere(1483917215) ? ImageFormat.Jpeg : ImageFormat.Png;
+        return extension == StringTable.Get(1483917215) ? ImageFormat.Jpeg : ImageFormat.Png;
     }
 
     /// <summary>
@@ -134,7 +134,7 @@ public sealed class ExportSettings : IXmlSerializable
         offset = new Point(AttributeReader.TryParseFunction(element, "OffsetX", 0), AttributeReader.TryParseFunction(element, "OffsetY", 0));
         folder = AttributeReader.TryParseFunction(element, "Folder", string.Empty);
         hex = AttributeReader.TryParseFunction(element, "Hex", true);
-        extension = AttributeReader.TryParseFunction(element, "Extension", StringTable.ere(1483917157));
+        extension = AttributeReader.TryParseFunction(element, "Extension", StringTable.Get(1483917157));
         fontSize = AttributeReader.TryParseFunction(element, "FontSize", 0);
         contrast = AttributeReader.TryParseFunction(element, "Contrast", (byte)4);
     }
@@ -153,7 +153,7 @@ public sealed class ExportSettings : IXmlSerializable
         AttributeReader.TryWriteFunction(writer, "OffsetY", offset.Y, 0);
         AttributeReader.TryWriteFunction(writer, "Folder", folder, string.Empty);
         AttributeReader.TryWriteFunction(writer, "Hex", hex, true);
-        AttributeReader.TryWriteFunction(writer, "Extension", extension, StringTable.ere(1483917157));
+        AttributeReader.TryWriteFunction(writer, "Extension", extension, StringTable.Get(1483917157));
         AttributeReader.TryWriteFunction(writer, "FontSize", fontSize, 0);
         AttributeReader.TryWriteFunction(writer, "Contrast", contrast, (byte)4);
         writer.WriteEndElement();

@@ -110,11 +110,11 @@ public sealed class GlyphExportForm : FormBase
     backColorButton.Click += OnBackColorPick;
 
     antialiasCheckBox.CheckedChanged += OnFontImageAntialiasChanged;
-    imageFormatComboBox.SelectedIndex = setting.GetExtension() == StringTable.ere(1483917193)
+    imageFormatComboBox.SelectedIndex = setting.GetExtension() == StringTable.Get(1483917193)
       ? 0
-      : setting.GetExtension() == StringTable.ere(1483917215)
+      : setting.GetExtension() == StringTable.Get(1483917215)
         ? 1
-        : setting.GetExtension() == StringTable.ere(1483917157)
+        : setting.GetExtension() == StringTable.Get(1483917157)
           ? 2
           : 0;
 
@@ -232,7 +232,7 @@ public sealed class GlyphExportForm : FormBase
     }
     var setting = akx().GetExportSettings();
     setting.SetCodes(unicodes);
-    setting.SetExtension(imageFormatComboBox.SelectedIndex == 0 ? StringTable.ere(1483917193) : imageFormatComboBox.SelectedIndex == 1 ? StringTable.ere(1483917215) : StringTable.ere(1483917157));
+    setting.SetExtension(imageFormatComboBox.SelectedIndex == 0 ? StringTable.Get(1483917193) : imageFormatComboBox.SelectedIndex == 1 ? StringTable.Get(1483917215) : StringTable.Get(1483917157));
     setting.SetFolder(outputFolderTextBox.Text);
     GetRenderSetting(setting);
     progressBar.Value = 0;
@@ -279,7 +279,7 @@ public sealed class GlyphExportForm : FormBase
     setting.SetCodes(codes);
 
     GetRenderSetting(setting);
-    setting.SetExtension(StringTable.ere(1483917193));
+    setting.SetExtension(StringTable.Get(1483917193));
 
     var bitmap = new Bitmap(setting.GetImageSize().Width, setting.GetImageSize().Height);
     try

@@ -102,7 +102,7 @@ public sealed partial class MainForm : Form
         else
             filtersListView.SetItems(Package().Filters());
         if (reader.HasFeature(Feature.Index))
-            Text = Text.Replace(StringTable.ere(1483926761), StringTable.ere(1483926780));
+            Text = Text.Replace(StringTable.Get(1483926761), StringTable.Get(1483926780));
     }
 
     private void TabControl_SelectedIndexChanged(object sender, EventArgs e)
@@ -120,12 +120,12 @@ public sealed partial class MainForm : Form
         }
     }
 
-    private void PreviewBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e) => ElementFactory.AddStyleSheet(previewBrowser.Document, ArchiveReader.DataDirectory + StringTable.ere(1483926723));
+    private void PreviewBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e) => ElementFactory.AddStyleSheet(previewBrowser.Document, ArchiveReader.DataDirectory + StringTable.Get(1483926723));
 
     private void PreviewFileComboBox_SelectedIndexChanged(object sender, EventArgs e)
     {
         EntryDetails details = Package().Reader().GetDetails();
-        previewBrowser.Navigate(StringTable.ere(1483926739) + details.Id() + StringTable.ere(1483925857) + details.Files()[previewFileComboBox.SelectedIndex]);
+        previewBrowser.Navigate(StringTable.Get(1483926739) + details.Id() + StringTable.Get(1483925857) + details.Files()[previewFileComboBox.SelectedIndex]);
     }
 
     private void ListContextMenu_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -134,19 +134,19 @@ public sealed partial class MainForm : Form
         string itemName = e.ClickedItem.Name;
         if (itemName != null)
         {
-            if (itemName == StringTable.ere(1483926690))
+            if (itemName == StringTable.Get(1483926690))
             {
                 foreach (ColumnInfo column in charactersListView.Objects)
                     column.IsVisible = true;
                 charactersListView.Refresh();
             }
-            else if (itemName == StringTable.ere(1483926704))
+            else if (itemName == StringTable.Get(1483926704))
             {
                 foreach (ColumnInfo column in charactersListView.Objects)
                     column.IsVisible = false;
                 charactersListView.Refresh();
             }
-            else if (itemName == StringTable.ere(1483926670))
+            else if (itemName == StringTable.Get(1483926670))
             {
                 foreach (ListViewItem item in charactersListView.GetItems())
                     item.Selected = !item.Selected;
@@ -208,26 +208,26 @@ public sealed partial class MainForm : Form
         SuspendLayout();
 
         uncheckAllItem.Image = ImageResources.GetImage53();
-        uncheckAllItem.Name = StringTable.ere(1483926704);
+        uncheckAllItem.Name = StringTable.Get(1483926704);
         uncheckAllItem.Size = new Size(174, 22);
-        uncheckAllItem.Text = StringTable.ere(1483926646);
-        uncheckAllItem.ToolTipText = StringTable.ere(1483926605);
+        uncheckAllItem.Text = StringTable.Get(1483926646);
+        uncheckAllItem.ToolTipText = StringTable.Get(1483926605);
         checkAllItem.Image = ImageResources.GetImage42();
-        checkAllItem.Name = StringTable.ere(1483926690);
+        checkAllItem.Name = StringTable.Get(1483926690);
         checkAllItem.Size = new Size(174, 22);
-        checkAllItem.Text = StringTable.ere(1483926568);
-        checkAllItem.ToolTipText = StringTable.ere(1483926543);
+        checkAllItem.Text = StringTable.Get(1483926568);
+        checkAllItem.ToolTipText = StringTable.Get(1483926543);
         hiddenItem.Image = ImageResources.GetImage38();
-        hiddenItem.Name = StringTable.ere(1483926682);
+        hiddenItem.Name = StringTable.Get(1483926682);
         hiddenItem.Size = new Size(174, 22);
-        hiddenItem.Text = StringTable.ere(1483927018);
-        hiddenItem.ToolTipText = StringTable.ere(1483926987);
+        hiddenItem.Text = StringTable.Get(1483927018);
+        hiddenItem.ToolTipText = StringTable.Get(1483926987);
         hiddenItem.Visible = false;
         invertSelectionItem.Image = ImageResources.GetImage50();
-        invertSelectionItem.Name = StringTable.ere(1483926670);
+        invertSelectionItem.Name = StringTable.Get(1483926670);
         invertSelectionItem.Size = new Size(174, 22);
-        invertSelectionItem.Text = StringTable.ere(1483926972);
-        invertSelectionItem.ToolTipText = StringTable.ere(1483926935);
+        invertSelectionItem.Text = StringTable.Get(1483926972);
+        invertSelectionItem.ToolTipText = StringTable.Get(1483926935);
 
         tabControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         tabControl.Controls.Add(generalTab);
@@ -235,7 +235,7 @@ public sealed partial class MainForm : Form
         tabControl.Controls.Add(charactersTab);
         tabControl.Controls.Add(filtersTab);
         tabControl.Location = new Point(12, 46);
-        tabControl.Name = StringTable.ere(1483926854);
+        tabControl.Name = StringTable.Get(1483926854);
         tabControl.SelectedIndex = 0;
         tabControl.Size = new Size(523, 269);
         tabControl.TabIndex = 0;
@@ -255,98 +255,98 @@ public sealed partial class MainForm : Form
         generalTab.Controls.Add(pathTextBox);
         generalTab.Controls.Add(sourceTextBox);
         generalTab.Location = new Point(4, 22);
-        generalTab.Name = StringTable.ere(1483926857);
+        generalTab.Name = StringTable.Get(1483926857);
         generalTab.Padding = new Padding(3);
         generalTab.Size = new Size(515, 243);
         generalTab.TabIndex = 0;
-        generalTab.Text = StringTable.ere(1483926873);
+        generalTab.Text = StringTable.Get(1483926873);
         generalTab.UseVisualStyleBackColor = true;
         optionLabel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         optionLabel.AutoSize = true;
         optionLabel.Location = new Point(18, 199);
-        optionLabel.Name = StringTable.ere(1483926824);
+        optionLabel.Name = StringTable.Get(1483926824);
         optionLabel.Size = new Size(41, 12);
         optionLabel.TabIndex = 12;
-        optionLabel.Text = StringTable.ere(1483926845);
+        optionLabel.Text = StringTable.Get(1483926845);
         optionCheckBox.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         optionCheckBox.AutoSize = true;
         optionCheckBox.Location = new Point(65, 200);
-        optionCheckBox.Name = StringTable.ere(1483926798);
+        optionCheckBox.Name = StringTable.Get(1483926798);
         optionCheckBox.Size = new Size(96, 16);
         optionCheckBox.TabIndex = 13;
-        optionCheckBox.Text = StringTable.ere(1483927270);
+        optionCheckBox.Text = StringTable.Get(1483927270);
         optionCheckBox.UseVisualStyleBackColor = true;
         pathLabel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         pathLabel.AutoSize = true;
         pathLabel.Location = new Point(18, 172);
-        pathLabel.Name = StringTable.ere(1483927285);
+        pathLabel.Name = StringTable.Get(1483927285);
         pathLabel.Size = new Size(41, 12);
         pathLabel.TabIndex = 10;
-        pathLabel.Text = StringTable.ere(1483927238);
+        pathLabel.Text = StringTable.Get(1483927238);
         versionLabel.AutoSize = true;
         versionLabel.Location = new Point(263, 36);
-        versionLabel.Name = StringTable.ere(1483927243);
+        versionLabel.Name = StringTable.Get(1483927243);
         versionLabel.Size = new Size(41, 12);
         versionLabel.TabIndex = 4;
-        versionLabel.Text = StringTable.ere(1483927260);
+        versionLabel.Text = StringTable.Get(1483927260);
         sourceLabel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         sourceLabel.AutoSize = true;
         sourceLabel.Location = new Point(18, 145);
-        sourceLabel.Name = StringTable.ere(1483927201);
+        sourceLabel.Name = StringTable.Get(1483927201);
         sourceLabel.Size = new Size(41, 12);
         sourceLabel.TabIndex = 8;
-        sourceLabel.Text = StringTable.ere(1483927218);
+        sourceLabel.Text = StringTable.Get(1483927218);
         descriptionTextBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         descriptionTextBox.Location = new Point(65, 60);
         descriptionTextBox.Multiline = true;
-        descriptionTextBox.Name = StringTable.ere(1483927175);
+        descriptionTextBox.Name = StringTable.Get(1483927175);
         descriptionTextBox.ReadOnly = true;
         descriptionTextBox.ScrollBars = ScrollBars.Vertical;
         descriptionTextBox.Size = new Size(444, 76);
         descriptionTextBox.TabIndex = 7;
         descriptionLabel.AutoSize = true;
         descriptionLabel.Location = new Point(18, 63);
-        descriptionLabel.Name = StringTable.ere(1483927185);
+        descriptionLabel.Name = StringTable.Get(1483927185);
         descriptionLabel.Size = new Size(41, 12);
         descriptionLabel.TabIndex = 6;
-        descriptionLabel.Text = StringTable.ere(1483926311);
+        descriptionLabel.Text = StringTable.Get(1483926311);
         versionTextBox.Location = new Point(310, 33);
-        versionTextBox.Name = StringTable.ere(1483927138);
+        versionTextBox.Name = StringTable.Get(1483927138);
         versionTextBox.ReadOnly = true;
         versionTextBox.Size = new Size(199, 21);
         versionTextBox.TabIndex = 5;
         authorTextBox.Location = new Point(65, 33);
-        authorTextBox.Name = StringTable.ere(1483927167);
+        authorTextBox.Name = StringTable.Get(1483927167);
         authorTextBox.ReadOnly = true;
         authorTextBox.Size = new Size(192, 21);
         authorTextBox.TabIndex = 3;
         authorLabel.AutoSize = true;
         authorLabel.Location = new Point(18, 36);
-        authorLabel.Name = StringTable.ere(1483927117);
+        authorLabel.Name = StringTable.Get(1483927117);
         authorLabel.Size = new Size(41, 12);
         authorLabel.TabIndex = 2;
-        authorLabel.Text = StringTable.ere(1483926341);
+        authorLabel.Text = StringTable.Get(1483926341);
         fullNameTextBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
         fullNameTextBox.Location = new Point(65, 6);
-        fullNameTextBox.Name = StringTable.ere(1483927134);
+        fullNameTextBox.Name = StringTable.Get(1483927134);
         fullNameTextBox.ReadOnly = true;
         fullNameTextBox.Size = new Size(444, 21);
         fullNameTextBox.TabIndex = 1;
         fullNameLabel.AutoSize = true;
         fullNameLabel.Location = new Point(6, 9);
-        fullNameLabel.Name = StringTable.ere(1483927087);
+        fullNameLabel.Name = StringTable.Get(1483927087);
         fullNameLabel.Size = new Size(53, 12);
         fullNameLabel.TabIndex = 0;
-        fullNameLabel.Text = StringTable.ere(1483927088);
+        fullNameLabel.Text = StringTable.Get(1483927088);
         pathTextBox.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         pathTextBox.Location = new Point(65, 169);
-        pathTextBox.Name = StringTable.ere(1483927043);
+        pathTextBox.Name = StringTable.Get(1483927043);
         pathTextBox.ReadOnly = true;
         pathTextBox.Size = new Size(444, 21);
         pathTextBox.TabIndex = 11;
         sourceTextBox.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         sourceTextBox.Location = new Point(65, 142);
-        sourceTextBox.Name = StringTable.ere(1483927070);
+        sourceTextBox.Name = StringTable.Get(1483927070);
         sourceTextBox.ReadOnly = true;
         sourceTextBox.Size = new Size(444, 21);
         sourceTextBox.TabIndex = 9;
@@ -354,40 +354,40 @@ public sealed partial class MainForm : Form
         previewTab.Controls.Add(previewFileLabel);
         previewTab.Controls.Add(previewFileComboBox);
         previewTab.Location = new Point(4, 22);
-        previewTab.Name = StringTable.ere(1483927520);
+        previewTab.Name = StringTable.Get(1483927520);
         previewTab.Padding = new Padding(3);
         previewTab.Size = new Size(515, 243);
         previewTab.TabIndex = 3;
-        previewTab.Text = StringTable.ere(1483927545);
+        previewTab.Text = StringTable.Get(1483927545);
         previewTab.UseVisualStyleBackColor = true;
         previewGroupBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         previewGroupBox.Location = new Point(8, 32);
-        previewGroupBox.Name = StringTable.ere(1483927500);
+        previewGroupBox.Name = StringTable.Get(1483927500);
         previewGroupBox.Size = new Size(501, 206);
         previewGroupBox.TabIndex = 3;
         previewGroupBox.TabStop = false;
-        previewGroupBox.Text = StringTable.ere(1483927470);
+        previewGroupBox.Text = StringTable.Get(1483927470);
         previewFileLabel.AutoSize = true;
         previewFileLabel.Location = new Point(6, 9);
-        previewFileLabel.Name = StringTable.ere(1483927473);
+        previewFileLabel.Name = StringTable.Get(1483927473);
         previewFileLabel.Size = new Size(65, 12);
         previewFileLabel.TabIndex = 2;
-        previewFileLabel.Text = StringTable.ere(1483927426);
+        previewFileLabel.Text = StringTable.Get(1483927426);
         previewFileComboBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
         previewFileComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
         previewFileComboBox.FormattingEnabled = true;
         previewFileComboBox.Location = new Point(77, 6);
-        previewFileComboBox.Name = StringTable.ere(1483927443);
+        previewFileComboBox.Name = StringTable.Get(1483927443);
         previewFileComboBox.Size = new Size(432, 20);
         previewFileComboBox.TabIndex = 1;
         previewFileComboBox.SelectedIndexChanged += new EventHandler(PreviewFileComboBox_SelectedIndexChanged);
         charactersTab.Controls.Add(charactersListView);
         charactersTab.Location = new Point(4, 22);
-        charactersTab.Name = StringTable.ere(1483927415);
+        charactersTab.Name = StringTable.Get(1483927415);
         charactersTab.Padding = new Padding(3);
         charactersTab.Size = new Size(515, 243);
         charactersTab.TabIndex = 1;
-        charactersTab.Text = StringTable.ere(1483927364);
+        charactersTab.Text = StringTable.Get(1483927364);
         charactersTab.UseVisualStyleBackColor = true;
         charactersListView.AllColumns.Add(nameColumn);
         charactersListView.AllColumns.Add(infoColumn);
@@ -400,7 +400,7 @@ public sealed partial class MainForm : Form
         charactersListView.FullRowSelect = true; // Mono 只在单击行首文字时引发 MouseClick：整行可点，复选框单击才切换
         charactersListView.HeaderStyle = ColumnHeaderStyle.Nonclickable;
         charactersListView.Location = new Point(6, 6);
-        charactersListView.Name = StringTable.ere(1483927383);
+        charactersListView.Name = StringTable.Get(1483927383);
         charactersListView.OwnerDraw = true;
         charactersListView.Size = new Size(503, 232);
         charactersListView.TabIndex = 0;
@@ -408,27 +408,27 @@ public sealed partial class MainForm : Form
         charactersListView.View = View.Details;
         nameColumn.CellPadding = null;
         nameColumn.IsEditable = false;
-        nameColumn.Text = StringTable.ere(1483927335);
+        nameColumn.Text = StringTable.Get(1483927335);
         nameColumn.Width = 220;
         infoColumn.CellPadding = null;
         infoColumn.IsEditable = false;
-        infoColumn.Text = StringTable.ere(1483927338);
+        infoColumn.Text = StringTable.Get(1483927338);
         infoColumn.Width = 124;
         enabledColumn.CellPadding = null;
         enabledColumn.CheckBoxes = true;
-        enabledColumn.Text = StringTable.ere(1483927357);
+        enabledColumn.Text = StringTable.Get(1483927357);
         enabledColumn.Width = 48;
         listContextMenu.Items.AddRange(new ToolStripItem[] { checkAllItem, uncheckAllItem, invertSelectionItem, hiddenItem });
-        listContextMenu.Name = StringTable.ere(1483927296);
+        listContextMenu.Name = StringTable.Get(1483927296);
         listContextMenu.Size = new Size(175, 114);
         listContextMenu.ItemClicked += new ToolStripItemClickedEventHandler(ListContextMenu_ItemClicked);
         filtersTab.Controls.Add(filtersListView);
         filtersTab.Location = new Point(4, 22);
-        filtersTab.Name = StringTable.ere(1483927325);
+        filtersTab.Name = StringTable.Get(1483927325);
         filtersTab.Padding = new Padding(3);
         filtersTab.Size = new Size(515, 243);
         filtersTab.TabIndex = 2;
-        filtersTab.Text = StringTable.ere(1483923689);
+        filtersTab.Text = StringTable.Get(1483923689);
         filtersTab.UseVisualStyleBackColor = true;
         filtersListView.AllColumns.Add(filterNameColumn);
         filtersListView.AllColumns.Add(filterEnabledColumn);
@@ -438,7 +438,7 @@ public sealed partial class MainForm : Form
         filtersListView.Cursor = Cursors.Default;
         filtersListView.HeaderStyle = ColumnHeaderStyle.Nonclickable;
         filtersListView.Location = new Point(6, 6);
-        filtersListView.Name = StringTable.ere(1483923706);
+        filtersListView.Name = StringTable.Get(1483923706);
         filtersListView.OwnerDraw = true;
         filtersListView.SetShowGroups(false);
         filtersListView.Size = new Size(503, 232);
@@ -447,25 +447,25 @@ public sealed partial class MainForm : Form
         filtersListView.View = View.Details;
         filterNameColumn.CellPadding = null;
         filterNameColumn.IsEditable = false;
-        filterNameColumn.Text = StringTable.ere(1483923670);
+        filterNameColumn.Text = StringTable.Get(1483923670);
         filterNameColumn.Width = 220;
         filterEnabledColumn.CellPadding = null;
         filterEnabledColumn.CheckBoxes = true;
-        filterEnabledColumn.Text = StringTable.ere(1483927357);
+        filterEnabledColumn.Text = StringTable.Get(1483927357);
         filterEnabledColumn.Width = 48;
         filterValueColumn.CellPadding = null;
-        filterValueColumn.Text = StringTable.ere(1483923677);
+        filterValueColumn.Text = StringTable.Get(1483923677);
         titleLabel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
         titleLabel.BackColor = SystemColors.InactiveCaption;
         titleLabel.ForeColor = SystemColors.InactiveCaptionText;
         titleLabel.Location = new Point(50, 12);
-        titleLabel.Name = StringTable.ere(1483923616);
+        titleLabel.Name = StringTable.Get(1483923616);
         titleLabel.Size = new Size(481, 32);
         titleLabel.TabIndex = 12;
-        titleLabel.Text = StringTable.ere(1483923646);
+        titleLabel.Text = StringTable.Get(1483923646);
         iconPictureBox.Image = ImageResources.GetImage13();
         iconPictureBox.Location = new Point(12, 12);
-        iconPictureBox.Name = StringTable.ere(1483923585);
+        iconPictureBox.Name = StringTable.Get(1483923585);
         iconPictureBox.Size = new Size(32, 32);
         iconPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
         iconPictureBox.TabIndex = 11;
@@ -477,11 +477,11 @@ public sealed partial class MainForm : Form
         Controls.Add(tabControl);
         Controls.Add(iconPictureBox);
         MinimumSize = new Size(555, 360);
-        Name = StringTable.ere(1483923600);
+        Name = StringTable.Get(1483923600);
         ShowIcon = false;
         ShowInTaskbar = false;
         StartPosition = FormStartPosition.CenterParent;
-        Text = StringTable.ere(1483923575);
+        Text = StringTable.Get(1483923575);
         Load += new EventHandler(MainForm_Load);
         tabControl.ResumeLayout(false);
         generalTab.ResumeLayout(false);

@@ -134,7 +134,7 @@ public sealed class SegmentEventArgs : EventArgs
   /// </summary>
 
   public override String ToString()
-  { return String.Format(StringTable.ere(1483892277), first, firstKind, firstStart, firstEnd, firstNode); }
+  { return String.Format(StringTable.Get(1483892277), first, firstKind, firstStart, firstEnd, firstNode); }
 
   #endregion
 }

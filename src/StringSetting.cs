@@ -151,8 +151,8 @@ internal sealed class XorShiftRandom
   public int NextScaled(int maxValue)
   {
     if (maxValue < 0)
-    { throw new ArgumentOutOfRangeException(StringTable.ere(1483896640), maxValue, 
-        StringTable.ere(1483896657)); }
+    { throw new ArgumentOutOfRangeException(StringTable.Get(1483896640), maxValue, 
+        StringTable.Get(1483896657)); }
 
     uint t = x ^ (x << 11);
 
@@ -171,8 +171,8 @@ internal sealed class XorShiftRandom
   public int NextRange(int minValue, int maxValue)
   {
     if (minValue > maxValue)
-    { throw new ArgumentOutOfRangeException(StringTable.ere(1483896640), maxValue, 
-        StringTable.ere(1483896626)); }
+    { throw new ArgumentOutOfRangeException(StringTable.Get(1483896640), maxValue, 
+        StringTable.Get(1483896626)); }
 
     uint t = x ^ (x << 11);
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 #endregion Imports
 
 /// <summary>
-/// 字符串表：按编号取得程序使用的字符串。Get、GetString 与 ere 是同一张表的三个名字。
+/// 字符串表：按编号取得程序使用的字符串。GetString 是 Get 的另一个名字。
 /// </summary>
 internal static class StringTable
 {
@@ -835,6 +835,4 @@ internal static class StringTable
     }
 
     public static string GetString(int id) => Get(id);
-
-    public static string ere(int id) => Get(id);
 }

@@ -43,46 +43,46 @@ public abstract class TextEscaper
   {
     if (name != null)
     {
-      if (name == StringTable.ere(1483918497))
+      if (name == StringTable.Get(1483918497))
       {
         return new aez();
       }
-      if (name == StringTable.ere(1483918083))
+      if (name == StringTable.Get(1483918083))
       {
         return new acx();
       }
-      if (name == StringTable.ere(1483913207))
+      if (name == StringTable.Get(1483913207))
       {
         return new sz();
       }
-      if (name == StringTable.ere(1483896776))
+      if (name == StringTable.Get(1483896776))
       {
         return new aai();
       }
-      if (name == StringTable.ere(1483896793))
+      if (name == StringTable.Get(1483896793))
       {
         return new CjkEscaper();
       }
-      if (name == StringTable.ere(1483896764))
+      if (name == StringTable.Get(1483896764))
       {
         return new DefaultNameResolver();
       }
-      if (name == StringTable.ere(1483907221))
+      if (name == StringTable.Get(1483907221))
       {
         return new ajj();
       }
-      if (name == StringTable.ere(1483923689))
+      if (name == StringTable.Get(1483923689))
       {
         return new ParenthesizedCjkFilter();
       }
     }
 
-    if (!String.IsNullOrEmpty(name) && name != StringTable.ere(1483907214))
+    if (!String.IsNullOrEmpty(name) && name != StringTable.Get(1483907214))
     {
-      if (name.StartsWith(StringTable.ere(1483896707)))
+      if (name.StartsWith(StringTable.Get(1483896707)))
       {
         int[] index = Array.ConvertAll<String, int>(
-          name.Substring(StringTable.ere(1483896707).Length).Split(new Char[] { ',' }), Int32.Parse);
+          name.Substring(StringTable.Get(1483896707).Length).Split(new Char[] { ',' }), Int32.Parse);
 
         if (index.Length == 2)
         {
@@ -94,7 +94,7 @@ public abstract class TextEscaper
         }
       }
 
-      throw new FormatException(StringTable.ere(1483896722) + name);
+      throw new FormatException(StringTable.Get(1483896722) + name);
     }
 
     return null;
@@ -155,8 +155,8 @@ internal sealed class CjkEscaper : TextEscaper
         {
           int codePoint = Char.ConvertToUtf32(surrogatePair, ch);
 
-          sb.Append(StringTable.ere(1483912416) + ValueConverter.FormatInt(codePoint) +
-            StringTable.ere(1483912338) + surrogatePair + ch + StringTable.ere(1483912347));
+          sb.Append(StringTable.Get(1483912416) + ValueConverter.FormatInt(codePoint) +
+            StringTable.Get(1483912338) + surrogatePair + ch + StringTable.Get(1483912347));
         }
         else
         {
@@ -173,8 +173,8 @@ internal sealed class CjkEscaper : TextEscaper
       {
         if (UnihanBlocks.PrivateUse.Covers(ch))
         {
-          sb.Append(StringTable.ere(1483896683) + ((int) ch).ToString(StringTable.ere(1483896688)) +
-            StringTable.ere(1483896696) + ValueConverter.FormatInt(ch) + StringTable.ere(1483909296));
+          sb.Append(StringTable.Get(1483896683) + ((int) ch).ToString(StringTable.Get(1483896688)) +
+            StringTable.Get(1483896696) + ValueConverter.FormatInt(ch) + StringTable.Get(1483909296));
         }
         else if (UnihanBlocks.GetBlock(ch) == Dict.UnihanBlock.NoneCjk)
         {
@@ -182,8 +182,8 @@ internal sealed class CjkEscaper : TextEscaper
         }
         else
         {
-          sb.Append(StringTable.ere(1483912416) + ValueConverter.FormatInt(ch) +
-            StringTable.ere(1483912338) + ch.ToString() + StringTable.ere(1483912347));
+          sb.Append(StringTable.Get(1483912416) + ValueConverter.FormatInt(ch) +
+            StringTable.Get(1483912338) + ch.ToString() + StringTable.Get(1483912347));
         }
       }
     }
@@ -200,5 +200,5 @@ internal sealed class CjkEscaper : TextEscaper
   /// </summary>
 
   [System.Runtime.CompilerServices.SpecialName]
-  public override String GetFormatName { get { return StringTable.ere(1483896793); } }
+  public override String GetFormatName { get { return StringTable.Get(1483896793); } }
 }

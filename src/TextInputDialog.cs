@@ -32,10 +32,10 @@ public sealed class TextInputDialog : Form {
     //
     okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
     okButton.Location = new Point(136, 294);
-    okButton.Name = StringTable.ere(1483905929);
+    okButton.Name = StringTable.Get(1483905929);
     okButton.Size = new Size(75, 23);
     okButton.TabIndex = 2;
-    okButton.Text = StringTable.ere(1483905945);
+    okButton.Text = StringTable.Get(1483905945);
     okButton.UseVisualStyleBackColor = true;
     okButton.Click += new EventHandler(this.OnOkClicked);
     //
@@ -44,10 +44,10 @@ public sealed class TextInputDialog : Form {
     cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
     cancelButton.DialogResult = DialogResult.Cancel;
     cancelButton.Location = new Point(217, 294);
-    cancelButton.Name = StringTable.ere(1483905908);
+    cancelButton.Name = StringTable.Get(1483905908);
     cancelButton.Size = new Size(75, 23);
     cancelButton.TabIndex = 3;
-    cancelButton.Text = StringTable.ere(1483905856);
+    cancelButton.Text = StringTable.Get(1483905856);
     cancelButton.UseVisualStyleBackColor = true;
     cancelButton.Click += new EventHandler(this.OnCancelClicked);
     //
@@ -55,17 +55,17 @@ public sealed class TextInputDialog : Form {
     //
     label1.AutoSize = true;
     label1.Location = new Point(12, 9);
-    label1.Name = StringTable.ere(1483904604);
+    label1.Name = StringTable.Get(1483904604);
     label1.Size = new Size(233, 12);
     label1.TabIndex = 0;
-    label1.Text = StringTable.ere(1483893578);
+    label1.Text = StringTable.Get(1483893578);
     //
     // rtbWords
     //
     rtbWords.AcceptsTab = true;
     rtbWords.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
     rtbWords.Location = new Point(14, 24);
-    rtbWords.Name = StringTable.ere(1483919062);
+    rtbWords.Name = StringTable.Get(1483919062);
     rtbWords.Size = new Size(278, 264);
     rtbWords.TabIndex = 1;
     rtbWords.Text = "";
@@ -83,12 +83,12 @@ public sealed class TextInputDialog : Form {
     Controls.Add(okButton);
     MaximizeBox = false;
     MinimizeBox = false;
-    Name = StringTable.ere(1483893567);
+    Name = StringTable.Get(1483893567);
     ShowIcon = false;
     ShowInTaskbar = false;
     SizeGripStyle = SizeGripStyle.Show;
     StartPosition = FormStartPosition.CenterScreen;
-    Text = StringTable.ere(1483893513);
+    Text = StringTable.Get(1483893513);
     Load += new EventHandler(this.TextInputDialog_Load);
     ResumeLayout(false);
     PerformLayout();

@@ -13,35 +13,35 @@ internal static class UnihanBlocks
   /// </summary>
 
   public static readonly UnicodeRange UnifiedCjk =
-    new UnicodeRange(StringTable.ere(1483904802), 0x4E00, 0x9FFF - 0x4E00 + 1);
+    new UnicodeRange(StringTable.Get(1483904802), 0x4E00, 0x9FFF - 0x4E00 + 1);
 
   /// <summary>
   /// Extension A, U+3400 through U+4DBF inclusive, 6,592 code points.
   /// </summary>
 
   public static readonly UnicodeRange ExtensionA = 
-    new UnicodeRange(StringTable.ere(1483904821), 0x3400, 0x4DBF - 0x3400 + 1);
+    new UnicodeRange(StringTable.Get(1483904821), 0x3400, 0x4DBF - 0x3400 + 1);
 
   /// <summary>
   /// Extension B, U+20000 through U+2A6DF inclusive, 42,720 code points.
   /// </summary>
   
   public static readonly UnicodeRange ExtensionB =
-    new UnicodeRange(StringTable.ere(1483904772), 0x20000, 0x2A6DF - 0x20000 + 1);
+    new UnicodeRange(StringTable.Get(1483904772), 0x20000, 0x2A6DF - 0x20000 + 1);
 
   /// <summary>
   /// Extension C, U+2A700 through U+2B73F inclusive, 4,160 code points.
   /// </summary>
 
   public static readonly UnicodeRange ExtensionC =
-    new UnicodeRange(StringTable.ere(1483904791), 0x2A700, 0x2B73F - 0x2A700 + 1);
+    new UnicodeRange(StringTable.Get(1483904791), 0x2A700, 0x2B73F - 0x2A700 + 1);
 
   /// <summary>
   /// Extension D, U+2B740 through U+2B81F inclusive, 224 code points.
   /// </summary>
 
   public static readonly UnicodeRange ExtensionD =
-    new UnicodeRange(StringTable.ere(1483892966), 0x2B740, 0x2B81F - 0x2B740 + 1);
+    new UnicodeRange(StringTable.Get(1483892966), 0x2B740, 0x2B81F - 0x2B740 + 1);
 
   /// <summary>
   /// Compatibility ideographs, U+F900 through U+FAFF inclusive,
@@ -49,7 +49,7 @@ internal static class UnihanBlocks
   /// </summary>
 
   public static readonly UnicodeRange CompatibilityIdeographs =
-    new UnicodeRange(StringTable.ere(1483892969), 0xF900, 0xFAFF - 0xF900 + 1);
+    new UnicodeRange(StringTable.Get(1483892969), 0xF900, 0xFAFF - 0xF900 + 1);
 
   /// <summary>
   /// Compatibility ideographs supplement, U+2F800 through U+2FA1F inclusive,
@@ -57,7 +57,7 @@ internal static class UnihanBlocks
   /// </summary>
 
   public static readonly UnicodeRange CompatibilitySupplement =
-    new UnicodeRange(StringTable.ere(1483892984), 0x2F800, 0x2FA1F - 0x2F800 + 1);
+    new UnicodeRange(StringTable.Get(1483892984), 0x2F800, 0x2FA1F - 0x2F800 + 1);
 
   /// <summary>
   /// Ideographic description characters, U+2FF0 through U+2FFB inclusive,
@@ -65,28 +65,28 @@ internal static class UnihanBlocks
   /// </summary>
 
   public static readonly UnicodeRange IdeographicDescription =
-    new UnicodeRange(StringTable.ere(1483884625), 0x2FF0, 0x2FFB - 0x2FF0 + 1);
+    new UnicodeRange(StringTable.Get(1483884625), 0x2FF0, 0x2FFB - 0x2FF0 + 1);
 
   /// <summary>
   /// CJK strokes, U+31C0 through U+31E3 inclusive, 36 code points.
   /// </summary>
 
   public static readonly UnicodeRange CjkStrokes =
-    new UnicodeRange(StringTable.ere(1483884586), 0x31C0, 0x31E3 - 0x31C0 + 1);
+    new UnicodeRange(StringTable.Get(1483884586), 0x31C0, 0x31E3 - 0x31C0 + 1);
 
   /// <summary>
   /// Private use area, U+E000 through U+F8FF inclusive, 6,400 code points.
   /// </summary>
 
   public static readonly UnicodeRange PrivateUse =
-    new UnicodeRange(StringTable.ere(1483884605), 0xE000, 0xF8FF - 0xE000 + 1);
+    new UnicodeRange(StringTable.Get(1483884605), 0xE000, 0xF8FF - 0xE000 + 1);
 
   /// <summary>
   /// CJK radicals supplement, U+2E80 through U+2EF3 inclusive, 116 code points.
   /// </summary>
 
   public static readonly UnicodeRange RadicalsSupplement =
-    new UnicodeRange(StringTable.ere(1483884556), 0x2E80, 0x2EF3 - 0x2E80 + 1);
+    new UnicodeRange(StringTable.Get(1483884556), 0x2E80, 0x2EF3 - 0x2E80 + 1);
 
   /// <summary>
   /// A listing of the names of the main blocks, in the order of
@@ -97,13 +97,13 @@ internal static class UnihanBlocks
   {
     return new String[]
     {
-      StringTable.ere(1483904802),
-      StringTable.ere(1483904821),
-      StringTable.ere(1483904772),
-      StringTable.ere(1483904791),
-      StringTable.ere(1483892966),
-      StringTable.ere(1483892969),
-      StringTable.ere(1483892984),
+      StringTable.Get(1483904802),
+      StringTable.Get(1483904821),
+      StringTable.Get(1483904772),
+      StringTable.Get(1483904791),
+      StringTable.Get(1483892966),
+      StringTable.Get(1483892969),
+      StringTable.Get(1483892984),
     };
   }
 
@@ -149,18 +149,18 @@ internal static class UnihanBlocks
   {
     return new String[]
     {
-      StringTable.ere(1483896604),
-      StringTable.ere(1483884771),
-      StringTable.ere(1483884790),
-      StringTable.ere(1483884795),
-      StringTable.ere(1483884748),
-      StringTable.ere(1483884765),
-      StringTable.ere(1483884714),
-      StringTable.ere(1483884731),
-      StringTable.ere(1483884680),
-      StringTable.ere(1483884699),
-      StringTable.ere(1483884650),
-      StringTable.ere(1483884669),
+      StringTable.Get(1483896604),
+      StringTable.Get(1483884771),
+      StringTable.Get(1483884790),
+      StringTable.Get(1483884795),
+      StringTable.Get(1483884748),
+      StringTable.Get(1483884765),
+      StringTable.Get(1483884714),
+      StringTable.Get(1483884731),
+      StringTable.Get(1483884680),
+      StringTable.Get(1483884699),
+      StringTable.Get(1483884650),
+      StringTable.Get(1483884669),
     };
   }
 
@@ -302,13 +302,13 @@ internal static class UnihanBlocks
   [Marked]
   public static Dict.UnihanBlock ParseBlock(String name)
   {
-    if (name == StringTable.ere(1483904802)) return Dict.UnihanBlock.UnifiedCjk;
-    if (name == StringTable.ere(1483892969)) return Dict.UnihanBlock.Compatible;
-    if (name == StringTable.ere(1483892984)) return Dict.UnihanBlock.ExtCompatible;
-    if (name == StringTable.ere(1483904821)) return Dict.UnihanBlock.ExtA;
-    if (name == StringTable.ere(1483904772)) return Dict.UnihanBlock.ExtB;
-    if (name == StringTable.ere(1483904791)) return Dict.UnihanBlock.ExtC;
-    if (name == StringTable.ere(1483892966)) return Dict.UnihanBlock.ExtD;
+    if (name == StringTable.Get(1483904802)) return Dict.UnihanBlock.UnifiedCjk;
+    if (name == StringTable.Get(1483892969)) return Dict.UnihanBlock.Compatible;
+    if (name == StringTable.Get(1483892984)) return Dict.UnihanBlock.ExtCompatible;
+    if (name == StringTable.Get(1483904821)) return Dict.UnihanBlock.ExtA;
+    if (name == StringTable.Get(1483904772)) return Dict.UnihanBlock.ExtB;
+    if (name == StringTable.Get(1483904791)) return Dict.UnihanBlock.ExtC;
+    if (name == StringTable.Get(1483892966)) return Dict.UnihanBlock.ExtD;
 
     return Dict.UnihanBlock.NoneCjk;
   }
@@ -324,22 +324,22 @@ internal static class UnihanBlocks
     switch (block)
     {
       case Dict.UnihanBlock.UnifiedCjk:
-      { return StringTable.ere(1483904802); }
+      { return StringTable.Get(1483904802); }
       case Dict.UnihanBlock.Compatible:
-      { return StringTable.ere(1483892969); }
+      { return StringTable.Get(1483892969); }
       case Dict.UnihanBlock.ExtCompatible:
-      { return StringTable.ere(1483892984); }
+      { return StringTable.Get(1483892984); }
       case Dict.UnihanBlock.ExtA:
-      { return StringTable.ere(1483904821); }
+      { return StringTable.Get(1483904821); }
       case Dict.UnihanBlock.ExtB:
-      { return StringTable.ere(1483904772); }
+      { return StringTable.Get(1483904772); }
       case Dict.UnihanBlock.ExtC:
-      { return StringTable.ere(1483904791); }
+      { return StringTable.Get(1483904791); }
       case Dict.UnihanBlock.ExtD:
-      { return StringTable.ere(1483892966); }
+      { return StringTable.Get(1483892966); }
     }
 
-    return /* UnihanBlock.NoneCjk. */ StringTable.ere(1483884620);
+    return /* UnihanBlock.NoneCjk. */ StringTable.Get(1483884620);
   }
 
   /// <summary>

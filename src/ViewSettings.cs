@@ -50,42 +50,42 @@ sealed class ViewSettings : e, IXmlSerializable
 		if (element == null)
 			return;
 
-		ShowGrid(AttributeReader.ena(element, StringTable.ere(1483916971), false));
-		ShowLabels(AttributeReader.ena(element, StringTable.ere(1483916986), false));
-		ShowNotes(AttributeReader.ena(element, StringTable.ere(1483916938), false));
-		AllowResize(AttributeReader.ena(element, StringTable.ere(1483916956), true));
-		AllowMove(AttributeReader.ena(element, StringTable.ere(1483916909), true));
-		AllowClose(AttributeReader.ena(element, StringTable.ere(1483916871), true));
-		Detail().dmc(AttributeReader.ena(element, StringTable.ere(1483916885), false));
-		Detail().dmd(AttributeReader.ena(element, StringTable.ere(1483916842), false));
-		Detail().dmc((Byte)AttributeReader.ena(element, StringTable.ere(1483916803), 0));
-		Detail().dmd((Byte)AttributeReader.ena(element, StringTable.ere(1483916827), 0));
-		Detail().dme(AttributeReader.ena(element, StringTable.ere(1483917299), true));
-		Detail().dmf(AttributeReader.ena(element, StringTable.ere(1483917271), true));
+		ShowGrid(AttributeReader.ena(element, StringTable.Get(1483916971), false));
+		ShowLabels(AttributeReader.ena(element, StringTable.Get(1483916986), false));
+		ShowNotes(AttributeReader.ena(element, StringTable.Get(1483916938), false));
+		AllowResize(AttributeReader.ena(element, StringTable.Get(1483916956), true));
+		AllowMove(AttributeReader.ena(element, StringTable.Get(1483916909), true));
+		AllowClose(AttributeReader.ena(element, StringTable.Get(1483916871), true));
+		Detail().dmc(AttributeReader.ena(element, StringTable.Get(1483916885), false));
+		Detail().dmd(AttributeReader.ena(element, StringTable.Get(1483916842), false));
+		Detail().dmc((Byte)AttributeReader.ena(element, StringTable.Get(1483916803), 0));
+		Detail().dmd((Byte)AttributeReader.ena(element, StringTable.Get(1483916827), 0));
+		Detail().dme(AttributeReader.ena(element, StringTable.Get(1483917299), true));
+		Detail().dmf(AttributeReader.ena(element, StringTable.Get(1483917271), true));
 	}
 
 	void IXmlSerializable.WriteXml(System.Xml.XmlWriter writer)
 	{
 		writer.WriteStartElement(RootElementName());
 
-		AttributeReader.ena(writer, StringTable.ere(1483916971), ShowGrid(), false);
-		AttributeReader.ena(writer, StringTable.ere(1483916986), ShowLabels(), false);
-		AttributeReader.ena(writer, StringTable.ere(1483916938), ShowNotes(), false);
-		AttributeReader.ena(writer, StringTable.ere(1483916956), AllowResize(), true);
-		AttributeReader.ena(writer, StringTable.ere(1483916909), AllowMove(), true);
-		AttributeReader.ena(writer, StringTable.ere(1483916871), AllowClose(), true);
-		AttributeReader.ena(writer, StringTable.ere(1483916885), Detail().dme(), false);
-		AttributeReader.ena(writer, StringTable.ere(1483916842), Detail().dmf(), false);
-		AttributeReader.ena(writer, StringTable.ere(1483916803), (int)Detail().dmc(), 0);
-		AttributeReader.ena(writer, StringTable.ere(1483916827), (int)Detail().dmd(), 0);
-		AttributeReader.ena(writer, StringTable.ere(1483917299), Detail().dmg(), true);
-		AttributeReader.ena(writer, StringTable.ere(1483917271), Detail().dmh(), true);
+		AttributeReader.ena(writer, StringTable.Get(1483916971), ShowGrid(), false);
+		AttributeReader.ena(writer, StringTable.Get(1483916986), ShowLabels(), false);
+		AttributeReader.ena(writer, StringTable.Get(1483916938), ShowNotes(), false);
+		AttributeReader.ena(writer, StringTable.Get(1483916956), AllowResize(), true);
+		AttributeReader.ena(writer, StringTable.Get(1483916909), AllowMove(), true);
+		AttributeReader.ena(writer, StringTable.Get(1483916871), AllowClose(), true);
+		AttributeReader.ena(writer, StringTable.Get(1483916885), Detail().dme(), false);
+		AttributeReader.ena(writer, StringTable.Get(1483916842), Detail().dmf(), false);
+		AttributeReader.ena(writer, StringTable.Get(1483916803), (int)Detail().dmc(), 0);
+		AttributeReader.ena(writer, StringTable.Get(1483916827), (int)Detail().dmd(), 0);
+		AttributeReader.ena(writer, StringTable.Get(1483917299), Detail().dmg(), true);
+		AttributeReader.ena(writer, StringTable.Get(1483917271), Detail().dmh(), true);
 
 		writer.WriteEndElement();
 	}
 
 	public string RootElementName()
 	{
-		return (StringTable.ere(1483917216));
+		return (StringTable.Get(1483917216));
 	}
 }
