@@ -45,19 +45,19 @@ public abstract class TextEscaper
     {
       if (name == StringTable.Get(1483918497))
       {
-        return new aez();
+        return new PinyinEscaper();
       }
       if (name == StringTable.Get(1483918083))
       {
-        return new acx();
+        return new JyutpingEscaper();
       }
       if (name == StringTable.Get(1483913207))
       {
-        return new sz();
+        return new MultilineEscaper();
       }
       if (name == StringTable.Get(1483896776))
       {
-        return new aai();
+        return new HighlightEscaper();
       }
       if (name == StringTable.Get(1483896793))
       {
@@ -65,11 +65,11 @@ public abstract class TextEscaper
       }
       if (name == StringTable.Get(1483896764))
       {
-        return new DefaultNameResolver();
+        return new RawHtmlEscaper();
       }
       if (name == StringTable.Get(1483907221))
       {
-        return new ajj();
+        return new PlainTextEscaper();
       }
       if (name == StringTable.Get(1483923689))
       {
@@ -86,11 +86,11 @@ public abstract class TextEscaper
 
         if (index.Length == 2)
         {
-          return new kh(index[0], index[1]);
+          return new CodeRangeEscaper(index[0], index[1]);
         }
         else if (index.Length == 4)
         {
-          return new kh(index[0], index[1], index[2], index[3]);
+          return new CodeRangeEscaper(index[0], index[1], index[2], index[3]);
         }
       }
 

@@ -558,9 +558,9 @@ internal static class ValueConverter
     }
 }
 
-internal sealed class DefaultNameResolver : TextEscaper
+internal sealed class RawHtmlEscaper : TextEscaper
 {
-    public DefaultNameResolver() { }
+    public RawHtmlEscaper() { }
 
     public override string Escape(string name, string text)
     {

@@ -36,7 +36,7 @@ public class TextEscaperTests
     [Fact]
     public void CreatesFormattersByName()
     {
-        Assert.IsType<ajj>(TextEscaper.Create("text"));
+        Assert.IsType<PlainTextEscaper>(TextEscaper.Create("text"));
         Assert.IsType<CjkEscaper>(TextEscaper.Create("cjk"));
         Assert.IsType<ParenthesizedCjkFilter>(TextEscaper.Create("regAsc"));
         Assert.Null(TextEscaper.Create("none"));

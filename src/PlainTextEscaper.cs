@@ -1,7 +1,7 @@
 /// <summary>
 /// 默认格式：原样显示为纯文本。
 /// </summary>
-internal sealed class ajj : TextEscaper
+internal sealed class PlainTextEscaper : TextEscaper
 {
     public override string Escape(string name, string text)
     {

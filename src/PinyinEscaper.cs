@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 /// <summary>
 /// 拼音：把带声调数字的拼音音节（如 zhong1）标为链接 [前缀音节|音节]。
 /// </summary>
-internal sealed class aez : TextEscaper
+internal sealed class PinyinEscaper : TextEscaper
 {
     private static readonly Regex syllable = new Regex("(?<![A-Za-zü])[A-Za-zü]+[1-5](?![0-9])");
 

@@ -1,7 +1,7 @@
 /// <summary>
 /// 突出显示：转义为 HTML，并标出其中出现的查询文字。
 /// </summary>
-internal sealed class aai : TextEscaper
+internal sealed class HighlightEscaper : TextEscaper
 {
     public override string Escape(string name, string text)
     {

@@ -7,16 +7,16 @@ using System.Text;
 /// <summary>
 /// 码点范围：把落在一个或两个范围（首、末码点，含两端）内的字标为链接 [u+十进制码点|字]，其余原样。
 /// </summary>
-internal sealed class kh : TextEscaper
+internal sealed class CodeRangeEscaper : TextEscaper
 {
     private readonly int[] bounds;
 
-    public kh(int first, int last)
+    public CodeRangeEscaper(int first, int last)
     {
         bounds = new int[] { first, last };
     }
 
-    public kh(int first, int last, int first2, int last2)
+    public CodeRangeEscaper(int first, int last, int first2, int last2)
     {
         bounds = new int[] { first, last, first2, last2 };
     }

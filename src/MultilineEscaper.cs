@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 /// <summary>
 /// 多行文本：转义为 HTML，每个换行成为 &lt;br/&gt;。
 /// </summary>
-internal sealed class sz : TextEscaper
+internal sealed class MultilineEscaper : TextEscaper
 {
     private static readonly Regex lineBreak = new Regex("\r\n|\r|\n");
 
