@@ -15,7 +15,7 @@ internal sealed class LookupSource
     public static readonly LookupSource Mandarin = new LookupSource(1483877519, 1483877530, 1483877495,
         NameEntry.Parse, NameEntry.Initials, NameEntry.Finals, NameEntry.Tones);
     public static readonly LookupSource Cantonese = new LookupSource(1483877508, 1483877541, 1483877482,
-        PinyinSyllable.Parse, PinyinSyllable.Initials, PinyinSyllable.Syllables, PinyinSyllable.ToneSymbols);
+        JyutpingSyllable.Parse, JyutpingSyllable.Initials, JyutpingSyllable.Syllables, JyutpingSyllable.ToneSymbols);
 
     private readonly int syllableTableId;
     private readonly int mapId;

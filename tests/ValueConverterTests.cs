@@ -78,12 +78,12 @@ public class ValueConverterTests
     }
 }
 
-public class PinyinSyllableTests
+public class JyutpingSyllableTests
 {
     [Fact]
     public void ParsesAndPrintsJyutping()
     {
-        PinyinSyllable syllable = PinyinSyllable.Parse("Gwong2");
+        JyutpingSyllable syllable = JyutpingSyllable.Parse("Gwong2");
         Assert.Equal("gw", syllable.Initial);
         Assert.Equal("ong", syllable.Final);
         Assert.Equal(1, syllable.GetToneIndex());
@@ -94,23 +94,23 @@ public class PinyinSyllableTests
     [Fact]
     public void CheckedSyllablesTakeOnlyEnteringTones()
     {
-        Assert.Equal("上阴入", PinyinSyllable.Parse("sik1").FinalText);
-        Assert.Equal("阳入", PinyinSyllable.Parse("sik6").FinalText);
-        Assert.Equal(-1, PinyinSyllable.Parse("sik2").GetSyllable());
-        Assert.Equal(-1, PinyinSyllable.Parse("a").GetSyllable());
-        Assert.Equal("sik", PinyinSyllable.Parse("sik").ToString());
+        Assert.Equal("上阴入", JyutpingSyllable.Parse("sik1").FinalText);
+        Assert.Equal("阳入", JyutpingSyllable.Parse("sik6").FinalText);
+        Assert.Equal(-1, JyutpingSyllable.Parse("sik2").GetSyllable());
+        Assert.Equal(-1, JyutpingSyllable.Parse("a").GetSyllable());
+        Assert.Equal("sik", JyutpingSyllable.Parse("sik").ToString());
     }
 
     [Fact]
     public void SyllablesWithoutInitialOrFinalTakeTheEmptyEntry()
     {
-        int none = PinyinSyllable.Initials.Length - 1;
-        PinyinSyllable syllable = PinyinSyllable.Parse("aa3");
+        int none = JyutpingSyllable.Initials.Length - 1;
+        JyutpingSyllable syllable = JyutpingSyllable.Parse("aa3");
         Assert.Equal(none, syllable.GetInitialIndex());
         Assert.Equal("aa3", syllable.ToString());
-        syllable = PinyinSyllable.Parse("m4");
+        syllable = JyutpingSyllable.Parse("m4");
         Assert.Equal("m", syllable.Initial);
-        Assert.Equal(PinyinSyllable.Syllables.Length - 1, syllable.GetFinalIndex());
+        Assert.Equal(JyutpingSyllable.Syllables.Length - 1, syllable.GetFinalIndex());
         Assert.Equal("m4", syllable.ToString());
     }
 }

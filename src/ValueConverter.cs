@@ -584,7 +584,7 @@ internal sealed class RawHtmlEscaper : TextEscaper
     }
 }
 
-internal sealed class PinyinSyllable : AliasEntry
+internal sealed class JyutpingSyllable : AliasEntry
 {
     public static string[] ToneSymbols = new string[] { StringTable.Get(1483869619), StringTable.Get(1483869574), StringTable.Get(1483869581), StringTable.Get(1483869584), StringTable.Get(1483869543), StringTable.Get(1483869546) };
     public static string[] SpecialFinals = new string[] { StringTable.Get(1483869553), null, StringTable.Get(1483869508), null, null, StringTable.Get(1483869515) };
@@ -598,8 +598,8 @@ internal sealed class PinyinSyllable : AliasEntry
 		StringTable.Get(1483869959), StringTable.Get(1483869964), StringTable.Get(1483869973), StringTable.Get(1483869981), StringTable.Get(1483866338), StringTable.Get(1483866347), StringTable.Get(1483866352), StringTable.Get(1483866310), StringTable.Get(1483866319), StringTable.Get(1483866324), StringTable.Get(1483866330), StringTable.Get(1483890524), StringTable.Get(1483869484), StringTable.Get(1483916678)
     };
     private static bool[] stopSyllables;
-    public PinyinSyllable() { }
-    static PinyinSyllable()
+    public JyutpingSyllable() { }
+    static JyutpingSyllable()
     {
         stopSyllables = Array.ConvertAll(Syllables, EndsWithStopLetter);
     }
@@ -645,15 +645,15 @@ internal sealed class PinyinSyllable : AliasEntry
         }
     }
 
-    public static PinyinSyllable Parse(string text)
+    public static JyutpingSyllable Parse(string text)
     {
         if (text.Length < 2)
         {
             Console.WriteLine(StringTable.Get(1483869209) + text);
-            return FromCode<PinyinSyllable>(-1);
+            return FromCode<JyutpingSyllable>(-1);
         }
         text = text.ToLowerInvariant();
-        var syllable = new PinyinSyllable();
+        var syllable = new JyutpingSyllable();
         bool hasTone = true;
         byte tone = (byte)(text[text.Length - 1] - '1');
         if (tone > 5)
@@ -664,7 +664,7 @@ internal sealed class PinyinSyllable : AliasEntry
         else if (HasStopBeforeTone(text) && SpecialFinals[tone] == null)
         {
             Console.WriteLine(StringTable.Get(1483869682) + text);
-            return FromCode<PinyinSyllable>(-1);
+            return FromCode<JyutpingSyllable>(-1);
         }
         else
         {
@@ -709,7 +709,7 @@ internal sealed class PinyinSyllable : AliasEntry
 
     public override AliasEntry CreateWithTone(int code)
     {
-        return FromCode<PinyinSyllable>(code);
+        return FromCode<JyutpingSyllable>(code);
     }
 
     public override string ToString()
@@ -719,7 +719,7 @@ internal sealed class PinyinSyllable : AliasEntry
             (GetToneIndex() < ToneSymbols.Length ? (GetToneIndex() + 1).ToString() : string.Empty);
     }
 
-    public string ToDebugString()
+    public string ToLink()
     {
         return StringTable.Get(1483912465) + ToString() + StringTable.Get(1483912338) + ToString() + StringTable.Get(1483912347);
     }
