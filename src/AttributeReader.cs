@@ -46,8 +46,6 @@ internal static class AttributeReader
 
     public static T Read<T>(XmlElement element, string name, T defaultValue) => TryParseFunction(element, name, defaultValue);
 
-    public static T ena<T>(XmlElement element, string name, T defaultValue) => TryParseFunction(element, name, defaultValue);
-
     public static bool GetBool(XmlElement element, string name, bool defaultValue) => TryParseFunction(element, name, defaultValue);
 
     public static bool GetBooleanAttribute(this XmlElement element, string name, bool defaultValue) => TryParseFunction(element, name, defaultValue);
@@ -74,8 +72,6 @@ internal static class AttributeReader
         }
         writer.WriteAttributeString(name, value is bool flag ? XmlConvert.ToString(flag) : Convert.ToString(value, CultureInfo.InvariantCulture));
     }
-
-    public static void ena<T>(XmlWriter writer, string name, T value, T defaultValue) => TryWriteFunction(writer, name, value, defaultValue);
 
     public static void WriteBooleanAttribute(this XmlWriter writer, string name, bool value, bool defaultValue) => TryWriteFunction(writer, name, value, defaultValue);
 

@@ -23,27 +23,15 @@ public sealed class RouteOptions
 
     public bool RequiresTail() => tail;
 
-    public byte dmc() => GetMinCount();
+    public void SetMinCount(byte value) => minCount = value;
 
-    public byte dmd() => GetMaxCount();
+    public void SetMaxCount(byte value) => maxCount = value;
 
-    public bool dme() => UsesLowerBound();
+    public void SetUsesLowerBound(bool value) => lowerBound = value;
 
-    public bool dmf() => UsesUpperBound();
+    public void SetUsesUpperBound(bool value) => upperBound = value;
 
-    public bool dmg() => RequiresHead();
+    public void SetRequiresHead(bool value) => head = value;
 
-    public bool dmh() => RequiresTail();
-
-    public void dmc(byte value) => minCount = value;
-
-    public void dmd(byte value) => maxCount = value;
-
-    public void dmc(bool value) => lowerBound = value;
-
-    public void dmd(bool value) => upperBound = value;
-
-    public void dme(bool value) => head = value;
-
-    public void dmf(bool value) => tail = value;
+    public void SetRequiresTail(bool value) => tail = value;
 }

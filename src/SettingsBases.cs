@@ -15,7 +15,7 @@ public abstract class CDataObject : zq
 /// <summary>
 /// 视图设置的基类。
 /// </summary>
-public abstract class e : zq
+public abstract class ViewSettingsBase : zq
 {
 }
 

@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 using System.Xml;
 using System.Xml.Schema;
 
-sealed class ViewSettings : e, IXmlSerializable
+sealed class ViewSettings : ViewSettingsBase, IXmlSerializable
 {
 	private bool showLabels, showNotes, showGrid, allowResize, allowMove, allowClose;
 
@@ -17,8 +17,8 @@ sealed class ViewSettings : e, IXmlSerializable
 
 		Detail(new RouteOptions());
 
-		Detail().dme(true);
-		Detail().dmf(true);
+		Detail().SetRequiresHead(true);
+		Detail().SetRequiresTail(true);
 	}
 
 	public bool ShowLabels() { return showLabels; }
@@ -50,36 +50,36 @@ sealed class ViewSettings : e, IXmlSerializable
 		if (element == null)
 			return;
 
-		ShowGrid(AttributeReader.ena(element, StringTable.Get(1483916971), false));
-		ShowLabels(AttributeReader.ena(element, StringTable.Get(1483916986), false));
-		ShowNotes(AttributeReader.ena(element, StringTable.Get(1483916938), false));
-		AllowResize(AttributeReader.ena(element, StringTable.Get(1483916956), true));
-		AllowMove(AttributeReader.ena(element, StringTable.Get(1483916909), true));
-		AllowClose(AttributeReader.ena(element, StringTable.Get(1483916871), true));
-		Detail().dmc(AttributeReader.ena(element, StringTable.Get(1483916885), false));
-		Detail().dmd(AttributeReader.ena(element, StringTable.Get(1483916842), false));
-		Detail().dmc((Byte)AttributeReader.ena(element, StringTable.Get(1483916803), 0));
-		Detail().dmd((Byte)AttributeReader.ena(element, StringTable.Get(1483916827), 0));
-		Detail().dme(AttributeReader.ena(element, StringTable.Get(1483917299), true));
-		Detail().dmf(AttributeReader.ena(element, StringTable.Get(1483917271), true));
+		ShowGrid(AttributeReader.TryParseFunction(element, StringTable.Get(1483916971), false));
+		ShowLabels(AttributeReader.TryParseFunction(element, StringTable.Get(1483916986), false));
+		ShowNotes(AttributeReader.TryParseFunction(element, StringTable.Get(1483916938), false));
+		AllowResize(AttributeReader.TryParseFunction(element, StringTable.Get(1483916956), true));
+		AllowMove(AttributeReader.TryParseFunction(element, StringTable.Get(1483916909), true));
+		AllowClose(AttributeReader.TryParseFunction(element, StringTable.Get(1483916871), true));
+		Detail().SetUsesLowerBound(AttributeReader.TryParseFunction(element, StringTable.Get(1483916885), false));
+		Detail().SetUsesUpperBound(AttributeReader.TryParseFunction(element, StringTable.Get(1483916842), false));
+		Detail().SetMinCount((Byte)AttributeReader.TryParseFunction(element, StringTable.Get(1483916803), 0));
+		Detail().SetMaxCount((Byte)AttributeReader.TryParseFunction(element, StringTable.Get(1483916827), 0));
+		Detail().SetRequiresHead(AttributeReader.TryParseFunction(element, StringTable.Get(1483917299), true));
+		Detail().SetRequiresTail(AttributeReader.TryParseFunction(element, StringTable.Get(1483917271), true));
 	}
 
 	void IXmlSerializable.WriteXml(System.Xml.XmlWriter writer)
 	{
 		writer.WriteStartElement(RootElementName());
 
-		AttributeReader.ena(writer, StringTable.Get(1483916971), ShowGrid(), false);
-		AttributeReader.ena(writer, StringTable.Get(1483916986), ShowLabels(), false);
-		AttributeReader.ena(writer, StringTable.Get(1483916938), ShowNotes(), false);
-		AttributeReader.ena(writer, StringTable.Get(1483916956), AllowResize(), true);
-		AttributeReader.ena(writer, StringTable.Get(1483916909), AllowMove(), true);
-		AttributeReader.ena(writer, StringTable.Get(1483916871), AllowClose(), true);
-		AttributeReader.ena(writer, StringTable.Get(1483916885), Detail().dme(), false);
-		AttributeReader.ena(writer, StringTable.Get(1483916842), Detail().dmf(), false);
-		AttributeReader.ena(writer, StringTable.Get(1483916803), (int)Detail().dmc(), 0);
-		AttributeReader.ena(writer, StringTable.Get(1483916827), (int)Detail().dmd(), 0);
-		AttributeReader.ena(writer, StringTable.Get(1483917299), Detail().dmg(), true);
-		AttributeReader.ena(writer, StringTable.Get(1483917271), Detail().dmh(), true);
+		AttributeReader.TryWriteFunction(writer, StringTable.Get(1483916971), ShowGrid(), false);
+		AttributeReader.TryWriteFunction(writer, StringTable.Get(1483916986), ShowLabels(), false);
+		AttributeReader.TryWriteFunction(writer, StringTable.Get(1483916938), ShowNotes(), false);
+		AttributeReader.TryWriteFunction(writer, StringTable.Get(1483916956), AllowResize(), true);
+		AttributeReader.TryWriteFunction(writer, StringTable.Get(1483916909), AllowMove(), true);
+		AttributeReader.TryWriteFunction(writer, StringTable.Get(1483916871), AllowClose(), true);
+		AttributeReader.TryWriteFunction(writer, StringTable.Get(1483916885), Detail().UsesLowerBound(), false);
+		AttributeReader.TryWriteFunction(writer, StringTable.Get(1483916842), Detail().UsesUpperBound(), false);
+		AttributeReader.TryWriteFunction(writer, StringTable.Get(1483916803), Detail().GetMinCount(), 0);
+		AttributeReader.TryWriteFunction(writer, StringTable.Get(1483916827), Detail().GetMaxCount(), 0);
+		AttributeReader.TryWriteFunction(writer, StringTable.Get(1483917299), Detail().RequiresHead(), true);
+		AttributeReader.TryWriteFunction(writer, StringTable.Get(1483917271), Detail().RequiresTail(), true);
 
 		writer.WriteEndElement();
 	}

@@ -38,9 +38,9 @@ public class LibraryTests
         ViewSettings view = context.GetViewSettings();
         view.ShowGrid(true);
         view.AllowClose(false);
-        view.Detail().dmc(true);
-        view.Detail().dmd((byte)3);
-        view.Detail().dmf(false);
+        view.Detail().SetUsesLowerBound(true);
+        view.Detail().SetMaxCount((byte)3);
+        view.Detail().SetRequiresTail(false);
         context.Save();
         BlockContext restarted = new BlockContext(folder);
         restarted.Load();

@@ -64,7 +64,7 @@ public class MainLookupTests
         index.ApplyScores(new CodeSequence("日本", false, options), scores);
         Assert.Equal(110, scores["日本"].GetValue());
 
-        options.dme(true);
+        options.SetRequiresHead(true);
         scores.Clear();
         index.ApplyScores(new CodeSequence("日本", false, options), scores);
         Assert.Equal(new[] { "日本" }, scores.Keys);
