@@ -9,9 +9,9 @@ public sealed class SegmentEventArgs : EventArgs
 {
   private bool pending;
 
-  private aj first;
+  private TextSegment first;
 
-  private at firstKind;
+  private SegmentKind firstKind;
 
   private int firstStart;
 
@@ -19,9 +19,9 @@ public sealed class SegmentEventArgs : EventArgs
 
   private GroupMember firstNode;
 
-  private aj second;
+  private TextSegment second;
 
-  private at secondKind;
+  private SegmentKind secondKind;
 
   private int secondStart;
 
@@ -49,17 +49,17 @@ public sealed class SegmentEventArgs : EventArgs
   /// The first segment.
   /// </summary>
 
-  public aj GetFirst() { return first; }
+  public TextSegment GetFirst() { return first; }
 
-  internal void SetFirst(aj value) { first = value; }
+  internal void SetFirst(TextSegment value) { first = value; }
 
   /// <summary>
   /// The kind of the first segment.
   /// </summary>
 
-  public at GetFirstKind() { return firstKind; }
+  public SegmentKind GetFirstKind() { return firstKind; }
 
-  internal void SetFirstKind(at value) { firstKind = value; }
+  internal void SetFirstKind(SegmentKind value) { firstKind = value; }
 
   /// <summary>
   /// The start of the first segment.
@@ -89,17 +89,17 @@ public sealed class SegmentEventArgs : EventArgs
   /// The second segment.
   /// </summary>
 
-  public aj GetSecond() { return second; }
+  public TextSegment GetSecond() { return second; }
 
-  internal void SetSecond(aj value) { second = value; }
+  internal void SetSecond(TextSegment value) { second = value; }
 
   /// <summary>
   /// The kind of the second segment.
   /// </summary>
 
-  public at GetSecondKind() { return secondKind; }
+  public SegmentKind GetSecondKind() { return secondKind; }
 
-  internal void SetSecondKind(at value) { secondKind = value; }
+  internal void SetSecondKind(SegmentKind value) { secondKind = value; }
 
   /// <summary>
   /// The start of the second segment.

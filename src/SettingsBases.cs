@@ -1,21 +1,21 @@
 /// <summary>
 /// 字体设置的基类。
 /// </summary>
-public abstract class DefaultPropertyNotifer : zq
+public abstract class DefaultPropertyNotifer : SettingsBase
 {
 }
 
 /// <summary>
 /// 编辑器设置的基类。
 /// </summary>
-public abstract class CDataObject : zq
+public abstract class CDataObject : SettingsBase
 {
 }
 
 /// <summary>
 /// 视图设置的基类。
 /// </summary>
-public abstract class ViewSettingsBase : zq
+public abstract class ViewSettingsBase : SettingsBase
 {
 }
 

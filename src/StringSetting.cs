@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Holds a single text value.
 /// </summary>
 
-public sealed class StringSetting : zq
+public sealed class StringSetting : SettingsBase
 {
   #region Fields
 
@@ -485,7 +485,7 @@ public sealed class ContextChangedEventArgs : SelectionEventArgs
 {
   private CharacterColumnHeader target;
 
-  private xm context;
+  private ListContext context;
 
   private int depth = -1;
 
@@ -517,15 +517,15 @@ public sealed class ContextChangedEventArgs : SelectionEventArgs
   /// The new context.
   /// </summary>
 
-  public xm GetContext() { return context; }
+  public ListContext GetContext() { return context; }
 
-  internal void SetContext(xm value) { context = value; }
+  internal void SetContext(ListContext value) { context = value; }
 
   /// <summary>
   /// The value of the context, or <c>null</c> if there is none.
   /// </summary>
 
   public object GetContextValue()
-  { return (GetContext() != null) ? GetContext().giy() : null; }
+  { return (GetContext() != null) ? GetContext().GetValue() : null; }
   #endregion
 }

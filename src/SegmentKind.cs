@@ -1,6 +1,6 @@
 /// <summary>
 /// 片段的种类。
 /// </summary>
-public enum at
+public enum SegmentKind
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// 片段：SegmentEventArgs 所说的两个片段之一。
 /// </summary>
-public abstract class aj
+public abstract class TextSegment
 {
 }

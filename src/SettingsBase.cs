@@ -1,6 +1,6 @@
 /// <summary>
 /// 设置项的基类。
 /// </summary>
-public abstract class zq
+public abstract class SettingsBase
 {
 }
