@@ -14,7 +14,7 @@ internal static class CharCodes
     /// <summary>
     /// 空的码点数组。
     /// </summary>
-    public static readonly int[] fye = new int[0];
+    public static readonly int[] EmptyCodes = new int[0];
 
     /// <summary>
     /// 把文字拆成码点（代理对合为一个码点）。
@@ -25,7 +25,7 @@ internal static class CharCodes
     {
         if (string.IsNullOrEmpty(text))
         {
-            return fye;
+            return EmptyCodes;
         }
         var codes = new List<int>(text.Length);
         for (int index = 0; index < text.Length; index++)
@@ -43,8 +43,6 @@ internal static class CharCodes
         return codes.ToArray();
     }
 
-    public static int[] fyi(string text) => ToCodePoints(text);
-
     public static int[] FromText(string text) => ToCodePoints(text);
 
     public static int[] ToListOfCodePoints(string text) => ToCodePoints(text);
@@ -52,7 +50,7 @@ internal static class CharCodes
     /// <summary>
     /// 判断是否为有效的字符码点（非零、不超出 Unicode、不是代理码位）。
     /// </summary>
-    public static bool fyf(int code)
+    public static bool IsValidCode(int code)
     {
         return code > 0 && code <= 0x10FFFF && (code < 0xD800 || code > 0xDFFF);
     }

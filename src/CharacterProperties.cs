@@ -36,7 +36,7 @@ internal sealed class CharacterProperties
     private static int[] Others(Dictionary<int, int[]> map, int code)
     {
         int[] values;
-        if (!map.TryGetValue(code, out values)) return CharCodes.fye;
+        if (!map.TryGetValue(code, out values)) return CharCodes.EmptyCodes;
         return System.Array.FindAll(values, value => value != code);
     }
 

@@ -21,8 +21,6 @@ internal static class CollectionHelper
         return items != null && items.Count > 0;
     }
 
-    public static bool fwa<T>(T[] items) => HasItems(items);
-
     /// <summary>
     /// 判断集合是否为 null 或没有元素。
     /// </summary>
@@ -45,12 +43,10 @@ internal static class CollectionHelper
         }
     }
 
-    public static void fwy<T>(ICollection<T> target, IEnumerable<T> items) => AddRange(target, items);
-
     /// <summary>
     /// 返回数组的副本。
     /// </summary>
-    public static T[] fwf<T>(T[] items)
+    public static T[] Copy<T>(T[] items)
     {
         return (T[])items.Clone();
     }
@@ -58,7 +54,7 @@ internal static class CollectionHelper
     /// <summary>
     /// 返回第一个元素；没有元素时返回默认值。
     /// </summary>
-    public static T fxc<T>(IEnumerable<T> items)
+    public static T FirstOrDefault<T>(IEnumerable<T> items)
     {
         foreach (T item in items)
         {

@@ -19,8 +19,6 @@ internal static class ControlBinder
         form.Icon = Icon.FromHandle(image.GetHicon());
     }
 
-    public static void cym(Form form, Bitmap image) => SetIcon(form, image);
-
     /// <summary>
     /// 选中组合框的某一项；序号超出范围时不变。
     /// </summary>
@@ -37,7 +35,7 @@ internal static class ControlBinder
     /// <summary>
     /// 选中组合框中文字相同的一项；没有时把文字放进编辑框。
     /// </summary>
-    public static void cym(ComboBox comboBox, string text)
+    public static void SelectText(ComboBox comboBox, string text)
     {
         int index = comboBox.FindStringExact(text);
         if (index >= 0)
@@ -53,7 +51,7 @@ internal static class ControlBinder
     /// <summary>
     /// 设置数值框的值，限制在最小值与最大值之间。
     /// </summary>
-    public static void cyn(NumericUpDown upDown, int value)
+    public static void SetValue(NumericUpDown upDown, int value)
     {
         upDown.Value = Math.Max(upDown.Minimum, Math.Min(upDown.Maximum, value));
     }

@@ -24,15 +24,13 @@ public class FormBase : Form
     public void SetOwnerForm(Form value) => ownerForm = value;
 
     /// <summary>
-    /// 取得程序上下文。GetContext、GetApplication 与 akx 是它的别名。
+    /// 取得程序上下文。GetContext 与 GetApplication 是它的别名。
     /// </summary>
     public BlockContext GetHost() => host;
 
     public BlockContext GetContext() => host;
 
     public BlockContext GetApplication() => host;
-
-    public BlockContext akx() => host;
 
     /// <summary>
     /// 取得主窗口：打开链上第一个不是工具窗体的窗口。

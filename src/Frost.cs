@@ -472,7 +472,7 @@ internal static partial class TextUtil {
         if (prefix != 'U' && prefix != 'u') return null;
         if (sign != '+' && sign != '-') return null;
         int code = ParseHexInt(value.Substring(2), -1);
-        return code == 0 || CharCodes.fyf(code) ? char.ConvertFromUtf32(code) : null;
+        return code == 0 || CharCodes.IsValidCode(code) ? char.ConvertFromUtf32(code) : null;
     }
 
     public static string ParseHtmlCharRef(string value) {
@@ -480,9 +480,9 @@ internal static partial class TextUtil {
         if (value[0] != '&' || value[1] != '#' || value[value.Length - 1] != ';') return null;
         int code;
         if (value[2] == 'x') {
-            if ((code = ParseHexInt(value.Substring(3, value.Length - 4), -1)) == 0 || CharCodes.fyf(code)) return char.ConvertFromUtf32(code);
+            if ((code = ParseHexInt(value.Substring(3, value.Length - 4), -1)) == 0 || CharCodes.IsValidCode(code)) return char.ConvertFromUtf32(code);
         } else {
-            if ((code = ValueConverter.ParseIntOrDefault(value.Substring(2, value.Length - 3), -1)) == 0 || CharCodes.fyf(code)) return char.ConvertFromUtf32(code);
+            if ((code = ValueConverter.ParseIntOrDefault(value.Substring(2, value.Length - 3), -1)) == 0 || CharCodes.IsValidCode(code)) return char.ConvertFromUtf32(code);
         }
         return null;
     }

@@ -76,9 +76,9 @@ public sealed class GlyphExportForm : FormBase
 
   private void OnLoad(object sender, EventArgs e)
   {
-    ControlBinder.cym(this, ImageResources.GetImage15());
+    ControlBinder.SetIcon(this, ImageResources.GetImage15());
 
-    var setting = akx().GetExportSettings();
+    var setting = GetHost().GetExportSettings();
 
     charsRadioButton.Checked = true;
     charsRadioButton.CheckedChanged += OnFontCharsInputModeChanged;
@@ -93,7 +93,7 @@ public sealed class GlyphExportForm : FormBase
 
     charsTextBox.TextChanged += OnDialTextChanged;
 
-    MessageBoxHelper.dww(fontComboBox, setting.GetFontName(), false);
+    MessageBoxHelper.FillFontNames(fontComboBox, setting.GetFontName(), false);
 
     rangeStartUpDown.Minimum = rangeEndUpDown.Minimum = 32;
     rangeStartUpDown.Maximum = rangeEndUpDown.Maximum = 0x10ffff;
@@ -101,7 +101,7 @@ public sealed class GlyphExportForm : FormBase
     hexCheckBox.CheckedChanged += OnFontCharsHexmodeChanged;
     hexCheckBox.Checked = setting.IsHex();
 
-    ControlBinder.cym(fontSizeComboBox, ValueConverter.FormatInt(setting.GetFontSize()));
+    ControlBinder.SelectText(fontSizeComboBox, ValueConverter.FormatInt(setting.GetFontSize()));
 
     imageFormatComboBox.SelectedIndexChanged += OnOutputImageFormatChanged;
     transparentCheckBox.CheckedChanged += OnTransparentChanged;
@@ -120,11 +120,11 @@ public sealed class GlyphExportForm : FormBase
 
     imageWidthUpDown.Minimum = imageHeightUpDown.Minimum = 10;
     imageWidthUpDown.Maximum = imageHeightUpDown.Maximum = 1000;
-    ControlBinder.cyn(imageWidthUpDown, setting.GetImageSize().Width);
-    ControlBinder.cyn(imageHeightUpDown, setting.GetImageSize().Height);
-    ControlBinder.cyn(offsetXUpDown, setting.GetOffset().X);
-    ControlBinder.cyn(offsetYUpDown, setting.GetOffset().Y);
-    ControlBinder.cyn(contrastUpDown, setting.GetContrast());
+    ControlBinder.SetValue(imageWidthUpDown, setting.GetImageSize().Width);
+    ControlBinder.SetValue(imageHeightUpDown, setting.GetImageSize().Height);
+    ControlBinder.SetValue(offsetXUpDown, setting.GetOffset().X);
+    ControlBinder.SetValue(offsetYUpDown, setting.GetOffset().Y);
+    ControlBinder.SetValue(contrastUpDown, setting.GetContrast());
 
     antialiasCheckBox.Checked = setting.IsAntialias();
     transparentCheckBox.Checked = setting.IsTransparent();
@@ -162,7 +162,7 @@ public sealed class GlyphExportForm : FormBase
       previewIndexUpDown.Enabled = charsTextBox.TextLength > 0;
       if (!previewIndexUpDown.Enabled) return;
       previewIndexUpDown.Minimum = 1;
-      previewIndexUpDown.Maximum = CharCodes.fyi(charsTextBox.Text).Length;
+      previewIndexUpDown.Maximum = CharCodes.ToCodePoints(charsTextBox.Text).Length;
     }
     else
     {
@@ -192,14 +192,14 @@ public sealed class GlyphExportForm : FormBase
 
     if (outputFolderTextBox.Text.Trim().Length == 0)
     {
-      MessageBoxHelper.dww("请设置输出文件夹");
+      MessageBoxHelper.ShowWarning("请设置输出文件夹");
       return;
     }
 
     if (!Directory.Exists(outputFolderTextBox.Text))
     {
 
-      if (!MessageBoxHelper.dwz("输出文字夹不存在,现在创建?")) return;
+      if (!MessageBoxHelper.Ask("输出文字夹不存在,现在创建?")) return;
 
       try
       {
@@ -207,7 +207,7 @@ public sealed class GlyphExportForm : FormBase
       }
       catch (Exception ex)
       {
-        MessageBoxHelper.dww(ex.Message);
+        MessageBoxHelper.ShowWarning(ex.Message);
         return;
       }
     }
@@ -223,14 +223,14 @@ public sealed class GlyphExportForm : FormBase
     }
     else
     {
-      var typedCodes = CharCodes.fyi(charsTextBox.Text);
-      if (!CollectionHelper.fwa<int>(typedCodes)) return;
+      var typedCodes = CharCodes.ToCodePoints(charsTextBox.Text);
+      if (!CollectionHelper.HasItems<int>(typedCodes)) return;
       var codeList = new CodePointList<int>(typedCodes);
       count = codeList.Count;
       if (count == 0) return;
       unicodes = codeList;
     }
-    var setting = akx().GetExportSettings();
+    var setting = GetHost().GetExportSettings();
     setting.SetCodes(unicodes);
     setting.SetExtension(imageFormatComboBox.SelectedIndex == 0 ? StringTable.Get(1483917193) : imageFormatComboBox.SelectedIndex == 1 ? StringTable.Get(1483917215) : StringTable.Get(1483917157));
     setting.SetFolder(outputFolderTextBox.Text);
@@ -261,7 +261,7 @@ public sealed class GlyphExportForm : FormBase
     sourceGroupBox.Enabled = settingsPanel.Enabled = true;
     startButton.Text = "開始";
     startButton.Image = ImageResources.GetImage38();
-    if (e.Error != null) MessageBoxHelper.dww(e.Error.Message);
+    if (e.Error != null) MessageBoxHelper.ShowWarning(e.Error.Message);
   }
 
   private void OnExportedStatusChanged()
@@ -273,7 +273,7 @@ public sealed class GlyphExportForm : FormBase
     else if (charsTextBox.Text.Length < 1)
       codes = new[] { 32 };
     else
-      codes = new[] { CharCodes.fyi(charsTextBox.Text)[(int)previewIndexUpDown.Value - 1] };
+      codes = new[] { CharCodes.ToCodePoints(charsTextBox.Text)[(int)previewIndexUpDown.Value - 1] };
 
     var setting = new ExportSettings();
     setting.SetCodes(codes);
@@ -344,7 +344,7 @@ public sealed class GlyphExportForm : FormBase
     using (var graphics = Graphics.FromImage(bitmap))
     using (var font = new FontHandle(setting.GetFontName(), fontPoint, setting.IsAntialias()))
     {
-      string ch = CharCodes.ToText(CollectionHelper.fxc<int>(setting.GetCodes()));
+      string ch = CharCodes.ToText(CollectionHelper.FirstOrDefault<int>(setting.GetCodes()));
 
       foreach (var unicode in setting.GetCodes())
       {
@@ -426,7 +426,7 @@ public sealed class GlyphExportForm : FormBase
         graphics.TextContrast = setting.GetContrast();
       }
 
-      string ch = CharCodes.ToText(CollectionHelper.fxc<int>(setting.GetCodes()));
+      string ch = CharCodes.ToText(CollectionHelper.FirstOrDefault<int>(setting.GetCodes()));
       var size = graphics.MeasureString(ch, font);
       var fontPoint = setting.GetFontSize() < 1 ? 100f * setting.GetImageSize().Height / size.Height : setting.GetFontSize(); // 绘制区域大于文字区(图片高度默认与字体大小相同，绘制时要放大画笔) 因此要除以一下。
       var textFormat = setting.IsFirstFont() ? fallbackFormat : noFallbackFormat;

@@ -71,7 +71,7 @@ public sealed partial class MainForm : Form
         optionCheckBox.Checked = Package().IsEnabled();
         optionCheckBox.CheckedChanged += new EventHandler(OptionCheckBox_CheckedChanged);
         byte[] iconData = Package().Reader().GetDetails().IconData();
-        if (CollectionHelper.fwa<byte>(iconData))
+        if (CollectionHelper.HasItems<byte>(iconData))
         {
             iconPictureBox.Image = new Bitmap(new MemoryStream(iconData));
             FormClosed += new FormClosedEventHandler(MainForm_FormClosed);

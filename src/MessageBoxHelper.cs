@@ -20,7 +20,7 @@ internal static class MessageBoxHelper
     }
 
     /// <summary>
-    /// 显示警告消息。Warning 与 dww 是它的别名。
+    /// 显示警告消息。Warning 是它的别名。
     /// </summary>
     public static void ShowWarning(string message)
     {
@@ -28,8 +28,6 @@ internal static class MessageBoxHelper
     }
 
     public static void Warning(string message) => ShowWarning(message);
-
-    public static void dww(string message) => ShowWarning(message);
 
     /// <summary>
     /// 显示提示消息。
@@ -40,7 +38,7 @@ internal static class MessageBoxHelper
     }
 
     /// <summary>
-    /// 询问用户，回答“是”时为 true。Confirm 与 dwz 是它的别名。
+    /// 询问用户，回答“是”时为 true。Confirm 是它的别名。
     /// </summary>
     public static bool Ask(string question)
     {
@@ -48,8 +46,6 @@ internal static class MessageBoxHelper
     }
 
     public static bool Confirm(string question) => Ask(question);
-
-    public static bool dwz(string question) => Ask(question);
 
     /// <summary>
     /// 关闭窗体（在当前事件处理完后关闭，加载时出错也可调用）。
@@ -99,7 +95,7 @@ internal static class MessageBoxHelper
     /// <param name="comboBox">组合框。</param>
     /// <param name="selected">要选中的字体名。</param>
     /// <param name="withBlank">是否在最前面加一个空项。</param>
-    public static void dww(ComboBox comboBox, string selected, bool withBlank)
+    public static void FillFontNames(ComboBox comboBox, string selected, bool withBlank)
     {
         comboBox.BeginUpdate();
         comboBox.Items.Clear();

@@ -179,7 +179,7 @@ internal static partial class ResourceLoader
         RadicalStrokeRows[] tiles = LoadBlocks();
         for (int i = 0; i < tiles.Length; i++)
             for (int row = 0; row < tiles[i].GetRowCount(); row++)
-                foreach (int code in tiles[i].GetCodes(row) ?? CharCodes.fye)
+                foreach (int code in tiles[i].GetCodes(row) ?? CharCodes.EmptyCodes)
                     get(code).AddRadical(GetRecords()[i]);
         foreach (KeyValuePair<int, int[]> pair in LoadPairMap(LookupSource.Mandarin.GetSyllableFile()))
             foreach (int code in pair.Value)

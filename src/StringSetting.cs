@@ -417,30 +417,30 @@ public sealed class CodeSequence
   {
     if (invalid)
     {
-      return CharCodes.fye;
+      return CharCodes.EmptyCodes;
     }
     else if (codes == null)
     {
-      codes = CharCodes.fyi(GetName());
+      codes = CharCodes.ToCodePoints(GetName());
 
       int length = codes.Length;
 
       if (length == 0)
       {
         invalid = true;
-        return CharCodes.fye;
+        return CharCodes.EmptyCodes;
       }
 
       for (int k = length - 1; k >= 0; k--)
-        if (!CharCodes.fyf(codes[k]))
+        if (!CharCodes.IsValidCode(codes[k]))
         {
           codes = null;
           invalid = true;
-          return CharCodes.fye;
+          return CharCodes.EmptyCodes;
         }
     }
     
-    return CollectionHelper.fwf<int>(codes);
+    return CollectionHelper.Copy<int>(codes);
   }
 
   /// <summary>

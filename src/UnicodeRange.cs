@@ -80,7 +80,7 @@ public class UnicodeRange : IEnumerable<int>, IWordSource, IStateSource
 
   void IStateSource.SaveState(IList<StateItem> items)
   {
-    CollectionHelper.fwy<StateItem>(items, new StateItem[]
+    CollectionHelper.AddRange<StateItem>(items, new StateItem[]
     {
       new StateItem((byte)1, name),
       new StateItem((byte)2, start),
