@@ -6,7 +6,7 @@ using System.Xml;
 #endregion Imports
 
 /// <summary>
-/// 提取方式的规则：由 QueryNode（Frost.cs）解析。
+/// 提取方式的规则：由 QueryNode 解析。
 /// </summary>
 internal abstract partial class ChmExpression
 {

@@ -6,7 +6,7 @@ using System.Text;
 #endregion Imports
 
 /// <summary>
-/// 文字处理的常用操作（另一部分在 Frost.cs）。
+/// 文字处理的常用操作（另一部分在 QueryNode.cs）。
 /// </summary>
 internal static partial class TextUtil
 {
