@@ -8,10 +8,10 @@ internal sealed class ParenthesizedCjkFilter : TextEscaper
     public ParenthesizedCjkFilter() : base() { }
     private static readonly char[] SplitChars = {'\r', '\n'};
 
-    public override string Escape(string text, string param)
+    public override string Escape(string name, string text)
     {
-        int qmark = CharCodes.GetQmarkCode(text);
-        string[] lines = param.Split(SplitChars, StringSplitOptions.RemoveEmptyEntries);
+        int qmark = CharCodes.GetQmarkCode(name);
+        string[] lines = text.Split(SplitChars, StringSplitOptions.RemoveEmptyEntries);
         string[] lines2 = new string[lines.Length];
 
         for (int i = 0; i < lines.Length; i++) {

@@ -69,7 +69,7 @@ internal sealed partial class CjkIndexBuilder : IStateSource {
         int count = entries.Length;
         List<int>[] lists = new List<int>[count];
         IList<int> empty = new int[0];
-        ByteMode mode = (ByteMode)((withPrimaryVariants ? 3 : 0) | (withSecondaryVariants ? 4 : 0));
+        ByteMode mode = (withPrimaryVariants ? ByteMode.Both : 0) | (withSecondaryVariants ? ByteMode.Lateral : 0);
         for (int index = 0; index < count; index++) {
             List<int> list = lists[index] = new List<int>(GetEntryIndices(entries[index]) ?? empty);
             if (!(withPrimaryVariants || withSecondaryVariants)) continue;

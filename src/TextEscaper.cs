@@ -12,7 +12,7 @@ public abstract class TextEscaper
   /// Converts the input text.
   /// </summary>
 
-  public abstract String Escape(String p0, String p1);
+  public abstract String Escape(String name, String text);
 
   /// <summary>
   /// Gets the name of this conversion.
@@ -33,7 +33,7 @@ public abstract class TextEscaper
   /// </summary>
 
   public static Char[] GetWhitespaceChars()
-  { return new Char[] { Convert.ToChar(' ') }; }
+  { return new Char[] { ' ' }; }
 
   /// <summary>
   /// Factory method for creating converters.
@@ -114,7 +114,6 @@ internal sealed class CjkEscaper : TextEscaper
 
   public CjkEscaper() { }
 
-  [System.Runtime.CompilerServices.SpecialName]
   public override bool CanEscape { get { return true; } }
 
   /// <summary>
@@ -199,6 +198,5 @@ internal sealed class CjkEscaper : TextEscaper
   /// Gets the name of this conversion.
   /// </summary>
 
-  [System.Runtime.CompilerServices.SpecialName]
   public override String GetFormatName { get { return StringTable.Get(1483896793); } }
 }

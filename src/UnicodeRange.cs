@@ -33,7 +33,7 @@ public class UnicodeRange : IEnumerable<int>, IWordSource, IStateSource
   private int last;
 
   internal UnicodeRange(IList<StateItem> items) : this(
-    TlvHelper.GetValue<string>(items, (byte)1), TlvHelper.GetValue<int>(items, (byte)2), TlvHelper.GetValue<int>(items, (byte)3))
+    TlvHelper.GetValue<string>(items, 1), TlvHelper.GetValue<int>(items, 2), TlvHelper.GetValue<int>(items, 3))
   { }
 
   /// <summary>
@@ -82,9 +82,9 @@ public class UnicodeRange : IEnumerable<int>, IWordSource, IStateSource
   {
     CollectionHelper.AddRange<StateItem>(items, new StateItem[]
     {
-      new StateItem((byte)1, name),
-      new StateItem((byte)2, start),
-      new StateItem((byte)3, count),
+      new StateItem(1, name),
+      new StateItem(2, start),
+      new StateItem(3, count),
     });
   }
 
