@@ -182,7 +182,7 @@ internal sealed partial class CjkIndexBuilder : IStateSource
     internal void ApplyScores(
         CodeSequence inquiry, Dictionary<string, Score> glyphItemList)
     {
-        RouteOptions setting = inquiry.GetKind();
+        RouteOptions setting = inquiry.GetOptions();
         Log.TraceLine(StringTable.Get(1483889876) + inquiry.GetName());
 
         CodePointEntry[] rootArray = BuildRanges(inquiry, true);

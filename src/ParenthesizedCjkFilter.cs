@@ -12,7 +12,7 @@ internal sealed class ParenthesizedCjkFilter : TextEscaper
     {
         int qmark = CharCodes.GetQmarkCode(name);
         string[] lines = text.Split(SplitChars, StringSplitOptions.RemoveEmptyEntries);
-        string[] lines2 = new string[lines.Length];
+        string[] markedLines = new string[lines.Length];
 
         for (int i = 0; i < lines.Length; i++) {
             var sb = new System.Text.StringBuilder();
@@ -69,10 +69,10 @@ internal sealed class ParenthesizedCjkFilter : TextEscaper
             }
             if (lastHiSurr != '?') sb.Append(lastHiSurr);
 
-            lines2[i] = sb.ToString();
+            markedLines[i] = sb.ToString();
         }
 
-        return String.Join("", lines2);
+        return String.Join("", markedLines);
     }
 
     public override string GetFormatName => "regAsc";

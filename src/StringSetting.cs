@@ -392,14 +392,14 @@ public sealed class CodeSequence
 
   private bool flagged;
 
-  private RouteOptions kind;
+  private RouteOptions options;
 
   /// <summary>
   /// Returns a sequence defined by the given expression.
   /// </summary>
 
-  public CodeSequence(String name, bool flagged, RouteOptions kind)
-  { SetName(name); SetFlagged(flagged); SetKind(kind); }
+  public CodeSequence(String name, bool flagged, RouteOptions options)
+  { SetName(name); SetFlagged(flagged); SetOptions(options); }
 
   /// <summary>
   /// The defining expression.
@@ -472,9 +472,9 @@ public sealed class CodeSequence
 
   private void SetFlagged(bool value) { flagged = value; }
 
-  public RouteOptions GetKind() { return kind; }
+  public RouteOptions GetOptions() { return options; }
 
-  private void SetKind(RouteOptions value) { kind = value; }
+  private void SetOptions(RouteOptions value) { options = value; }
 }
 
 /// <summary>

@@ -22,20 +22,20 @@ sealed class ViewSettings : ViewSettingsBase, IXmlSerializable
 	}
 
 	public bool ShowLabels() { return showLabels; }
-	public void ShowLabels(bool a) { showLabels = a; }
+	public void ShowLabels(bool value) { showLabels = value; }
 	public bool ShowNotes() { return showNotes; }
-	public void ShowNotes(bool a) { showNotes = a; }
+	public void ShowNotes(bool value) { showNotes = value; }
 	public bool ShowGrid() { return showGrid; }
-	public void ShowGrid(bool a) { showGrid = a; }
+	public void ShowGrid(bool value) { showGrid = value; }
 	public bool AllowResize() { return allowResize; }
-	public void AllowResize(bool a) { allowResize = a; }
+	public void AllowResize(bool value) { allowResize = value; }
 	public bool AllowMove() { return allowMove; }
-	public void AllowMove(bool a) { allowMove = a; }
+	public void AllowMove(bool value) { allowMove = value; }
 	public bool AllowClose() { return allowClose; }
-	public void AllowClose(bool a) { allowClose = a; }
+	public void AllowClose(bool value) { allowClose = value; }
 
 	public RouteOptions Detail() { return detail; }
-	private void Detail(RouteOptions a) { detail = a; }
+	private void Detail(RouteOptions value) { detail = value; }
 
 	System.Xml.Schema.XmlSchema IXmlSerializable.GetSchema()
 	{
