@@ -484,7 +484,7 @@ partial class CharacterSearchForm : FormBase {
 		}
 		catch (Exception ex) {
 			MessageBoxHelper.ShowWarning(ex.Message);
-			MessageBoxHelper.ShowWarning(this);
+			MessageBoxHelper.CloseForm(this);
 		}
 		// 初始化子音、母音標籤
 		consonantListBox.Items.Add(StringTable.GetString(1483923007));

@@ -56,11 +56,6 @@ internal static class MessageBoxHelper
     }
 
     /// <summary>
-    /// 窗体无法工作时的警告：与 CloseForm 相同，关闭该窗体。
-    /// </summary>
-    public static void ShowWarning(Form form) => CloseForm(form);
-
-    /// <summary>
     /// 取得同一字体的另一字号。
     /// </summary>
     public static Font ScaleFont(Font font, float size)
