@@ -7,10 +7,10 @@ using System.Windows.Forms;
 [DesignTimeVisible(false)]
 public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serialization.IXmlSerializable
 {
-  bool usePersonalFont;
+  bool playVoice;
   int fontSize;
+  bool usePersonalFont;
   bool wordWrap;
-  bool vNumberPanel;
   string moreChecked;
   PositionMode positionMode;
   Color extTextForeColor;
@@ -21,7 +21,7 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
     System.Drawing.Color.DarkGray);
   private int personalTextFontSize = 14;
   private int hanZiTextFontSize = 14;
-  private int modificationTimes = 100;
+  private int pageScale = 100;
 
   /// <summary>
   /// 字符弹出模式配置类初始化
@@ -29,7 +29,7 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   public FontSettings()
   {
     InitializeStyles();
-    SetBackColor(Color.Transparent);
+    SetTextForeColor(Color.Transparent);
   }
 
   /// <summary>
@@ -47,7 +47,7 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   /// <returns>true-播放，false-不播放</returns>
   public bool IsEnabled()
   {
-    return usePersonalFont;
+    return playVoice;
   }
 
   /// <summary>
@@ -56,14 +56,14 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   /// <param name="value">true-播放，false-不播放</param>
   public void SetEnabled(bool value)
   {
-    usePersonalFont = value;
+    playVoice = value;
   }
 
   /// <summary>
   /// 取得字体显示字号（保留）
   /// </summary>
   /// <returns>字体显示字号</returns>
-  public int BorderWidth()
+  public int TextFontSize()
   {
     return fontSize;
   }
@@ -72,7 +72,7 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   /// 设置字体显示字号（保留）
   /// </summary>
   /// <param name="value">字体显示字号</param>
-  public void SetBorderWidth(int value)
+  public void SetTextFontSize(int value)
   {
     fontSize = value;
   }
@@ -81,36 +81,36 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   /// 取得一个布尔值，指示是否使用个人指定的字体来显示个人备注
   /// </summary>
   /// <returns>true-使用，false-不使用</returns>
-  public bool IsItalic()
+  public bool UsesPersonalFont()
   {
-    return wordWrap;
+    return usePersonalFont;
   }
 
   /// <summary>
   /// 设置是否使用个人指定的字体来显示个人备注
   /// </summary>
   /// <param name="value">true-使用，false-不使用</param>
-  public void SetItalic(bool value)
+  public void SetUsesPersonalFont(bool value)
   {
-    wordWrap = value;
+    usePersonalFont = value;
   }
 
   /// <summary>
   /// 取得一个布尔值，指示是否启动自动化行折叠
   /// </summary>
   /// <returns>true-启动，false-关闭</returns>
-  public bool IsBold()
+  public bool IsWordWrap()
   {
-    return vNumberPanel;
+    return wordWrap;
   }
 
   /// <summary>
   /// 设置是否启动自动化行折叠
   /// </summary>
   /// <param name="value">true-启动，false-关闭</param>
-  public void SetBold(bool value)
+  public void SetWordWrap(bool value)
   {
-    vNumberPanel = value;
+    wordWrap = value;
   }
 
   /// <summary>
@@ -135,7 +135,7 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   /// 取得个人指定讹的字号（保留）
   /// </summary>
   /// <returns>个人指定讹的字号</returns>
-  public int NormalSize()
+  public int PersonalTextFontSize()
   {
     return personalTextFontSize;
   }
@@ -144,7 +144,7 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   /// 设置个人指定讹的字号（保留）
   /// </summary>
   /// <param name="value">个人指定讹的字号</param>
-  public void SetNormalSize(int value)
+  public void SetPersonalTextFontSize(int value)
   {
     if (value >= 8 && value <= 64)
       personalTextFontSize = value;
@@ -152,12 +152,12 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
       personalTextFontSize = 14;
   }
 
-  public int HeadingSize()
+  public int HanZiTextFontSize()
   {
     return hanZiTextFontSize;
   }
 
-  public void SetHeadingSize(int value)
+  public void SetHanZiTextFontSize(int value)
   {
     if (value >= 8 && value <= 64)
       hanZiTextFontSize = value;
@@ -169,7 +169,7 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   /// 取得字符设置方案中字体弹出显示位置模式
   /// </summary>
   /// <returns>字体弹出显示位置模式</returns>
-  public PositionMode Style()
+  public PositionMode GetPositionMode()
   {
     return positionMode;
   }
@@ -178,7 +178,7 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   /// 设置字符设置方案中字体弹出显示位置模式
   /// </summary>
   /// <param name="value">字体弹出显示位置模式</param>
-  public void SetStyle(PositionMode value)
+  public void SetPositionMode(PositionMode value)
   {
     positionMode = value;
   }
@@ -187,28 +187,28 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   /// 取得反馈修改次数参数
   /// </summary>
   /// <returns>反馈修改次数参数</returns>
-  public int PageLimit()
+  public int PageScale()
   {
-    return modificationTimes;
+    return pageScale;
   }
 
   /// <summary>
   /// 设置反馈修改次数参数
   /// </summary>
   /// <param name="value">反馈修改次数参数</param>
-  public void SetPageLimit(int value)
+  public void SetPageScale(int value)
   {
     if (value < 10 || value > 2000)
       value = 100;
 
-    modificationTimes = value;
+    pageScale = value;
   }
 
   /// <summary>
   /// 取得字形辅助代码行文本色
   /// </summary>
   /// <returns>字形辅助代码行文本色</returns>
-  public Color BackColor()
+  public Color TextForeColor()
   {
     return extTextForeColor;
   }
@@ -217,7 +217,7 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   /// 设置字形辅助代码行文本色
   /// </summary>
   /// <param name="value">字形辅助代码行文本色</param>
-  public void SetBackColor(Color value)
+  public void SetTextForeColor(Color value)
   {
     extTextForeColor = value;
   }
@@ -350,22 +350,22 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
 
     int fontSize;
     if (int.TryParse(tripleCodePanelScheme.GetAttribute("TextFontSize"), out fontSize))
-      SetBorderWidth(fontSize);
+      SetTextFontSize(fontSize);
 
-    SetItalic(tripleCodePanelScheme.GetBooleanAttribute("UsePersonalFont", false));
-    SetBold(tripleCodePanelScheme.GetBooleanAttribute("WordWrap", false));
+    SetUsesPersonalFont(tripleCodePanelScheme.GetBooleanAttribute("UsePersonalFont", false));
+    SetWordWrap(tripleCodePanelScheme.GetBooleanAttribute("WordWrap", false));
     SetFontName(tripleCodePanelScheme.GetAttribute("MoreChecked"));
     int foreColor;
     if (int.TryParse(tripleCodePanelScheme.GetAttribute("TextForeColor"), out foreColor))
-      SetBackColor(System.Drawing.Color.FromArgb(foreColor));
-    SetStyle((PositionMode)tripleCodePanelScheme.GetIntegerAttribute("PositionMode", 0));
-    SetNormalSize(tripleCodePanelScheme.GetIntegerAttribute("PersonalTextFontSize", 14));
-    SetHeadingSize(tripleCodePanelScheme.GetIntegerAttribute("HanZiTextFontSize", 14));
+      SetTextForeColor(System.Drawing.Color.FromArgb(foreColor));
+    SetPositionMode((PositionMode)tripleCodePanelScheme.GetIntegerAttribute("PositionMode", 0));
+    SetPersonalTextFontSize(tripleCodePanelScheme.GetIntegerAttribute("PersonalTextFontSize", 14));
+    SetHanZiTextFontSize(tripleCodePanelScheme.GetIntegerAttribute("HanZiTextFontSize", 14));
     System.Xml.XmlElement scalingProperty = tripleCodePanelScheme.SelectSingleNode("ScalingProperty") as System.Xml.XmlElement;
     if (scalingProperty != null
       && int.TryParse(scalingProperty.GetAttribute("ModificationTimes"), out fontSize)
       && fontSize >= 10)
-      SetPageLimit(fontSize);
+      SetPageScale(fontSize);
 
     foreach (System.Xml.XmlElement tripleFontForScope in tripleCodePanelScheme.SelectNodes("TripleFontForScope"))
     {
@@ -389,17 +389,17 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   void System.Xml.Serialization.IXmlSerializable.WriteXml(System.Xml.XmlWriter writer)
   {
     writer.WriteStartElement("TripleCodePanelScheme");
-    writer.WriteIntegerAttribute("TextFontSize", BorderWidth(), 0);
-    writer.WriteBooleanAttribute("UsePersonalFont", IsItalic(), false);
-    writer.WriteBooleanAttribute("WordWrap", IsBold(), false);
+    writer.WriteIntegerAttribute("TextFontSize", TextFontSize(), 0);
+    writer.WriteBooleanAttribute("UsePersonalFont", UsesPersonalFont(), false);
+    writer.WriteBooleanAttribute("WordWrap", IsWordWrap(), false);
     writer.WriteAttributeString("MoreChecked", FontName());
-    writer.WriteIntegerAttribute("PositionMode", (int)Style());
-    writer.WriteIntegerAttribute("PersonalTextFontSize", NormalSize(), 14);
-    writer.WriteIntegerAttribute("HanZiTextFontSize", HeadingSize(), 14);
-    writer.WriteIntegerAttribute("TextForeColor", BackColor().ToArgb(), Color.Transparent.ToArgb());
+    writer.WriteIntegerAttribute("PositionMode", (int)GetPositionMode());
+    writer.WriteIntegerAttribute("PersonalTextFontSize", PersonalTextFontSize(), 14);
+    writer.WriteIntegerAttribute("HanZiTextFontSize", HanZiTextFontSize(), 14);
+    writer.WriteIntegerAttribute("TextForeColor", TextForeColor().ToArgb(), Color.Transparent.ToArgb());
 
     writer.WriteStartElement("ScalingProperty");
-    writer.WriteIntegerAttribute("ModificationTimes", modificationTimes, 100);
+    writer.WriteIntegerAttribute("ModificationTimes", pageScale, 100);
     writer.WriteEndElement();
     
     foreach (BlockStyle tripleFont in tripleFonts)

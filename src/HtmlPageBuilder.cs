@@ -43,9 +43,9 @@ internal static class HtmlPageBuilder {
             string fontName = settings.FontName();
             if(string.IsNullOrEmpty(fontName)) style.RemoveAttribute(StringTable.Get(1483911509), 0);
             else style.SetFontFamily(fontName);
-            style.SetFontSize(settings.PageLimit().ToString(CultureInfo.InvariantCulture) + StringTable.Get(1483911458));
-            if(settings.BackColor() != Color.Transparent) {
-                Color color = settings.BackColor();
+            style.SetFontSize(settings.PageScale().ToString(CultureInfo.InvariantCulture) + StringTable.Get(1483911458));
+            if(settings.TextForeColor() != Color.Transparent) {
+                Color color = settings.TextForeColor();
                 style.SetColor(StringTable.Get(1483925865) + color.R.ToString(StringTable.Get(1483911466)) + color.G.ToString(StringTable.Get(1483911466)) + color.B.ToString(StringTable.Get(1483911466)));
             }
             else style.RemoveAttribute(StringTable.Get(1483911475), 0);

@@ -77,20 +77,20 @@ public class LibraryTests
         FontSettings settings = context.GetFontSettings();
         settings.FindStyle(Dict.UnihanBlock.ExtB).SetFontName("Noto Serif CJK SC");
         settings.FindStyle(Dict.UnihanBlock.ExtB).SetColor(Color.Red);
-        settings.SetStyle(PositionMode.Below);
-        settings.SetNormalSize(20);
-        settings.SetPageLimit(10);
-        settings.SetBackColor(Color.Blue);
+        settings.SetPositionMode(PositionMode.Below);
+        settings.SetPersonalTextFontSize(20);
+        settings.SetPageScale(10);
+        settings.SetTextForeColor(Color.Blue);
         context.Save();
         BlockContext restarted = new BlockContext(folder);
         restarted.Load();
         settings = restarted.GetFontSettings();
         Assert.Equal("Noto Serif CJK SC", settings.FindStyle(Dict.UnihanBlock.ExtB).FontName());
         Assert.Equal(Color.Red.ToArgb(), settings.FindStyle(Dict.UnihanBlock.ExtB).Color().ToArgb());
-        Assert.Equal(PositionMode.Below, settings.Style());
-        Assert.Equal(20, settings.NormalSize());
-        Assert.Equal(10, settings.PageLimit());
-        Assert.Equal(Color.Blue.ToArgb(), settings.BackColor().ToArgb());
+        Assert.Equal(PositionMode.Below, settings.GetPositionMode());
+        Assert.Equal(20, settings.PersonalTextFontSize());
+        Assert.Equal(10, settings.PageScale());
+        Assert.Equal(Color.Blue.ToArgb(), settings.TextForeColor().ToArgb());
         Directory.Delete(folder, true);
     }
 
@@ -111,8 +111,8 @@ public class LibraryTests
         Assert.True(user.GetUseUserIndex());
         Assert.Equal("/fonts/mincho.ttf", user.GetSetting(Files.WIN_MINCHO_10_1_BOX));
         FontSettings font = new FontSettings();
-        font.SetPageLimit(150);
-        Assert.Equal(150, RoundTrip(font).PageLimit());
+        font.SetPageScale(150);
+        Assert.Equal(150, RoundTrip(font).PageScale());
         ExportSettings export = new ExportSettings();
         export.SetFontName("Noto Serif CJK SC");
         Assert.Equal("Noto Serif CJK SC", RoundTrip(export).GetFontName());
