@@ -514,7 +514,7 @@ partial class CharacterSearchForm : FormBase {
 		// 啟動查詢
 		res.ItemActivate += new EventHandler(_DisplayChar);
 		// 預設排序
-		res.SetComparer(new BySecondFieldComparer());
+		res.SetComparer(new ByConsonantComparer());
 		res.SetContext(GetHost());
 		cmbOrder.SelectedIndex = 0;
 		// 設置按鍵
@@ -611,30 +611,30 @@ partial class CharacterSearchForm : FormBase {
 				o.SetGroupNameProvider(new ListItemHandler(_FormatBlock));
 				ItemBinder<DataItem> db = new ItemBinder<DataItem>(o);
 				db.SetKeySelector(new ItemBinder<DataItem>.KeySelector(_BlockOf));
-				res.SetComparer(new BySecondFieldComparer());
+				res.SetComparer(new ByConsonantComparer());
 				break;
 			case 1:
-				o.SetGroupNameProvider(new ListItemHandler(_FormatPronounceT));
+				o.SetGroupNameProvider(new ListItemHandler(_FormatConsonant));
 				ItemBinder<SearchResult> gb = new ItemBinder<SearchResult>(o);
 				gb.SetKeySelector(new ItemBinder<SearchResult>.KeySelector(_ConsonantOf));
 				res.SetComparer(new ByEntryThenValueComparer());
 				break;
 			case 2:
-				o.SetGroupNameProvider(new ListItemHandler(_FormatPronounce));
+				o.SetGroupNameProvider(new ListItemHandler(_FormatVowel));
 				gb = new ItemBinder<SearchResult>(o);
 				gb.SetKeySelector(new ItemBinder<SearchResult>.KeySelector(_VowelOf));
-				res.SetComparer(new ByFirstFieldComparer());
+				res.SetComparer(new ByToneComparer());
 				break;
 			case 3:
 				o.SetGroupNameProvider(new ListItemHandler(_FormatText));
 				gb = new ItemBinder<SearchResult>(o);
-				gb.SetKeySelector(new ItemBinder<SearchResult>.KeySelector(_FormatDateCounter));
+				gb.SetKeySelector(new ItemBinder<SearchResult>.KeySelector(_ToneAndSpellingOf));
 				res.SetComparer(new ByEntryThenValueComparer());
 				break;
 			case 4:
-				o.SetGroupNameProvider(new ListItemHandler(_FormatCounter));
+				o.SetGroupNameProvider(new ListItemHandler(_FormatStrokeCount));
 				gb = new ItemBinder<SearchResult>(o);
-				gb.SetKeySelector(new ItemBinder<SearchResult>.KeySelector(_FormatToneCounter));
+				gb.SetKeySelector(new ItemBinder<SearchResult>.KeySelector(_StrokeCountOf));
 				res.SetComparer(new ResultListView.CodeComparer());
 				break;
 			default:
@@ -712,14 +712,14 @@ partial class CharacterSearchForm : FormBase {
 	#region 排序
 	private static string _FormatBlock(object item) => UnihanBlocks.GetBlockName((UnihanBlock)item);
 	private static object _BlockOf(DataItem item) => UnihanBlocks.GetBlock(item.GetCode());
-	private string _FormatPronounceT(object item) {
+	private string _FormatConsonant(object item) {
 		byte index = (byte)item;
 		if (index == 63)
 			return ".Other";
 		return reader.GetConsonants()[index];
 	}
 	private static object _ConsonantOf(SearchResult item) => item.GetAlias().GetConsonantIndex();
-	private string _FormatPronounce(object item) {
+	private string _FormatVowel(object item) {
 		byte index = (byte)item;
 		if (index == 63)
 			return ".Other";
@@ -727,13 +727,13 @@ partial class CharacterSearchForm : FormBase {
 	}
 	private static object _VowelOf(SearchResult item) => item.GetAlias().GetVowelIndex();
 	private static string _FormatText(object item) => item as string;
-	private static object _FormatDateCounter(SearchResult item) => (item.GetAlias().GetToneIndex() + 1) + "筆," + item.GetAlias().GetSpelling();
-	private static string _FormatCounter(object item) {
+	private static object _ToneAndSpellingOf(SearchResult item) => (item.GetAlias().GetToneIndex() + 1) + "筆," + item.GetAlias().GetSpelling();
+	private static string _FormatStrokeCount(object item) {
 		if ((byte)item != 0)
 			return (byte)item + "筆";
 		return "?筆";
 	}
-	private static object _FormatToneCounter(SearchResult item) => ResourceLoader.GetStrokeCount(item.GetCode());
+	private static object _StrokeCountOf(SearchResult item) => ResourceLoader.GetStrokeCount(item.GetCode());
 	#endregion
 
 	#region 內部型別
@@ -772,7 +772,7 @@ partial class CharacterSearchForm : FormBase {
 		}
 	}
 
-	private sealed class ByFirstFieldComparer : IComparer<ListEntry> {
+	private sealed class ByToneComparer : IComparer<ListEntry> {
 		public int Compare(ListEntry x, ListEntry y) {
 			AliasEntry ax = (x.GetData() as SearchResult).GetAlias();
 			AliasEntry ay = (y.GetData() as SearchResult).GetAlias();
@@ -790,7 +790,7 @@ partial class CharacterSearchForm : FormBase {
 		}
 	}
 
-	private sealed class BySecondFieldComparer : IComparer<ListEntry> {
+	private sealed class ByConsonantComparer : IComparer<ListEntry> {
 		public int Compare(ListEntry x, ListEntry y) {
 			AliasEntry ax = (x.GetData() as SearchResult).GetAlias();
 			AliasEntry ay = (y.GetData() as SearchResult).GetAlias();
