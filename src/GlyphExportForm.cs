@@ -84,11 +84,11 @@ public sealed class GlyphExportForm : FormBase
     charsRadioButton.CheckedChanged += OnFontCharsInputModeChanged;
 
     foreColorImage = new Bitmap(14, 14);
-    DrawForeColorIcon(foreColorImage, setting.GetForeColor());
+    DrawColorIcon(foreColorImage, setting.GetForeColor());
     foreColorButton.Image = foreColorImage;
 
     backColorImage = new Bitmap(14, 14);
-    DrawForeColorIcon(backColorImage, setting.GetBackColor());
+    DrawColorIcon(backColorImage, setting.GetBackColor());
     backColorButton.Image = backColorImage;
 
     charsTextBox.TextChanged += OnDialTextChanged;
@@ -131,28 +131,28 @@ public sealed class GlyphExportForm : FormBase
 
     if (Directory.Exists(setting.GetFolder())) outputFolderTextBox.Text = setting.GetFolder();
 
-    imageWidthUpDown.ValueChanged += OnOutputImageSizeChanged;
-    imageHeightUpDown.ValueChanged += OnOutputImageSizeChanged;
+    imageWidthUpDown.ValueChanged += OnSettingChanged;
+    imageHeightUpDown.ValueChanged += OnSettingChanged;
     rangeStartUpDown.ValueChanged += OnImageCountChanged;
-    rangeStartUpDown.ValueChanged += OnOutputImageSizeChanged;
+    rangeStartUpDown.ValueChanged += OnSettingChanged;
     rangeEndUpDown.ValueChanged += OnImageCountChanged;
-    rangeEndUpDown.ValueChanged += OnOutputImageSizeChanged;
-    offsetXUpDown.ValueChanged += OnOutputImageSizeChanged;
-    offsetYUpDown.ValueChanged += OnOutputImageSizeChanged;
-    contrastUpDown.ValueChanged += OnOutputImageSizeChanged;
-    fontSizeComboBox.TextChanged += OnOutputImageSizeChanged;
-    previewIndexUpDown.ValueChanged += OnOutputImageSizeChanged;
-    antialiasCheckBox.CheckedChanged += OnOutputImageSizeChanged;
-    transparentCheckBox.CheckedChanged += OnOutputImageSizeChanged;
-    fontComboBox.SelectedIndexChanged += OnOutputImageSizeChanged;
+    rangeEndUpDown.ValueChanged += OnSettingChanged;
+    offsetXUpDown.ValueChanged += OnSettingChanged;
+    offsetYUpDown.ValueChanged += OnSettingChanged;
+    contrastUpDown.ValueChanged += OnSettingChanged;
+    fontSizeComboBox.TextChanged += OnSettingChanged;
+    previewIndexUpDown.ValueChanged += OnSettingChanged;
+    antialiasCheckBox.CheckedChanged += OnSettingChanged;
+    transparentCheckBox.CheckedChanged += OnSettingChanged;
+    fontComboBox.SelectedIndexChanged += OnSettingChanged;
 
     browseButton.Click += OnExportFolderBrowse;
 
   }
 
-  private void OnOutputImageSizeChanged(object sender, EventArgs e)
+  private void OnSettingChanged(object sender, EventArgs e)
   {
-    OnExportedStatusChanged();
+    UpdatePreview();
   }
 
   private void OnImageCountChanged(object sender, EventArgs e)
@@ -172,7 +172,7 @@ public sealed class GlyphExportForm : FormBase
     }
   }
 
-  private static void DrawForeColorIcon(Bitmap image, Color i)
+  private static void DrawColorIcon(Bitmap image, Color i)
   {
     using (var graphics = Graphics.FromImage(image))
     using (var brush = new SolidBrush(i))
@@ -182,7 +182,7 @@ public sealed class GlyphExportForm : FormBase
     }
   }
 
-  private void OnProgressBarStatusChanged(object sender, EventArgs e)
+  private void OnStartClick(object sender, EventArgs e)
   {
     if (exportWorker.IsBusy)
     {
@@ -264,7 +264,7 @@ public sealed class GlyphExportForm : FormBase
     if (e.Error != null) MessageBoxHelper.ShowWarning(e.Error.Message);
   }
 
-  private void OnExportedStatusChanged()
+  private void UpdatePreview()
   {
     int[] codes;
 
@@ -742,7 +742,7 @@ public sealed class GlyphExportForm : FormBase
     startButton.Text = "開始";
     startButton.TextImageRelation = TextImageRelation.ImageBeforeText;
     startButton.UseVisualStyleBackColor = true;
-    startButton.Click += OnProgressBarStatusChanged;
+    startButton.Click += OnStartClick;
     // 
     // previewGroupBox
     // 
@@ -954,13 +954,13 @@ public sealed class GlyphExportForm : FormBase
   {
     charsTextBox.Enabled = charsRadioButton.Checked;
     OnImageCountChanged(sender, e);
-    OnExportedStatusChanged();
+    UpdatePreview();
   }
 
   private void OnDialTextChanged(object sender, EventArgs e)
   {
     OnImageCountChanged(sender, e);
-    OnExportedStatusChanged();
+    UpdatePreview();
   }
 
   private void OnFontCharsHexmodeChanged(object sender, EventArgs e) => rangeStartUpDown.Hexadecimal = rangeEndUpDown.Hexadecimal = hexCheckBox.Checked;
@@ -976,15 +976,15 @@ public sealed class GlyphExportForm : FormBase
   private void OnForeColorPick(object sender, EventArgs e)
   {
     if (colorDialog.ShowDialog() != DialogResult.OK) return;
-    DrawForeColorIcon(foreColorImage, colorDialog.Color);
-    OnExportedStatusChanged();
+    DrawColorIcon(foreColorImage, colorDialog.Color);
+    UpdatePreview();
   }
 
   private void OnBackColorPick(object sender, EventArgs e)
   {
     if (colorDialog.ShowDialog() != DialogResult.OK) return;
-    DrawForeColorIcon(backColorImage, colorDialog.Color);
-    OnExportedStatusChanged();
+    DrawColorIcon(backColorImage, colorDialog.Color);
+    UpdatePreview();
   }
 
   private void OnFontImageAntialiasChanged(object sender, EventArgs e) => contrastUpDown.Enabled = antialiasCheckBox.Checked;
