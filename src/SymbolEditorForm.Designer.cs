@@ -18,8 +18,8 @@ partial class SymbolEditorForm {
         this.txtSearch = new System.Windows.Forms.ToolStripTextBox();
         this.splitContainer = new System.Windows.Forms.SplitContainer();
         this.tspTagItem = new System.Windows.Forms.ToolStrip();
-        this.tsbRemove = new System.Windows.Forms.ToolStripButton();
-        this.tsbApply = new System.Windows.Forms.ToolStripButton();
+        this.tsbMoveUp = new System.Windows.Forms.ToolStripButton();
+        this.tsbMoveToTop = new System.Windows.Forms.ToolStripButton();
         this.lblTagItems = new System.Windows.Forms.Label();
         this.LVTagItems = new CheckedGroupView();
         this.colTagChar = new CharacterColumnHeader();
@@ -129,7 +129,7 @@ partial class SymbolEditorForm {
         this.tspMain.Name = "tspMain";
         this.tspMain.Size = new System.Drawing.Size(643, 25);
         this.tspMain.TabIndex = 0;
-        this.tspMain.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.btnLoad);
+        this.tspMain.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.OnToolStripItemClicked);
         // 
         // tssSeparator
         // 
@@ -175,32 +175,32 @@ partial class SymbolEditorForm {
         // 
         this.tspTagItem.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             tsbAdd,
-            this.tsbRemove,
-            this.tsbApply,
+            this.tsbMoveUp,
+            this.tsbMoveToTop,
             tsbRemoveGroup});
         this.tspTagItem.Location = new System.Drawing.Point(0, 0);
         this.tspTagItem.Name = "tspTagItem";
         this.tspTagItem.Size = new System.Drawing.Size(211, 25);
         this.tspTagItem.TabIndex = 4;
-        this.tspTagItem.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.btnLoad);
+        this.tspTagItem.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.OnToolStripItemClicked);
         // 
-        // tsbRemove
+        // tsbMoveUp
         // 
-        this.tsbRemove.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        this.tsbRemove.Image = ImageResources.GetImage20();
-        this.tsbRemove.ImageTransparentColor = System.Drawing.Color.Magenta;
-        this.tsbRemove.Name = "tslbMove";
-        this.tsbRemove.Size = new System.Drawing.Size(23, 22);
-        this.tsbRemove.Text = "上移";
+        this.tsbMoveUp.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+        this.tsbMoveUp.Image = ImageResources.GetImage20();
+        this.tsbMoveUp.ImageTransparentColor = System.Drawing.Color.Magenta;
+        this.tsbMoveUp.Name = "tslbMove";
+        this.tsbMoveUp.Size = new System.Drawing.Size(23, 22);
+        this.tsbMoveUp.Text = "上移";
         // 
-        // tsbApply
+        // tsbMoveToTop
         // 
-        this.tsbApply.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        this.tsbApply.Image = ImageResources.GetImage19();
-        this.tsbApply.ImageTransparentColor = System.Drawing.Color.Magenta;
-        this.tsbApply.Name = "tslbMerge";
-        this.tsbApply.Size = new System.Drawing.Size(23, 22);
-        this.tsbApply.Text = "置顶";
+        this.tsbMoveToTop.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+        this.tsbMoveToTop.Image = ImageResources.GetImage19();
+        this.tsbMoveToTop.ImageTransparentColor = System.Drawing.Color.Magenta;
+        this.tsbMoveToTop.Name = "tslbMerge";
+        this.tsbMoveToTop.Size = new System.Drawing.Size(23, 22);
+        this.tsbMoveToTop.Text = "置顶";
         // 
         // lblTagItems
         // 
@@ -264,7 +264,7 @@ partial class SymbolEditorForm {
         this.tspSubItem.Name = "tspSubItem";
         this.tspSubItem.Size = new System.Drawing.Size(428, 25);
         this.tspSubItem.TabIndex = 4;
-        this.tspSubItem.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.btnLoad);
+        this.tspSubItem.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.OnToolStripItemClicked);
         // 
         // tsbPaste
         // 
@@ -415,8 +415,8 @@ partial class SymbolEditorForm {
     private CharacterColumnHeader colCodeFormula;
     private CharacterColumnHeader colTagFormula;
     private System.Windows.Forms.ToolStrip tspTagItem;
-    private System.Windows.Forms.ToolStripButton tsbRemove;
-    private System.Windows.Forms.ToolStripButton tsbApply;
+    private System.Windows.Forms.ToolStripButton tsbMoveUp;
+    private System.Windows.Forms.ToolStripButton tsbMoveToTop;
     private System.Windows.Forms.ToolStrip tspSubItem;
     private System.Windows.Forms.ToolStripButton tsbPaste;
     private System.Windows.Forms.ToolStripButton tsbSave;

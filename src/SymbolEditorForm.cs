@@ -121,7 +121,7 @@ public sealed partial class SymbolEditorForm : FormBase {
     /// </summary>
     private void dirtyForm(Boolean t, Boolean v) {
         tspSubItem.Enabled = LVSubItems.Visible = t;
-        tsbApply.Enabled = tsbRemove.Enabled = v;
+        tsbMoveToTop.Enabled = tsbMoveUp.Enabled = v;
     }
 
     private void dirtyForm(Boolean t) {
@@ -138,7 +138,7 @@ public sealed partial class SymbolEditorForm : FormBase {
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
-    private void btnLoad(object sender, ToolStripItemClickedEventArgs e) {
+    private void OnToolStripItemClicked(object sender, ToolStripItemClickedEventArgs e) {
         const string ts = "tslbMove";
         const string ms = "tslbMerge";
         const string yf = "tslbOpenDialg";
