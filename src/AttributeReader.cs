@@ -97,4 +97,15 @@ internal static class AttributeReader
         document.AppendChild(element);
         return element;
     }
+
+    /// <summary>
+    /// 找出设置写下的元素：XmlSerializer 把 WriteXml 写的元素包在它自己的元素里，也可以是根元素本身。
+    /// </summary>
+    /// <param name="document">文档。</param>
+    /// <param name="name">元素名。</param>
+    /// <returns>元素；没有时为 null。</returns>
+    public static XmlElement FindSettingsElement(XmlDocument document, string name)
+    {
+        return (document.SelectSingleNode("*/" + name) ?? document.SelectSingleNode(name)) as XmlElement;
+    }
 }

@@ -121,8 +121,7 @@ public sealed class ExportSettings : IXmlSerializable
     {
         XmlDocument document = new XmlDocument();
         document.Load(reader);
-        // XmlSerializer 把 WriteXml 写的元素包在它自己的同名元素里。
-        XmlElement element = (document.SelectSingleNode("*/" + RootName) ?? document.SelectSingleNode(RootName)) as XmlElement;
+        XmlElement element = AttributeReader.FindSettingsElement(document, RootName);
         if (element == null)
             return;
         fontName = AttributeReader.TryParseFunction(element, "Font", SystemFonts.DefaultFont.Name);

@@ -343,8 +343,7 @@ public sealed class FontSettings : DefaultPropertyNotifer, System.Xml.Serializat
   {
     System.Xml.XmlDocument document = new System.Xml.XmlDocument();
     document.Load(reader);
-    // XmlSerializer 把 WriteXml 写的元素包在它自己的 FontSettings 元素里。
-    System.Xml.XmlElement tripleCodePanelScheme = (document.SelectSingleNode("*/TripleCodePanelScheme") ?? document.SelectSingleNode("TripleCodePanelScheme")) as System.Xml.XmlElement;
+    System.Xml.XmlElement tripleCodePanelScheme = AttributeReader.FindSettingsElement(document, "TripleCodePanelScheme");
     if (tripleCodePanelScheme == null)
       return;
 
