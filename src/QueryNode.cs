@@ -471,21 +471,21 @@ internal static partial class TextUtil {
         char sign = value[1];
         if (prefix != 'U' && prefix != 'u') return null;
         if (sign != '+' && sign != '-') return null;
-        int code = ParseHexInt(value.Substring(2), -1);
-        return code == 0 || CharCodes.IsValidCode(code) ? char.ConvertFromUtf32(code) : null;
+        return CodeToText(ParseHexInt(value.Substring(2), -1));
     }
 
     public static string ParseHtmlCharRef(string value) {
         if (value == null || (value = value.Trim()).Length < 4) return null;
         if (value[0] != '&' || value[1] != '#' || value[value.Length - 1] != ';') return null;
-        int code;
         if (value[2] == 'x') {
-            if ((code = ParseHexInt(value.Substring(3, value.Length - 4), -1)) == 0 || CharCodes.IsValidCode(code)) return char.ConvertFromUtf32(code);
+            return CodeToText(ParseHexInt(value.Substring(3, value.Length - 4), -1));
         } else {
-            if ((code = ValueConverter.ParseIntOrDefault(value.Substring(2, value.Length - 3), -1)) == 0 || CharCodes.IsValidCode(code)) return char.ConvertFromUtf32(code);
+            return CodeToText(ValueConverter.ParseIntOrDefault(value.Substring(2, value.Length - 3), -1));
         }
-        return null;
     }
+
+    /// <summary>码点的文字：码点为 0 或有效时才有，否则为 null。</summary>
+    private static string CodeToText(int code) => code == 0 || CharCodes.IsValidCode(code) ? char.ConvertFromUtf32(code) : null;
 
     [Marked]
     public static string Escape(string value) {
